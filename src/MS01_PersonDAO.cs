@@ -1,20 +1,20 @@
 using System;
-using WS.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using WS.Entity;
+using DALMERO.Entity;
 using System.Linq;
-using WS.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
 using DALMERO.DAL.Base;
-using WS.Utility;
+using DALMERO.Utility;
 namespace DALMERO.DAL
 {
     /// <summary>
     /// 职员
     ///</summary>
-    public  class MS01_PersonDAO:BaseWSDAO,ICRUDable<MS01_PersonInfo>, IQueryable<MS01_PersonInfo>
+    public  class MS01_PersonDAO:BaseWSDAO,ICRUDable<MS01_PersonInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS01_PersonInfo>
     {
         #region - Constructors -
 
@@ -566,7 +566,7 @@ namespace DALMERO.DAL
         }
 
 
-        public WS.Infrastructure.Utility.DataAccess.PagedQueryResult<MS01_PersonInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
+        public DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<MS01_PersonInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder sbForEntities = new StringBuilder();
             StringBuilder sbForCount = new StringBuilder();
@@ -577,7 +577,7 @@ namespace DALMERO.DAL
 
             if (pWhereConditions != null)
             {
-                foreach (WS.Infrastructure.Utility.DataAccess.Query.IWhereCondition condition in pWhereConditions)
+                foreach (DALMERO.Infrastructure.Utility.DataAccess.Query.IWhereCondition condition in pWhereConditions)
                 {
                     sbForEntities.AppendFormat(" and {0}", condition.GetExpression());
                     sbForCount.AppendFormat(" and {0}", condition.GetExpression());
@@ -592,7 +592,7 @@ namespace DALMERO.DAL
             else
             {
                 
-                foreach (WS.Infrastructure.Utility.DataAccess.Query.OrderBy orderBy in pOrderBys)
+                foreach (DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy orderBy in pOrderBys)
                 {
                     sbForEntities.AppendFormat(" order by [{0}] {1},", EscapeIdentifier(orderBy.FieldName), orderBy.Direction==Infrastructure.Utility.DataAccess.Query.OrderByDirections.Asc?"asc":"desc");
                 }
@@ -601,7 +601,7 @@ namespace DALMERO.DAL
 
             sbForEntities.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
-            WS.Infrastructure.Utility.DataAccess.PagedQueryResult<MS01_PersonInfo> pagedResult = new WS.Infrastructure.Utility.DataAccess.PagedQueryResult<MS01_PersonInfo>();
+            DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<MS01_PersonInfo> pagedResult = new DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<MS01_PersonInfo>();
 
 
             List<MS01_PersonInfo> resultList = new List<MS01_PersonInfo>();
@@ -640,7 +640,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 使用实体的非null属性值作为条件进行相等匹配查询
         /// </summary>
-        public MS01_PersonInfo[] QueryByEntity(WS.Entity.MS01_PersonInfo pQueryEntity, WS.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys)
+        public MS01_PersonInfo[] QueryByEntity(DALMERO.Entity.MS01_PersonInfo pQueryEntity, DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys)
         {
             IWhereCondition[] conditions = GetWhereConditionByEntity(pQueryEntity);
             return null;
@@ -649,7 +649,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 使用实体的非null属性值作为条件进行相等匹配查询,并分页
         /// </summary>
-        public WS.Infrastructure.Utility.DataAccess.PagedQueryResult<MS01_PersonInfo> PagedQueryByEntity(WS.Entity.MS01_PersonInfo pQueryEntity, WS.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
+        public DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<MS01_PersonInfo> PagedQueryByEntity(DALMERO.Entity.MS01_PersonInfo pQueryEntity, DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             IWhereCondition[] conditions = GetWhereConditionByEntity(pQueryEntity);
             return this.PagedQuery(conditions, pOrderBys, pPageSize, pCurrentPageIndex);
@@ -659,7 +659,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 根据提供的实体部分属性，返回需要构建的查询条件
         /// </summary>
-        public static IWhereCondition[] GetWhereConditionByEntity(WS.Entity.MS01_PersonInfo pQueryEntity)
+        public static IWhereCondition[] GetWhereConditionByEntity(DALMERO.Entity.MS01_PersonInfo pQueryEntity)
         {
             List<EqualsCondition> whereConditions = new List<EqualsCondition>();
             if(pQueryEntity.TID!=null)

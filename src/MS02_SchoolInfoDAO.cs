@@ -5,12 +5,11 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 
-using WS.Utility;
-using WS.Entity;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Infrastructure.Utility.Entity;
-using WS.Infrastructure.Utility.Exceptions;
+using DALMERO.Utility;
+using DALMERO.Entity;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.Entity;
 using DALMERO.DAL.Base;
 
 namespace DALMERO.DAL
@@ -18,7 +17,7 @@ namespace DALMERO.DAL
     /// <summary>
     /// MS02_SchoolInfoDAO
     /// </summary>
-    public class MS02_SchoolInfoDAO : BaseWSDAO, ICRUDable<MS02_SchoolInfoInfo>, WS.Infrastructure.Utility.DataAccess.IQueryable<MS02_SchoolInfoInfo>
+    public class MS02_SchoolInfoDAO : BaseWSDAO, ICRUDable<MS02_SchoolInfoInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS02_SchoolInfoInfo>
     {
         #region ..Constructor..
         /// <summary>

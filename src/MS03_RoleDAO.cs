@@ -4,17 +4,16 @@ using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Text;
 using System.Linq;
-using WS.Utility;
-using WS.Entity;
+using DALMERO.Utility;
+using DALMERO.Entity;
 using DALMERO.DAL.Base;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Utility.Helper;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
 
 namespace DALMERO.DAL
 {
 
-	public class MS03_RoleDAO : BaseWSDAO ,ICRUDable<WS.Entity.MS03_RoleInfo>,IQueryable<WS.Entity.MS03_RoleInfo>
+	public class MS03_RoleDAO : BaseWSDAO ,ICRUDable<DALMERO.Entity.MS03_RoleInfo>,DALMERO.Infrastructure.Utility.DataAccess.IQueryable<DALMERO.Entity.MS03_RoleInfo>
 	{
 		
 	    public MS03_RoleDAO(WSUserInfo pUserInfo): base(pUserInfo) {
@@ -25,14 +24,14 @@ namespace DALMERO.DAL
 		/// <summary>
         /// 创建一个新的实体
 		/// </summary>
-		public void Create(WS.Entity.MS03_RoleInfo pEntity)
+		public void Create(DALMERO.Entity.MS03_RoleInfo pEntity)
 		{
             Create(pEntity, null);
 		}
         /// <summary>
         /// 创建一个新的实体,并指定数据库事务
         /// </summary>
-        public void Create(WS.Entity.MS03_RoleInfo pEntity, IDbTransaction pTran)
+        public void Create(DALMERO.Entity.MS03_RoleInfo pEntity, IDbTransaction pTran)
         {
             if (pEntity == null)
             {
@@ -88,7 +87,7 @@ namespace DALMERO.DAL
         /// <summary>
         ///    通过ID获取一个特定的实体
         /// </summary>
-		public WS.Entity.MS03_RoleInfo GetByID(System.Guid? pID)
+		public DALMERO.Entity.MS03_RoleInfo GetByID(System.Guid? pID)
 		{
             if (pID == null)
             {
@@ -98,7 +97,7 @@ namespace DALMERO.DAL
 
             StringBuilder cmdText = new StringBuilder();
             cmdText.AppendFormat("select * from [MS03_Role] where [TID]='{0}' and IsDelete=0 and SchoolID='{1}'", strPID,CurrentUserInfo.SchoolID);
-            WS.Entity.MS03_RoleInfo entity = null;
+            DALMERO.Entity.MS03_RoleInfo entity = null;
 			using (SqlDataReader reader = SQLHelper.ExecuteReader(cmdText.ToString()))
 			{
 				while (reader.Read())
@@ -110,7 +109,7 @@ namespace DALMERO.DAL
 			return entity;
 		}
         
-        WS.Entity.MS03_RoleInfo ICRUDable<WS.Entity.MS03_RoleInfo>.GetByID(object pID)
+        DALMERO.Entity.MS03_RoleInfo ICRUDable<DALMERO.Entity.MS03_RoleInfo>.GetByID(object pID)
         {
             return this.GetByID((System.Guid?)pID);
         }
@@ -120,7 +119,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 读取实体列表
         /// </summary>
-        public WS.Entity.MS03_RoleInfo[] GetAll(bool pIncludeDeleted)
+        public DALMERO.Entity.MS03_RoleInfo[] GetAll(bool pIncludeDeleted)
         {
             StringBuilder cmdText = new StringBuilder();
             if (pIncludeDeleted)
@@ -133,12 +132,12 @@ namespace DALMERO.DAL
             }
 
 
-            List<WS.Entity.MS03_RoleInfo> entities = new List<WS.Entity.MS03_RoleInfo>();
+            List<DALMERO.Entity.MS03_RoleInfo> entities = new List<DALMERO.Entity.MS03_RoleInfo>();
             using (SqlDataReader reader = SQLHelper.ExecuteReader(cmdText.ToString()))
             {
                 while (reader.Read())
                 {
-                    WS.Entity.MS03_RoleInfo entity;
+                    DALMERO.Entity.MS03_RoleInfo entity;
                     Load(reader, out entity);
                     entities.Add(entity);
                 }
@@ -148,7 +147,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 读取实体列表
         /// </summary>
-		public WS.Entity.MS03_RoleInfo[] GetAll()
+		public DALMERO.Entity.MS03_RoleInfo[] GetAll()
 		{
             return this.GetAll(false);
         }
@@ -158,7 +157,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 更新一个实体，并指定数据库事务
         /// </summary>
-        public void Update(WS.Entity.MS03_RoleInfo pEntity, IDbTransaction pTran)
+        public void Update(DALMERO.Entity.MS03_RoleInfo pEntity, IDbTransaction pTran)
         {
             if (pEntity == null)
             {
@@ -198,14 +197,14 @@ namespace DALMERO.DAL
         /// <summary>
         /// 更新一个实体
         /// </summary>
-		public void Update(WS.Entity.MS03_RoleInfo pEntity)
+		public void Update(DALMERO.Entity.MS03_RoleInfo pEntity)
 		{
             this.Update(pEntity, null); 
 		}
         /// <summary>
         /// 更新一个实体，支持仅更新对象中不为空的字段，并指定数据库事务。
         /// </summary>
-        public void UpdateNotNull(WS.Entity.MS03_RoleInfo pEntity, IDbTransaction pTran)
+        public void UpdateNotNull(DALMERO.Entity.MS03_RoleInfo pEntity, IDbTransaction pTran)
         {
             if (pEntity == null)
             {
@@ -261,7 +260,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 更新一个实体，支持仅更新对象中不为空的字段
         /// </summary>
-		public void UpdateNotNull(WS.Entity.MS03_RoleInfo pEntity)
+		public void UpdateNotNull(DALMERO.Entity.MS03_RoleInfo pEntity)
 		{
             this.UpdateNotNull(pEntity, null); 
 		}
@@ -271,14 +270,14 @@ namespace DALMERO.DAL
         /// <summary>
         /// 删除一个特定的实体
         /// </summary>
-        public void Delete(WS.Entity.MS03_RoleInfo pEntity)
+        public void Delete(DALMERO.Entity.MS03_RoleInfo pEntity)
         {
             Delete(pEntity, null);
         }
         /// <summary>
         /// 删除一个特定的实体，并指定数据库事务
         /// </summary>
-        public void Delete(WS.Entity.MS03_RoleInfo pEntity, IDbTransaction pTran)
+        public void Delete(DALMERO.Entity.MS03_RoleInfo pEntity, IDbTransaction pTran)
         {
             if (pEntity == null)
             {
@@ -318,7 +317,7 @@ namespace DALMERO.DAL
             }
         }
         
-        void ICRUDable<WS.Entity.MS03_RoleInfo>.Delete(object pID, IDbTransaction pTran)
+        void ICRUDable<DALMERO.Entity.MS03_RoleInfo>.Delete(object pID, IDbTransaction pTran)
         {
             Delete((Guid?)pID, pTran); 
         }
@@ -326,7 +325,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 删除特定的一组实体
         /// </summary>
-        public void Delete(WS.Entity.MS03_RoleInfo[] pEntities, IDbTransaction pTran)
+        public void Delete(DALMERO.Entity.MS03_RoleInfo[] pEntities, IDbTransaction pTran)
         {
             Guid?[] pids = new Guid?[pEntities.Length];
             for (int i = 0; i < pEntities.Length; i++)
@@ -346,7 +345,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 删除特定的一组实体
         /// </summary>
-		public void Delete(WS.Entity.MS03_RoleInfo[] pEntities)
+		public void Delete(DALMERO.Entity.MS03_RoleInfo[] pEntities)
 		{
             this.Delete(pEntities, null);
 		}
@@ -390,13 +389,13 @@ namespace DALMERO.DAL
             }
         }
         
-        void ICRUDable<WS.Entity.MS03_RoleInfo>.Delete(object[] pIDs, IDbTransaction pTran)
+        void ICRUDable<DALMERO.Entity.MS03_RoleInfo>.Delete(object[] pIDs, IDbTransaction pTran)
         {
             Guid?[] pids = pIDs.Cast<Guid?>().ToArray();
             this.Delete(pids, pTran);
         }     
         
-        void ICRUDable<WS.Entity.MS03_RoleInfo>.Delete(object[] pIDs)
+        void ICRUDable<DALMERO.Entity.MS03_RoleInfo>.Delete(object[] pIDs)
         {
             Guid?[] pids = pIDs.Cast<Guid?>().ToArray();
             this.Delete(pids, null);
@@ -407,18 +406,18 @@ namespace DALMERO.DAL
         /// <summary>
         /// 根据条件和排序表达式填充列表
         /// </summary>
-        public WS.Entity.MS03_RoleInfo[] Query(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys)
+        public DALMERO.Entity.MS03_RoleInfo[] Query(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys)
         {
             StringBuilder cmdText = new StringBuilder();
             cmdText.AppendFormat("select * from [MS03_Role] where [IsDelete]=0 and [SchoolID]='{0}' ", CurrentUserInfo.SchoolID);
             cmdText.Append(SQLUtil.GenerateWhereSentence(pWhereConditions));
             cmdText.Append(SQLUtil.GenerateOrderBySentence(pOrderBys));
-            List<WS.Entity.MS03_RoleInfo> entities = new List<WS.Entity.MS03_RoleInfo>();
+            List<DALMERO.Entity.MS03_RoleInfo> entities = new List<DALMERO.Entity.MS03_RoleInfo>();
             using (SqlDataReader reader = SQLHelper.ExecuteReader(cmdText.ToString()))
             {
                 while (reader.Read())
                 {
-                    WS.Entity.MS03_RoleInfo entity;
+                    DALMERO.Entity.MS03_RoleInfo entity;
                     Load(reader, out entity);
                     entities.Add(entity);
                 }
@@ -429,7 +428,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 根据条件、排序表达式以及分页参数，填充分页列表
         /// </summary>
-        public WS.Infrastructure.Utility.DataAccess.PagedQueryResult<WS.Entity.MS03_RoleInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
+        public DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS03_RoleInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder cmdText = new StringBuilder();
             StringBuilder rowCountCmdText = new StringBuilder();
@@ -457,13 +456,13 @@ namespace DALMERO.DAL
             }
             cmdText.AppendFormat(@" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
            
-            PagedQueryResult<WS.Entity.MS03_RoleInfo> result = new PagedQueryResult<WS.Entity.MS03_RoleInfo>();
-            List<WS.Entity.MS03_RoleInfo> entities = new List<WS.Entity.MS03_RoleInfo>();
+            PagedQueryResult<DALMERO.Entity.MS03_RoleInfo> result = new PagedQueryResult<DALMERO.Entity.MS03_RoleInfo>();
+            List<DALMERO.Entity.MS03_RoleInfo> entities = new List<DALMERO.Entity.MS03_RoleInfo>();
             using (SqlDataReader reader = this.SQLHelper.ExecuteReader(cmdText.ToString()))
             {
                 while (reader.Read())
                 {
-                    WS.Entity.MS03_RoleInfo entity;
+                    DALMERO.Entity.MS03_RoleInfo entity;
                     Load(reader, out entity);
                     entities.Add(entity);
                 }
@@ -485,7 +484,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 根据传入的实体属性不为NULL的值作为查询条件进行查询
         /// </summary>
-        public WS.Entity.MS03_RoleInfo[] QueryByEntity(WS.Entity.MS03_RoleInfo pQueryEntity, OrderBy[] pOrderBys)
+        public DALMERO.Entity.MS03_RoleInfo[] QueryByEntity(DALMERO.Entity.MS03_RoleInfo pQueryEntity, OrderBy[] pOrderBys)
         {
             IWhereCondition[] whereConditions = GetWhereConditionByEntity(pQueryEntity);
             return Query(whereConditions, pOrderBys);
@@ -493,7 +492,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 根据实体对象，排序表达式以及分页参数,根据实体属性不为NULL的值作为查询条件进行分页查询
         /// </summary>
-        public WS.Infrastructure.Utility.DataAccess.PagedQueryResult<WS.Entity.MS03_RoleInfo> PagedQueryByEntity(WS.Entity.MS03_RoleInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
+        public DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS03_RoleInfo> PagedQueryByEntity(DALMERO.Entity.MS03_RoleInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             IWhereCondition[] whereConditions = GetWhereConditionByEntity(pQueryEntity);
             return PagedQuery(whereConditions, pOrderBys, pPageSize, pCurrentPageIndex);
@@ -502,7 +501,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// 通过实体对象的属性值，获取查询条件，实体属性为空则不作为条件因素
         /// </summary>
-        public static IWhereCondition[] GetWhereConditionByEntity(WS.Entity.MS03_RoleInfo pQueryEntity)
+        public static IWhereCondition[] GetWhereConditionByEntity(DALMERO.Entity.MS03_RoleInfo pQueryEntity)
         {
             List<EqualsCondition> whereConditions = new List<EqualsCondition>();
             
@@ -540,11 +539,11 @@ namespace DALMERO.DAL
 		/// <summary>
 		///  填充一个实体的属性
 		/// </summary>
-		public static void Load(IDataReader pReader, out WS.Entity.MS03_RoleInfo pInstance)
+		public static void Load(IDataReader pReader, out DALMERO.Entity.MS03_RoleInfo pInstance)
 		{
-			pInstance = new WS.Entity.MS03_RoleInfo();
-			((WS.Infrastructure.Utility.Entity.IEntity)pInstance).PersistenceHandle = new WS.Infrastructure.Utility.Entity.PersistenceHandle();
-			((WS.Infrastructure.Utility.Entity.IEntity)pInstance).PersistenceHandle.Load();
+			pInstance = new DALMERO.Entity.MS03_RoleInfo();
+			((DALMERO.Infrastructure.Utility.Entity.IEntity)pInstance).PersistenceHandle = new DALMERO.Infrastructure.Utility.Entity.PersistenceHandle();
+			((DALMERO.Infrastructure.Utility.Entity.IEntity)pInstance).PersistenceHandle.Load();
 			if (pReader["TID"] != DBNull.Value)
 			{
 				pInstance.TID = (Guid?)pReader["TID"];

@@ -16,7 +16,7 @@ namespace DALMERO.DAL
     /// <summary>
     /// MS04_Student数据访问对象类
     /// </summary>
-    public class MS04_StudentDAO : BaseWSDAO, ICRUDable<MS04_StudentInfo>, IQueryable<MS04_StudentInfo>
+    public class MS04_StudentDAO : BaseWSDAO, ICRUDable<MS04_StudentInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS04_StudentInfo>
     {
         /// <summary>
         /// 构造器

@@ -14,7 +14,7 @@ using DALMERO.Infrastructure.Utility.App;
 
 namespace DALMERO.DAL
 {
-    public  class MS06_ClassProductDAO : BaseWSDAO, ICRUDable<MS06_ClassProductInfo>, IQueryable<MS06_ClassProductInfo>
+    public  class MS06_ClassProductDAO : BaseWSDAO, ICRUDable<MS06_ClassProductInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS06_ClassProductInfo>
     {
         public MS06_ClassProductDAO(WSUserInfo pUserInfo)
             : base(pUserInfo)

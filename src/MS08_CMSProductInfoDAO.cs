@@ -8,7 +8,6 @@ using DALMERO.Entity;
 using DALMERO.Utility;
 using DALMERO.DAL.Base;
 using DALMERO.Infrastructure.Utility.DataAccess;
-using DALMERO.Infrastructure.Utility.DataAccess.Aggregation;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
 using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.DAL
@@ -16,7 +15,7 @@ namespace DALMERO.DAL
     /// <summary>
     	/// MS08_CMSProductInfo
     /// </summary>
-    public class MS08_CMSProductInfoDAO : BaseWSDAO, ICRUDable<MS08_CMSProductInfoInfo>, IQueryable<MS08_CMSProductInfoInfo>
+    public class MS08_CMSProductInfoDAO : BaseWSDAO, ICRUDable<MS08_CMSProductInfoInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS08_CMSProductInfoInfo>
     {
         public MS08_CMSProductInfoDAO(WSUserInfo pUserInfo):base(pUserInfo){}
 

@@ -5,12 +5,9 @@ using System.Text;
 using System.Data;
 using System.Data.Sql;
 using System.Data.SqlClient;
-using DALMERO.Infrastructure.Utility.Data;
 using DALMERO.Infrastructure.Utility.DataAccess;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
-using DALMERO.Infrastructure.Utility.DataAccess.QueryConditions;
 using DALMERO.Infrastructure.Utility.Entity;
-using DALMERO.Infrastructure.Utility.ErrorHandle;
 using DALMERO.Utility;
 using DALMERO.Infrastructure.Utility.App;
 

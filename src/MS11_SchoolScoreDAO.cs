@@ -20,7 +20,7 @@ namespace DALMERO.DAL
     /// 创建时间：2016/6/24 10:16:42
     /// 版  本：1.0.0.0
     /// </summary>
-    public class MS11_SchoolScoreDAO : BaseWSDAO, ICRUDable<MS11_SchoolScoreInfo>, IQueryable<MS11_SchoolScoreInfo>
+    public class MS11_SchoolScoreDAO : BaseWSDAO, ICRUDable<MS11_SchoolScoreInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS11_SchoolScoreInfo>
     {
         /// <summary>
         /// 构造函数

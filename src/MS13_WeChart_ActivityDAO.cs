@@ -12,7 +12,7 @@ using DALMERO.Entity;
 using DALMERO.Utility;
 namespace DALMERO.DAL
 {
-    public class MS13_WeChart_ActivityDAO : BaseWSDAO, ICRUDable<MS13_WeChart_ActivityInfo>, IQueryable<MS13_WeChart_ActivityInfo>
+    public class MS13_WeChart_ActivityDAO : BaseWSDAO, ICRUDable<MS13_WeChart_ActivityInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS13_WeChart_ActivityInfo>
     {
         public MS13_WeChart_ActivityDAO(WSUserInfo pUserInfo)
             : base(pUserInfo)

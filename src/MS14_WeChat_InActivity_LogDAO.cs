@@ -17,7 +17,7 @@ namespace DALMERO.DAL
 	/// <summary>
 	/// MS14_WeChat_InActivity_LogInfoDAO
 	/// </summary>
-    public class MS14_WeChat_InActivity_LogDAO : BaseWSDAO, ICRUDable<MS14_WeChat_InActivity_LogInfo>, IQueryable<MS14_WeChat_InActivity_LogInfo>
+    public class MS14_WeChat_InActivity_LogDAO : BaseWSDAO, ICRUDable<MS14_WeChat_InActivity_LogInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS14_WeChat_InActivity_LogInfo>
     {
         public MS14_WeChat_InActivity_LogDAO(WSUserInfo pUserInfo):base(pUserInfo)
         {

@@ -3,11 +3,11 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
-using WS.Entity;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Infrastructure.Utility.Entity;
-using WS.Utility;
+using DALMERO.Entity;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.Entity;
+using DALMERO.Utility;
 using DALMERO.DAL.Base;
 namespace DALMERO.DAL
 {

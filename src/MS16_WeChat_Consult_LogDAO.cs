@@ -17,7 +17,7 @@ namespace DALMERO.DAL
 	/// <para>表说明:微网站咨询日志(手机注册,登录).</para>
 	///  <para>数据库表: MS16_WeChat_Consult_Log</para>
 	/// </summary>
-	public class MS16_WeChat_Consult_LogDAO : BaseWSDAO, ICRUDable<MS16_WeChat_Consult_LogInfo>, IQueryable<MS16_WeChat_Consult_LogInfo>
+	public class MS16_WeChat_Consult_LogDAO : BaseWSDAO, ICRUDable<MS16_WeChat_Consult_LogInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS16_WeChat_Consult_LogInfo>
 	{
         #region Constructor
 

@@ -6,18 +6,18 @@ using System.Linq;
 using System.Text;
 
 using DALMERO.DAL.Base;
-using WS.Entity;
-using WS.Utility;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Infrastructure.Utility.App;
+using DALMERO.Entity;
+using DALMERO.Utility;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.App;
 
 namespace DALMERO.DAL
 {
     /// <summary>
     ///他袄薄撤嵌悠涤熏荧峡捞磅靖拱捞绰 Data Access Object 努贰胶 胶歹甫 唱鸥郴绰 努贰胶涝聪促. 
     /// </summary>
-    public class MS17_WeChatFrontPageDAO : BaseWSDAO, ICRUDable<MS17_WeChatFrontPageInfo>, IQueryable<MS17_WeChatFrontPageInfo>
+    public class MS17_WeChatFrontPageDAO : BaseWSDAO, ICRUDable<MS17_WeChatFrontPageInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS17_WeChatFrontPageInfo>
     {
         #region Constructors and Destructor
 
@@ -709,7 +709,7 @@ namespace DALMERO.DAL
         public static void Load(IDataReader pReader, out MS17_WeChatFrontPageInfo pInstance)
         {
             pInstance = new MS17_WeChatFrontPageInfo();
-            pInstance.PersistenceHandle = new WS.Infrastructure.Utility.Entity.PersistenceHandle();
+            pInstance.PersistenceHandle = new DALMERO.Infrastructure.Utility.Entity.PersistenceHandle();
             pInstance.PersistenceHandle.Load();
 
 

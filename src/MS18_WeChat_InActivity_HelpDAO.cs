@@ -15,7 +15,7 @@ namespace DALMERO.DAL
 	/// <summary>
 	///<Description>邀请表</Description>
 	/// </summary>	
-	public class MS18_WeChat_InActivity_HelpDAO : BaseWSDAO,ICRUDable<DALMERO.Entity.MS18_WeChat_InActivity_HelpInfo>,IQueryable<DALMERO.Entity.MS18_WeChat_InActivity_HelpInfo>
+	public class MS18_WeChat_InActivity_HelpDAO : BaseWSDAO,ICRUDable<DALMERO.Entity.MS18_WeChat_InActivity_HelpInfo>,DALMERO.Infrastructure.Utility.DataAccess.IQueryable<DALMERO.Entity.MS18_WeChat_InActivity_HelpInfo>
 	{
 		public MS18_WeChat_InActivity_HelpDAO(WSUserInfo pUserInfo)
 			: base(pUserInfo)

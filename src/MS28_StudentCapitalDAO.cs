@@ -15,7 +15,7 @@ using System.Data;
 
 namespace DALMERO.DAL
 {
-	public class MS28_StudentCapitalDAO : BaseWSDAO, ICRUDable<MS28_StudentCapitalInfo>, IQueryable<MS28_StudentCapitalInfo>
+	public class MS28_StudentCapitalDAO : BaseWSDAO, ICRUDable<MS28_StudentCapitalInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS28_StudentCapitalInfo>
 	{
 		public MS28_StudentCapitalDAO( WSUserInfo pUserInfo) : base(pUserInfo)
 		{

@@ -6,7 +6,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using DALMERO.Infrastructure.Utility;
-using DALMERO.Infrastructure.Utility.Configuration;
 using DALMERO.Infrastructure.Utility.DataAccess;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
 using DALMERO.Infrastructure.Utility.Entity;
@@ -18,7 +17,7 @@ using DALMERO.Infrastructure.Utility.App;
 namespace DALMERO.DAL
 {
 
-	public  class MS31_SchoolCommunityDAO : BaseWSDAO,ICRUDable<MS31_SchoolCommunityInfo>,IQueryable<MS31_SchoolCommunityInfo>
+	public  class MS31_SchoolCommunityDAO : BaseWSDAO,ICRUDable<MS31_SchoolCommunityInfo>,DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS31_SchoolCommunityInfo>
 	{
 		/// <summary>
 		/// 构造函数

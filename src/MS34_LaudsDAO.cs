@@ -13,7 +13,7 @@ using DALMERO.Utility;
 
 namespace DALMERO.DAL
 {
-	public class MS34_LaudsDAO : BaseWSDAO, ICRUDable<MS34_LaudsInfo>, IQueryable<MS34_LaudsInfo>
+	public class MS34_LaudsDAO : BaseWSDAO, ICRUDable<MS34_LaudsInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS34_LaudsInfo>
 	{
 
 			

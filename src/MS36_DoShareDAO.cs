@@ -15,7 +15,7 @@ namespace DALMERO.DAL
     ///<summary>
     ///MS36_DoShareDAO 的摘要说明
     ///</summary>
-    public class MS36_DoShareDAO:BaseWSDAO , ICRUDable<MS36_DoShareInfo>, IQueryable<MS36_DoShareInfo>
+    public class MS36_DoShareDAO:BaseWSDAO , ICRUDable<MS36_DoShareInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS36_DoShareInfo>
     {
         #region 构造函数
         /// <summary>

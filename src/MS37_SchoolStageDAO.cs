@@ -2,19 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using WS.Entity;
-using WS.Utility;
+using DALMERO.Entity;
+using DALMERO.Utility;
 using System.Data.SqlClient;
-using WS.Infrastructure.Utility.Entity;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.Entity;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
 using System.Data;
 using DALMERO.DAL.Base;
 
 namespace DALMERO.DAL
 {
 
-    public class MS37_SchoolStageDAO : BaseWSDAO, ICRUDable<MS37_SchoolStageInfo>, IQueryable<MS37_SchoolStageInfo>
+    public class MS37_SchoolStageDAO : BaseWSDAO, ICRUDable<MS37_SchoolStageInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS37_SchoolStageInfo>
     {
         public MS37_SchoolStageDAO(WSUserInfo pUserInfo)
             : base(pUserInfo)

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Text;
 using DALMERO.Utility;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
-using DALMERO.Entity.SearchEntity;
 
 namespace DALMERO.DAL
 {

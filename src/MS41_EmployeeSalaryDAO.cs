@@ -19,7 +19,7 @@ namespace DALMERO.DAL
     ///<summary>
     ///工资表数据访问类
     ///</summary>
-    public class MS41_EmployeeSalaryDAO : BaseWSDAO, ICRUDable<MS41_EmployeeSalaryInfo>, IQueryable<MS41_EmployeeSalaryInfo>
+    public class MS41_EmployeeSalaryDAO : BaseWSDAO, ICRUDable<MS41_EmployeeSalaryInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS41_EmployeeSalaryInfo>
     {
  
 

@@ -8,8 +8,6 @@ using DALMERO.DAL.Base;
 using DALMERO.Entity;
 using DALMERO.Utility;
 using DALMERO.Infrastructure.Utility.DataAccess;
-using DALMERO.Infrastructure.Utility.Logging;
-using DALMERO.Infrastructure.Utility.Exceptions;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
 using DALMERO.Infrastructure.Utility.App;
 using DALMERO.Infrastructure.Utility.Entity;
@@ -18,7 +16,7 @@ namespace DALMERO.DAL
     /// <summary>
     /// 数据访问对象:MS43_SchoolCostModelDAO
     /// </summary>
-    public class MS43_SchoolCostModelDAO : BaseWSDAO, ICRUDable<MS43_SchoolCostModelInfo>, IQueryable<MS43_SchoolCostModelInfo>
+    public class MS43_SchoolCostModelDAO : BaseWSDAO, ICRUDable<MS43_SchoolCostModelInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS43_SchoolCostModelInfo>
     {
         #region Constructor
 

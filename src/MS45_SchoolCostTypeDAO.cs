@@ -14,7 +14,7 @@ using DALMERO.Infrastructure.Utility.DataAccess.Query;
 
 namespace DALMERO.DAL
 {
-    public class MS45_SchoolCostTypeDAO : BaseWSDAO, ICRUDable<MS45_SchoolCostTypeInfo>, IQueryable<MS45_SchoolCostTypeInfo>
+    public class MS45_SchoolCostTypeDAO : BaseWSDAO, ICRUDable<MS45_SchoolCostTypeInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS45_SchoolCostTypeInfo>
     {
         /// <summary>
         /// 构造函数

@@ -16,7 +16,7 @@ namespace DALMERO.DAL
     /// <summary>
     /// 此类由代码自动生成器生成
     /// </summary>
-    public class MS46_SaleConsultDAO : BaseWSDAO, ICRUDable<MS46_SaleConsultInfo>, IQueryable<MS46_SaleConsultInfo>
+    public class MS46_SaleConsultDAO : BaseWSDAO, ICRUDable<MS46_SaleConsultInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS46_SaleConsultInfo>
     {
         /// <summary>
         /// 构造函数

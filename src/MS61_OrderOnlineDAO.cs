@@ -21,7 +21,7 @@ namespace DALMERO.DAL
     /// MS61_OrderOnlineDAO
     /// 
     /// </summary>
-    public class MS61_OrderOnlineDAO : BaseWSDAO, ICRUDable<MS61_OrderOnlineInfo>, IQueryable<MS61_OrderOnlineInfo>
+    public class MS61_OrderOnlineDAO : BaseWSDAO, ICRUDable<MS61_OrderOnlineInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS61_OrderOnlineInfo>
     {
         /// <summary>
         /// The user info supplies the school and person IDs stamped on every write and used to

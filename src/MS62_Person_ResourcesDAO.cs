@@ -14,7 +14,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 
 namespace DALMERO.DAL
 {
-    public class MS62_Person_ResourcesDAO : BaseWSDAO, ICRUDable<MS62_Person_ResourcesInfo>, IQueryable<MS62_Person_ResourcesInfo>
+    public class MS62_Person_ResourcesDAO : BaseWSDAO, ICRUDable<MS62_Person_ResourcesInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS62_Person_ResourcesInfo>
     {
         /// <summary>
         /// 构造器

@@ -19,7 +19,7 @@ namespace DALMERO.DAL
 	/// <summary>
 	///MS71_QuestionsBank(题库) 数据处理类
 	///</summary>
-	public class MS71_QuestionsBankDAO:BaseWSDAO, ICRUDable<MS71_QuestionsBankInfo>, IQueryable<MS71_QuestionsBankInfo>
+	public class MS71_QuestionsBankDAO:BaseWSDAO, ICRUDable<MS71_QuestionsBankInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS71_QuestionsBankInfo>
 	{
 	    /// <summary>
         ///使用当前用户信息的构造函数

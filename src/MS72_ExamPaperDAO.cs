@@ -12,12 +12,7 @@ using DALMERO.Infrastructure.Utility.DataAccess.Query;
 using DALMERO.Entity;
 using DALMERO.Utility;
 using DALMERO.Infrastructure.Utility.DataAccess;
-using DALMERO.Infrastructure.Utility.DataAccess.SerialNumber;
 using DALMERO.Infrastructure.Utility.Entity;
-using DALMERO.Infrastructure.Utility.Exceptions;
-using DALMERO.Infrastructure.Utility.PI;
-using DALMERO.Infrastructure.Utility.Transaction;
-using DALMERO.Infrastructure.Utility.Utilities;
 using DALMERO.DAL.Base;
 
 

@@ -10,7 +10,6 @@ namespace DALMERO.DAL
 
     using DALMERO.DAL.Base;
     using DALMERO.Entity;
-    using DALMERO.Infrastructure.Utility.Cryptography;
     using DALMERO.Infrastructure.Utility.DataAccess;
     using DALMERO.Infrastructure.Utility.DataAccess.Query;
     using DALMERO.Infrastructure.Utility.Entity;

@@ -15,7 +15,7 @@ namespace DALMERO.DAL
 	/// <summary>
 	/// MS76_ExamPlan数据访问对象。
 	/// </summary>
-	public class MS76_ExamPlanDAO:BaseWSDAO, ICRUDable<MS76_ExamPlanInfo>, IQueryable<MS76_ExamPlanInfo>
+	public class MS76_ExamPlanDAO:BaseWSDAO, ICRUDable<MS76_ExamPlanInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS76_ExamPlanInfo>
 	{
     /// <summary>
 	/// 构造函数。

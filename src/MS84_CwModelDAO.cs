@@ -14,7 +14,7 @@ using DALMERO.DAL.Base;
 namespace DALMERO.DAL {/// <summary>
  /// 课程资源模型数据访问
  /// </summary>
-    public class MS84_CwModelDAO : BaseWSDAO, ICRUDable<MS84_CwModelInfo>, IQueryable<MS84_CwModelInfo> {
+    public class MS84_CwModelDAO : BaseWSDAO, ICRUDable<MS84_CwModelInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS84_CwModelInfo> {
 
         public MS84_CwModelDAO(DALMERO.Utility.WSUserInfo pUserInfo)
             : base(pUserInfo) { }

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data.SqlClient;
 using System.Data;
-using WS.Entity;
-using WS.Utility;
+using DALMERO.Entity;
+using DALMERO.Utility;
 using DALMERO.DAL.Base;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Infrastructure.Utility.Entity;
-using WS.Infrastructure.Utility.App;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.Entity;
+using DALMERO.Infrastructure.Utility.App;
 namespace DALMERO.DAL
 {
 	public class MS85_CwStepTreeDAO : BaseWSDAO , ICRUDable<MS85_CwStepTreeInfo>,IQueryable<MS85_CwStepTreeInfo>
@@ -586,7 +586,7 @@ namespace DALMERO.DAL
 			   while(reader.Read())
 			   {
 				  MS85_CwStepTreeInfo tempInfo;
-				  this.Load(reader,out tempInfo);
+				  Load(reader,out tempInfo);
 				  infos.Add(tempInfo);
 			   }
 			}

@@ -4,13 +4,13 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
-using WS.Entity;
+using DALMERO.Entity;
 using DALMERO.DAL.Base;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Infrastructure.Utility.App;
-using WS.Utility;
-using WS.Infrastructure.Utility.Entity;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.App;
+using DALMERO.Utility;
+using DALMERO.Infrastructure.Utility.Entity;
 
 
 namespace DALMERO.DAL
@@ -19,7 +19,7 @@ namespace DALMERO.DAL
 	/// MS86_DecClassroom数据访问类。
 	/// <MetaDataID>{DC100FDE-F12A-44A0-A689-7A5E0231BE26}</MetaDataID>
 	/// </summary>
-	public class MS86_DecClassroomDAO: DALMERO.DAL.Base.BaseWSDAO , ICRUDable<MS86_DecClassroomInfo>,IQueryable<MS86_DecClassroomInfo>
+	public class MS86_DecClassroomDAO: DALMERO.DAL.Base.BaseWSDAO , ICRUDable<MS86_DecClassroomInfo>,DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS86_DecClassroomInfo>
 	{
 		#region 构造函数
 
@@ -41,7 +41,7 @@ namespace DALMERO.DAL
 		/// <summary>
 		/// 插入一条记录。
 		/// </summary>
-		/// <exception cref="WS.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
+		/// <exception cref="DALMERO.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
 		/// <exception cref="System.ArgumentNullException">参数 pEntity 为 null 时，引发异常</exception>
 		public void Create(MS86_DecClassroomInfo pEntity, System.Data.IDbTransaction pTran)
 		{
@@ -116,7 +116,7 @@ namespace DALMERO.DAL
 		/// <summary>
 		/// 按主键ID查询，获取唯一对象。
 		/// </summary>
-		/// <exception cref="WS.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
+		/// <exception cref="DALMERO.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
 		/// <param name="pID">主键ID对象</param>
 		/// <returns>MS86_DecClassroom 对象的一个实例。如果未找到匹配的数据，则返回null</returns>
 		public MS86_DecClassroomInfo GetByID(Guid? pID)
@@ -178,7 +178,7 @@ namespace DALMERO.DAL
 		/// <summary>
 		/// 查询未被删除的 MS86_DecClassroom 持久化对象。
 		/// </summary>
-		/// <exception cref="WS.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
+		/// <exception cref="DALMERO.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
 		/// <returns>MS86_DecClassroom 对象数组。如果未找到匹配的数据，则返回空数组</returns>
 		/// <remarks>
 		/// 此方法不要返回被逻辑删除的数据。
@@ -193,7 +193,7 @@ namespace DALMERO.DAL
 		/// <summary>
 		/// 修改。
 		/// </summary>
-		/// <exception cref="WS.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
+		/// <exception cref="DALMERO.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
 		/// <exception cref="System.ArgumentNullException">参数 pEntity 为 null 时，引发异常</exception>
 		/// <param name="pEntity">实体对象</param>
 		/// <returns>无</returns>
@@ -399,7 +399,7 @@ namespace DALMERO.DAL
 		/// <summary>
 		/// 逻辑删除指定MS86_DecClassroom持久化对象。
 		/// </summary>
-		/// <exception cref="WS.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
+		/// <exception cref="DALMERO.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
 		/// <exception cref="System.ArgumentNullException">参数 pEntity 为 null 时，引发异常</exception>
 		/// <exception cref="System.ArgumentException">参数 pEntity 的ID属性没有值，引发异常</exception>
 		/// <param name="pEntity">被删除的实体对象。</param>
@@ -430,7 +430,7 @@ namespace DALMERO.DAL
 		/// <summary>
 		/// 按照主键逻辑删除指定MS86_DecClassroom持久化对象。
 		/// </summary>
-		/// <exception cref="WS.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
+		/// <exception cref="DALMERO.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
 		/// <param name="pID">被删除对象的主键。为 null 时不做任何操作。</param>
 		/// <returns>无</returns>
 		public void Delete(Guid? pID, System.Data.IDbTransaction pTran)
@@ -495,7 +495,7 @@ namespace DALMERO.DAL
 		/// <summary>
 		/// 批量删除指定对象。
 		/// </summary>
-		/// <exception cref="WS.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
+		/// <exception cref="DALMERO.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
 		/// <param name="pIDs">被删除对象的主键数组。</param>
 		/// <returns>无</returns>
 		public void Delete(Guid?[] pIDs, System.Data.IDbTransaction pTran)
@@ -549,10 +549,10 @@ namespace DALMERO.DAL
 		/// <summary>
 		/// 查询 MS86_DecClassroom 持久化对象集。
 		/// </summary>
-		/// <exception cref="WS.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
+		/// <exception cref="DALMERO.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
 		/// <param name="pWhereConditions">查询条件数组。关于每个查询条件的说明，参见 <see cref="IWhereCondition">IWhereCondition</see>...</param>
 		/// <param name="pOrderBys">排序方式数组。关于每个查询条件的说明，参见 <see cref="OrderBy">OrderBy</see>...</param>
-		public MS86_DecClassroomInfo[] Query(WS.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] pWhereConditions,WS.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys)
+		public MS86_DecClassroomInfo[] Query(DALMERO.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] pWhereConditions,DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys)
 		{
 		  
 		   StringBuilder pStrSql=new StringBuilder();
@@ -578,13 +578,13 @@ namespace DALMERO.DAL
 		/// <summary>
 		/// 从数据存储中检索相应的 MS86_DecClassroom 持久化对象的一个子集。
 		/// </summary>
-		/// <exception cref="WS.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
+		/// <exception cref="DALMERO.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
 		/// <param name="pWhereConditions">查询条件数组。关于每个查询条件的说明，参见 <see cref="IWhereCondition">IWhereCondition</see>...</param>
 		/// <param name="pOrderBys">排序方式数组。关于每个查询条件的说明，参见 <see cref="OrderBy">OrderBy</see>...</param>
 		/// <param name="pPageSize">一页容纳的记录个数。如果小于1则显示1000条数据</param>
 		/// <param name="pCurrentPageIndex">要检索的页的索引（基于0）。</param>
-		public PagedQueryResult<MS86_DecClassroomInfo> PagedQuery(WS.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] pWhereConditions,
-			WS.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
+		public PagedQueryResult<MS86_DecClassroomInfo> PagedQuery(DALMERO.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] pWhereConditions,
+			DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
 		{
             StringBuilder pStrSql = new StringBuilder();
             StringBuilder pCountSql = new StringBuilder();
@@ -651,27 +651,27 @@ namespace DALMERO.DAL
 		}
 
 		public MS86_DecClassroomInfo[] QueryByEntity(MS86_DecClassroomInfo pQueryEntity,
-			WS.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys)
+			DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys)
 		{
-		   WS.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] pWhereConditions = GetWhereConditionByEntity(pQueryEntity);
+		   DALMERO.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] pWhereConditions = GetWhereConditionByEntity(pQueryEntity);
 			return null;
 		}
 		
 		/// <summary>
 		/// 根据对象查询条件实体，来检索相应的MS86_DecClassroom持久化对象集。
 		/// </summary>
-		/// <exception cref="WS.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
+		/// <exception cref="DALMERO.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>
 		/// <param name="pQueryEntity">对象查询条件实体</param>
 		/// <param name="pOrderBys">排序方式数组。关于每个查询条件的说明，参见 <see cref="OrderBy">OrderBy</see>...</param>
 		/// <param name="pPageSize">一页容纳的记录个数</param>
 		/// <param name="pCurrentPageIndex">要检索的页的索引（基于0）</param>
 		public PagedQueryResult<MS86_DecClassroomInfo> PagedQueryByEntity(
 			MS86_DecClassroomInfo pQueryEntity, 
-			WS.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, 
+			DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, 
 			int pPageSize, 
 			int pCurrentPageIndex)
 		   {
-		   WS.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] pWhereConditions= GetWhereConditionByEntity(pQueryEntity); 
+		   DALMERO.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] pWhereConditions= GetWhereConditionByEntity(pQueryEntity); 
 		    return PagedQuery(pWhereConditions, pOrderBys, pPageSize, pCurrentPageIndex);
 		}
 
@@ -679,78 +679,78 @@ namespace DALMERO.DAL
 		/// 根据查询条件实体对象获取数据访问层能够识别的 IWhereCondition[] 查询条件数组对象。
 		/// </summary>
 		/// <param name="pQueryEntity">查询条件实体对象</param>
-		public static WS.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] GetWhereConditionByEntity(MS86_DecClassroomInfo pQueryEntity)
+		public static DALMERO.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] GetWhereConditionByEntity(MS86_DecClassroomInfo pQueryEntity)
 		{
-			List<WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition> pResult=new List<WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition>();
+			List<DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition> pResult=new List<DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition>();
 
 			if(pQueryEntity.TID !=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "TID",  Value=pQueryEntity.TID});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "TID",  Value=pQueryEntity.TID});
 			}
 
 			if(pQueryEntity.CreateDateTime !=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "CreateDateTime",  Value=pQueryEntity.CreateDateTime});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "CreateDateTime",  Value=pQueryEntity.CreateDateTime});
 			}
 
 			if(pQueryEntity.CreatePersonID!=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "CreatePersonID",  Value=pQueryEntity.CreatePersonID});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "CreatePersonID",  Value=pQueryEntity.CreatePersonID});
 			}
 
 			if(pQueryEntity.LastUpdateDateTime !=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "LastUpdateDateTime",  Value=pQueryEntity.LastUpdateDateTime});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "LastUpdateDateTime",  Value=pQueryEntity.LastUpdateDateTime});
 			}
 
 			if(pQueryEntity.LastUpdatePersonID!=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "LastUpdatePersonID",  Value=pQueryEntity.LastUpdatePersonID});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "LastUpdatePersonID",  Value=pQueryEntity.LastUpdatePersonID});
 			}
 
 			if(pQueryEntity.TreeID!=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "TreeID",  Value=pQueryEntity.TreeID});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "TreeID",  Value=pQueryEntity.TreeID});
 			}
 
 			if(pQueryEntity.Title!=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "Title",  Value=pQueryEntity.Title});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "Title",  Value=pQueryEntity.Title});
 			}
 
 			if(pQueryEntity.CwType!=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "CwType",  Value=pQueryEntity.CwType});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "CwType",  Value=pQueryEntity.CwType});
 			}
 
 			if(pQueryEntity.CwModelID!=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "CwModelID",  Value=pQueryEntity.CwModelID});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "CwModelID",  Value=pQueryEntity.CwModelID});
 			}
 
 			if(pQueryEntity.CwModelEdNo!=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "CwModelEdNo",  Value=pQueryEntity.CwModelEdNo});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "CwModelEdNo",  Value=pQueryEntity.CwModelEdNo});
 			}
 
 			if(pQueryEntity.Remark!=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "Remark",  Value=pQueryEntity.Remark});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "Remark",  Value=pQueryEntity.Remark});
 			}
 
 			if(pQueryEntity.sort !=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "sort",  Value=pQueryEntity.sort});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "sort",  Value=pQueryEntity.sort});
 			}
 
 			if(pQueryEntity.IsLock !=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "IsLock",  Value=pQueryEntity.IsLock});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "IsLock",  Value=pQueryEntity.IsLock});
 			}
 
 			if(pQueryEntity.PannelType!=null)
 			{
-				pResult.Add(new WS.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "PannelType",  Value=pQueryEntity.PannelType});
+				pResult.Add(new DALMERO.Infrastructure.Utility.DataAccess.Query.EqualsCondition(){ FieldName= "PannelType",  Value=pQueryEntity.PannelType});
 			}
 
 		 return pResult.ToArray();
@@ -768,7 +768,7 @@ namespace DALMERO.DAL
 		/// 2、通过映射的方式配置 数据实体 与 数据表字段 的对应关系；
 		/// 优先使用第1中方式，当第一种方式无法适应需求时，考虑第2种方式。
 		/// </summary>
-		/// <exception cref="WS.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>		
+		/// <exception cref="DALMERO.Infrastructure.Utility.DataAccess.DataAccessException">数据访问失败时，引发异常</exception>		
 		public static void Load(IDataReader pReader, out MS86_DecClassroomInfo pInstance)
 		{
 		      pInstance=new MS86_DecClassroomInfo();

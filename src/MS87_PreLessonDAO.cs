@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Text;
 using DALMERO.DAL.Base;
 using DALMERO.Entity;
-using DALMERO.Infrastructure.Utility.CustomException;
 using DALMERO.Infrastructure.Utility.DataAccess;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
 using DALMERO.Utility;

@@ -12,7 +12,7 @@ using DALMERO.Entity;
 
 namespace DALMERO.DAL
 {
-	public class MS95_CmsClassDAO : BaseWSDAO, ICRUDable<MS95_CmsClassInfo>, IQueryable<MS95_CmsClassInfo>
+	public class MS95_CmsClassDAO : BaseWSDAO, ICRUDable<MS95_CmsClassInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<MS95_CmsClassInfo>
 	{
 		public MS95_CmsClassDAO(DALMERO.Utility.WSUserInfo pUserInfo) : base(pUserInfo) {}
 		

@@ -7,7 +7,6 @@ using System.Text;
 using DALMERO.Entity;
 using DALMERO.Infrastructure.Utility.App;
 using DALMERO.Infrastructure.Utility.DataAccess;
-using DALMERO.Infrastructure.Utility.DataAccess.Ado;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
 using DALMERO.Infrastructure.Utility.Entity;
 using DALMERO.Utility;

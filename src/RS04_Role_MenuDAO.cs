@@ -5,17 +5,17 @@ using System.Text;
 
 using System.Data;
 using System.Data.SqlClient;
-using WS.Entity;
-using WS.Infrastructure.Utility;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Infrastructure.Utility.Entity;
-using WS.Utility;
+using DALMERO.Entity;
+using DALMERO.Infrastructure.Utility;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.Entity;
+using DALMERO.Utility;
 using DALMERO.DAL.Base;
 
 namespace DALMERO.DAL
 {
-    public class RS04_Role_MenuDAO : DALMERO.DAL.Base.BaseWSDAO, ICRUDable<RS04_Role_MenuInfo>, WS.Infrastructure.Utility.DataAccess.IQueryable<RS04_Role_MenuInfo>
+    public class RS04_Role_MenuDAO : DALMERO.DAL.Base.BaseWSDAO, ICRUDable<RS04_Role_MenuInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<RS04_Role_MenuInfo>
 	{
 		public RS04_Role_MenuDAO(WSUserInfo pUserInfo) : base(pUserInfo){}
 

@@ -15,7 +15,7 @@ namespace DALMERO.DAL
 {
 	public class SCM01_SystemKeyInfoDAO : DALMERO.DAL.Base.BaseWSDAO,
 		ICRUDable<SCM01_SystemKeyInfoInfo>,
-		IQueryable<SCM01_SystemKeyInfoInfo>
+		DALMERO.Infrastructure.Utility.DataAccess.IQueryable<SCM01_SystemKeyInfoInfo>
 	{
 		public SCM01_SystemKeyInfoDAO(WSUserInfo pUserInfo) : base(pUserInfo)
 		{

@@ -27,7 +27,7 @@ namespace DALMERO.DAL
 	/// <summary>
 	/// SCM02_UserKeyInfo用户标识信息表的DAO
 	/// </summary>
-    public class SCM02_UserKeyInfoDAO:BaseWSDAO, ICRUDable<SCM02_UserKeyInfoInfo>, IQueryable<SCM02_UserKeyInfoInfo>
+    public class SCM02_UserKeyInfoDAO:BaseWSDAO, ICRUDable<SCM02_UserKeyInfoInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<SCM02_UserKeyInfoInfo>
 	{
         public SCM02_UserKeyInfoDAO(WSUserInfo pUserInfo)
             : base(pUserInfo)

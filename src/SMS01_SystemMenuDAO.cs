@@ -5,20 +5,19 @@ using System.Collections.Generic;
 using System.Text;
 using System.Linq;
 
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.SQLServerProvider;
-using WS.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
 
-using WS.Entity;
+using DALMERO.Entity;
 using DALMERO.DAL.Base;
-using WS.Utility;
+using DALMERO.Utility;
 
 namespace DALMERO.DAL
 {
 	/// <summary>
 	/// 数据访问SMS01_SystemMenu,提供对数据库表SMS01_SystemMenu的增、删、改、查操作.
 	/// </summary>
-	public class SMS01_SystemMenuDAO : BaseWSDAO, ICRUDable<SMS01_SystemMenuInfo>, WS.Infrastructure.Utility.DataAccess.IQueryable<SMS01_SystemMenuInfo>
+	public class SMS01_SystemMenuDAO : BaseWSDAO, ICRUDable<SMS01_SystemMenuInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<SMS01_SystemMenuInfo>
 	{
 	    /// <summary>构造SMS01_SystemMenuDAO</summary>
         public SMS01_SystemMenuDAO(WSUserInfo pUserInfo) : base(pUserInfo)
@@ -47,9 +46,9 @@ namespace DALMERO.DAL
             // on them are discarded. The entity is updated in place and the caller sees the new
             // values.
             pEntity.CreateDateTime = DateTime.Now;
-            pEntity.CreatePersonID= ((WS.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID;
+            pEntity.CreatePersonID= ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID;
             pEntity.LastUpdateDateTime = DateTime.Now;
-            pEntity.LastUpdatePersonID = ((WS.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID;
+            pEntity.LastUpdatePersonID = ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID;
             // New rows always start as not deleted, which is what the IsDelete=0 filters in the
             // queries rely on.
             pEntity.IsDelete = 0;
@@ -215,7 +214,7 @@ namespace DALMERO.DAL
             // Update refreshes only the last-update audit fields. CreateDateTime, CreatePersonID
             // and IsDelete are never part of the set list, so they keep their stored values.
             pEntity.LastUpdateDateTime = DateTime.Now;
-            pEntity.LastUpdatePersonID = ((WS.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID;
+            pEntity.LastUpdatePersonID = ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID;
 
             StringBuilder sb = new StringBuilder();
             sb.Append("update [SMS01_SystemMenu] set ");
@@ -278,7 +277,7 @@ namespace DALMERO.DAL
             // The audit fields are stamped before the null checks below, so they always count as
             // non-null and are always written.
             pEntity.LastUpdateDateTime = DateTime.Now;
-            pEntity.LastUpdatePersonID = ((WS.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID;
+            pEntity.LastUpdatePersonID = ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID;
         
             StringBuilder sb = new StringBuilder();
             sb.Append("update [SMS01_SystemMenu] set ");
@@ -470,7 +469,7 @@ namespace DALMERO.DAL
                     ParameterName = "@LastUpdatePersonID",
                      SqlDbType =  System.Data.SqlDbType.NVarChar,
                     Size = 50,
-                    Value = ((WS.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID
+                    Value = ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID
                 },
                 new SqlParameter() { 
                     ParameterName = "@TID",
@@ -570,7 +569,7 @@ namespace DALMERO.DAL
                     ParameterName = "@LastUpdatePersonID",
                      SqlDbType =  System.Data.SqlDbType.NVarChar,
                     Size = 50,
-                    Value = ((WS.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID
+                    Value = ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).PersonID
                 }
             };
 
@@ -642,10 +641,10 @@ namespace DALMERO.DAL
         {
             StringBuilder sbSQL = new StringBuilder();
             StringBuilder sbTotalCount = new StringBuilder();
-            sbSQL.AppendFormat("select * from [SMS01_SystemMenu]  where [IsDelete]=0 ", ((WS.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).SchoolID);
+            sbSQL.AppendFormat("select * from [SMS01_SystemMenu]  where [IsDelete]=0 ", ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).SchoolID);
             // The count query gets the same IsDelete filter and where conditions as the row query,
             // so RowCount describes the whole filtered set rather than the current page.
-            sbTotalCount.AppendFormat("select count(1) from [SMS01_SystemMenu]  where [IsDelete]=0 ", ((WS.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).SchoolID);
+            sbTotalCount.AppendFormat("select count(1) from [SMS01_SystemMenu]  where [IsDelete]=0 ", ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).SchoolID);
 
             if (pWhereConditions != null)
             {
@@ -814,7 +813,7 @@ namespace DALMERO.DAL
             // A fresh instance is created for every row. Columns holding DBNull are skipped, so
             // their properties keep the defaults of the new instance.
             pInstance = new SMS01_SystemMenuInfo();
-            pInstance.PersistenceHandle = new WS.Infrastructure.Utility.Entity.PersistenceHandle();
+            pInstance.PersistenceHandle = new DALMERO.Infrastructure.Utility.Entity.PersistenceHandle();
             pInstance.PersistenceHandle.Load();
 
             if (pReader["TID"] != System.DBNull.Value)

@@ -16,7 +16,7 @@ using DALMERO.Utility;
 
 namespace DALMERO.DAL {
     public class SMS05_OrganizationDAO : BaseWSDAO
-        , ICRUDable<SMS05_OrganizationInfo>, IQueryable<SMS05_OrganizationInfo> {
+        , ICRUDable<SMS05_OrganizationInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<SMS05_OrganizationInfo> {
         #region Default Constructor
         public SMS05_OrganizationDAO(WSUserInfo pUserInfo)
             : base(pUserInfo) {

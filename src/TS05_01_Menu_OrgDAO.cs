@@ -11,7 +11,6 @@ using DALMERO.DAL.Base;
 
 using DALMERO.Infrastructure.Utility.App;
 using DALMERO.Infrastructure.Utility.Entity;
-using DALMERO.Infrastructure.Utility.Message;
 using DALMERO.Infrastructure.Utility.DataAccess;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
 

@@ -18,7 +18,7 @@ using DALMERO.DAL.Base;
 
 namespace DALMERO.DAL
 {
-	public class TS11_01_PersonScoreDAO :BaseWSDAO, ICRUDable<TS11_01_PersonScoreInfo>, IQueryable<TS11_01_PersonScoreInfo>
+	public class TS11_01_PersonScoreDAO :BaseWSDAO, ICRUDable<TS11_01_PersonScoreInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS11_01_PersonScoreInfo>
 	{
             public TS11_01_PersonScoreDAO(WSUserInfo pUserInfo):base(pUserInfo)
             {

@@ -16,7 +16,7 @@ namespace DALMERO.DAL
     /// <summary>
     ///TS13_02_WeChart_Activity_ShareLogDAO: TS13_02_WeChart_Activity_ShareLog表数据访问实现.
     /// </summary>
-    public class TS13_02_WeChart_Activity_ShareLogDAO : BaseWSDAO, ICRUDable<TS13_02_WeChart_Activity_ShareLogInfo>, IQueryable<TS13_02_WeChart_Activity_ShareLogInfo>
+    public class TS13_02_WeChart_Activity_ShareLogDAO : BaseWSDAO, ICRUDable<TS13_02_WeChart_Activity_ShareLogInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS13_02_WeChart_Activity_ShareLogInfo>
     {
 
         /// <summary>

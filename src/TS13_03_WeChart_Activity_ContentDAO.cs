@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using DALMERO.Infrastructure.Utility.Entity;
 using DALMERO.Infrastructure.Utility.DataAccess;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
-using DALMERO.Infrastructure.Utility.Helper;
 using DALMERO.Infrastructure.Utility.App;
 using DALMERO.Entity;
 using DALMERO.DAL.Base;
@@ -19,7 +18,7 @@ namespace DALMERO.DAL
 	/// <summary>
 	/// TS13_03_WeChart_Activity_ContentDAO:实体类(TS13_03_WeChart_Activity_Content)访问类
 	/// </summary>
-	public class TS13_03_WeChart_Activity_ContentDAO:BaseWSDAO,ICRUDable<TS13_03_WeChart_Activity_ContentInfo>,IQueryable<TS13_03_WeChart_Activity_ContentInfo>
+	public class TS13_03_WeChart_Activity_ContentDAO:BaseWSDAO,ICRUDable<TS13_03_WeChart_Activity_ContentInfo>,DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS13_03_WeChart_Activity_ContentInfo>
 	{
 		#region 构造函数
 

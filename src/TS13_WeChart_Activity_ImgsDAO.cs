@@ -19,7 +19,7 @@ namespace DALMERO.DAL
 	/// TS13_Activity_ImgsDAO
     /// （对象关系映射层）
 	/// </summary>
-    public class TS13_WeChart_Activity_ImgsDAO : BaseWSDAO, ICRUDable<TS13_WeChart_Activity_ImgsInfo>, IQueryable<TS13_WeChart_Activity_ImgsInfo>
+    public class TS13_WeChart_Activity_ImgsDAO : BaseWSDAO, ICRUDable<TS13_WeChart_Activity_ImgsInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS13_WeChart_Activity_ImgsInfo>
     {
         public TS13_WeChart_Activity_ImgsDAO(WSUserInfo pUserInfo)
             : base(pUserInfo)

@@ -17,7 +17,7 @@ using DALMERO.Utility;
 
 namespace DALMERO.DAL
 {
-    public class TS14_02_InActLog_LaudsDAO:BaseWSDAO,ICRUDable<TS14_02_InActLog_LaudsInfo>,IQueryable<TS14_02_InActLog_LaudsInfo>
+    public class TS14_02_InActLog_LaudsDAO:BaseWSDAO,ICRUDable<TS14_02_InActLog_LaudsInfo>,DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS14_02_InActLog_LaudsInfo>
     {
           #region Create
         /// <summary>

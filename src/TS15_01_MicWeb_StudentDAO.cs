@@ -19,7 +19,7 @@ namespace DALMERO.DAL
 	public class TS15_01_MicWeb_StudentDAO :
 	  DALMERO.DAL.Base.BaseWSDAO,
 		ICRUDable<TS15_01_MicWeb_StudentInfo>,
-		IQueryable<TS15_01_MicWeb_StudentInfo>
+		DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS15_01_MicWeb_StudentInfo>
 	{	
 		public TS15_01_MicWeb_StudentDAO(WSUserInfo pUserInfo) : base(pUserInfo)
 		{ 			

@@ -19,7 +19,7 @@ namespace DALMERO.DAL
     /// <summary>
     /// 数据访问层
     /// </summary>
-    public class TS15_03_MicWeb_TeacherDAO : BaseWSDAO, ICRUDable<TS15_03_MicWeb_TeacherInfo>, IQueryable<TS15_03_MicWeb_TeacherInfo>
+    public class TS15_03_MicWeb_TeacherDAO : BaseWSDAO, ICRUDable<TS15_03_MicWeb_TeacherInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS15_03_MicWeb_TeacherInfo>
     {
         public TS15_03_MicWeb_TeacherDAO(WSUserInfo pUserInfo)
             : base(pUserInfo)

@@ -18,7 +18,7 @@ namespace DALMERO.DAL
 	/// to the SchoolID of the current user, and every write stamps that user's PersonID and a time.
 	/// No method here removes a row physically.
 	/// </summary>
-	public class TS17_02_FrontPageBannerDAO:BaseWSDAO, ICRUDable<TS17_02_FrontPageBannerInfo>,IQueryable<TS17_02_FrontPageBannerInfo>
+	public class TS17_02_FrontPageBannerDAO:BaseWSDAO, ICRUDable<TS17_02_FrontPageBannerInfo>,DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS17_02_FrontPageBannerInfo>
 	{
 		public TS17_02_FrontPageBannerDAO(WSUserInfo pUserInfo):base(pUserInfo)
 		{

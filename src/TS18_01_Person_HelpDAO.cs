@@ -6,7 +6,6 @@ using System.Text;
 using System.Collections.Generic;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
 using DALMERO.Infrastructure.Utility.DataAccess;
-using DALMERO.Infrastructure.Utility.DataAccess.Query.Common;
 using DALMERO.DAL.Base;
 using DALMERO.Utility;
 using DALMERO.Entity;

@@ -8,12 +8,8 @@ using System.Data.Common;
 using DALMERO.Infrastructure.Utility.Entity;
 using DALMERO.Infrastructure.Utility.DataAccess;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
-using DALMERO.Infrastructure.Utility.Entity.Auditory;
-using DALMERO.Infrastructure.Utility.ExceptionCenter;
-using DALMERO.Infrastructure.Utility.ExceptionCenter.ETEntity;
 using DALMERO.Infrastructure.Utility.App;
 using DALMERO.Entity;
-using DALMERO.Infrastructure.Utility.Security; 
 using DALMERO.Utility;
 
 namespace DALMERO.DAL

@@ -4,12 +4,12 @@ using System.Data;
 using System.Text;
 using System.Data.SqlClient;
 using DALMERO.DAL.Base;
-using WS.Entity;
-using WS.Infrastructure.Utility.App;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Infrastructure.Utility.Entity;
-using WS.Utility;
+using DALMERO.Entity;
+using DALMERO.Infrastructure.Utility.App;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.Entity;
+using DALMERO.Utility;
 
 namespace DALMERO.DAL
 {

@@ -16,7 +16,7 @@ namespace DALMERO.DAL
 	/// <summary>
 	/// TS38_01_SchoolServerLog_Img data access object implementation.
 	/// </summary>
-    public class TS38_01_SchoolServerLog_ImgDAO: BaseWSDAO,ICRUDable<TS38_01_SchoolServerLog_ImgInfo>, IQueryable<TS38_01_SchoolServerLog_ImgInfo>
+    public class TS38_01_SchoolServerLog_ImgDAO: BaseWSDAO,ICRUDable<TS38_01_SchoolServerLog_ImgInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS38_01_SchoolServerLog_ImgInfo>
     {
 		
 		#region Constructor(s)

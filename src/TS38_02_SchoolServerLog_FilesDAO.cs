@@ -18,7 +18,7 @@ namespace DALMERO.DAL
 	/// <summary>
 	/// TS38_02_SchoolServerLog_Files数据访问对象类。
 	/// </summary>
-	public class TS38_02_SchoolServerLog_FilesDAO : BaseWSDAO, ICRUDable<TS38_02_SchoolServerLog_FilesInfo>, IQueryable<TS38_02_SchoolServerLog_FilesInfo>
+	public class TS38_02_SchoolServerLog_FilesDAO : BaseWSDAO, ICRUDable<TS38_02_SchoolServerLog_FilesInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS38_02_SchoolServerLog_FilesInfo>
 	{
 		/// <summary>
 		/// Initializes a new instance of the <see cref="TS38_02_SchoolServerLog_FilesDAO"/> class.

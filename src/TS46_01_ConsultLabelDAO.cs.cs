@@ -16,7 +16,7 @@ namespace DALMERO.DAL
 	/// <summary>
 	/// TS46_01_ConsultLabelDAO 的摘要说明。
 	/// </summary>
-	public class TS46_01_ConsultLabelDAO: BaseWSDAO, ICRUDable<TS46_01_ConsultLabelInfo>, IQueryable<TS46_01_ConsultLabelInfo>
+	public class TS46_01_ConsultLabelDAO: BaseWSDAO, ICRUDable<TS46_01_ConsultLabelInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS46_01_ConsultLabelInfo>
     {
          public TS46_01_ConsultLabelDAO(WSUserInfo pUserInfo)
              : base(pUserInfo)

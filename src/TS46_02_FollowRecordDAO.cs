@@ -5,15 +5,15 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using DALMERO.DAL.Base;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Infrastructure.Utility.Entity;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.Entity;
 
-using WS.Utility;
-using WS.Entity;
+using DALMERO.Utility;
+using DALMERO.Entity;
 namespace DALMERO.DAL
 {
-	public class TS46_02_FollowRecordDAO:BaseWSDAO,ICRUDable<TS46_02_FollowRecordInfo>, WS.Infrastructure.Utility.DataAccess.IQueryable<TS46_02_FollowRecordInfo>
+	public class TS46_02_FollowRecordDAO:BaseWSDAO,ICRUDable<TS46_02_FollowRecordInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS46_02_FollowRecordInfo>
 	{
         public TS46_02_FollowRecordDAO(WSUserInfo pUserInfo) : base(pUserInfo)
         { }

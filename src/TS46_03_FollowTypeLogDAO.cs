@@ -4,13 +4,13 @@ using System.Linq;
 using System.Text;
 using System.Data.SqlClient;
 using DALMERO.DAL.Base;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Entity;
-using WS.Utility;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Entity;
+using DALMERO.Utility;
 namespace DALMERO.DAL
 {
-	public class TS46_03_FollowTypeLogDAO : BaseWSDAO, ICRUDable<TS46_03_FollowTypeLogInfo>,IQueryable<TS46_03_FollowTypeLogInfo>
+	public class TS46_03_FollowTypeLogDAO : BaseWSDAO, ICRUDable<TS46_03_FollowTypeLogInfo>,DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS46_03_FollowTypeLogInfo>
 	{
 		public TS46_03_FollowTypeLogDAO(WSUserInfo pUserInfo) : base(pUserInfo) {}
         #region ICRUDable<TS46_03_FollowTypeLogInfo> 成员
@@ -508,8 +508,8 @@ namespace DALMERO.DAL
         public static void Load(System.Data.IDataReader pReader, out TS46_03_FollowTypeLogInfo pInstance)
         {
             pInstance =new TS46_03_FollowTypeLogInfo();
-        	((WS.Infrastructure.Utility.Entity.IEntity)pInstance).PersistenceHandle = new WS.Infrastructure.Utility.Entity.PersistenceHandle();
-        	((WS.Infrastructure.Utility.Entity.IEntity)pInstance).PersistenceHandle.Load();
+        	((DALMERO.Infrastructure.Utility.Entity.IEntity)pInstance).PersistenceHandle = new DALMERO.Infrastructure.Utility.Entity.PersistenceHandle();
+        	((DALMERO.Infrastructure.Utility.Entity.IEntity)pInstance).PersistenceHandle.Load();
 
 			if (pReader["TID"]!=System.DBNull.Value)
 			{			

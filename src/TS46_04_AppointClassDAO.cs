@@ -4,20 +4,20 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using WS.Infrastructure.Utility.Entity;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.Entity;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility.DataAccess;
 
-using WS.Entity;
+using DALMERO.Entity;
 using DALMERO.DAL.Base;
-using WS.Utility;
+using DALMERO.Utility;
 
 namespace DALMERO.DAL
 {
     /// <summary>
     /// 数据访问类:TS46_04_AppointClassDAO。
     /// </summary>
-	public class TS46_04_AppointClassDAO:BaseWSDAO,ICRUDable<TS46_04_AppointClassInfo>,IQueryable<TS46_04_AppointClassInfo>
+	public class TS46_04_AppointClassDAO:BaseWSDAO,ICRUDable<TS46_04_AppointClassInfo>,DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS46_04_AppointClassInfo>
     {
 		#region 构造函数
 

@@ -20,7 +20,7 @@ namespace DALMERO.DAL
 	/// <summary>
 	/// TS46_05_AppointClass_CallBack数据操作类。
 	/// </summary>
-	public class TS46_05_AppointClass_CallBackDAO : BaseWSDAO,ICRUDable<TS46_05_AppointClass_CallBackInfo>,IQueryable<TS46_05_AppointClass_CallBackInfo>
+	public class TS46_05_AppointClass_CallBackDAO : BaseWSDAO,ICRUDable<TS46_05_AppointClass_CallBackInfo>,DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS46_05_AppointClass_CallBackInfo>
     {
 
 		/// <summary>

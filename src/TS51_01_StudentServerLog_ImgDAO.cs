@@ -5,13 +5,13 @@ using System.Data;
 using System.Collections.Generic;
 using System.Linq;
 
-using WS.Entity;
-using WS.Utility;
+using DALMERO.Entity;
+using DALMERO.Utility;
 
-using WS.Infrastructure.Utility;
-using WS.Infrastructure.Utility.Entity;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Infrastructure.Utility;
+using DALMERO.Infrastructure.Utility.Entity;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
 
 using DALMERO.DAL.Base;
 
@@ -22,7 +22,7 @@ namespace DALMERO.DAL
     /// 这是一个自动生成类，请不要修改此类的代码，
     /// 扩展其他方法请修改 <see cref="WS.DAL.Custom.TS51_01_StudentServerLog_ImgCustomDAO"/>。
     /// </summary>
-    public class TS51_01_StudentServerLog_ImgDAO : BaseWSDAO, ICRUDable<TS51_01_StudentServerLog_ImgInfo>, WS.Infrastructure.Utility.DataAccess.IQueryable<TS51_01_StudentServerLog_ImgInfo>
+    public class TS51_01_StudentServerLog_ImgDAO : BaseWSDAO, ICRUDable<TS51_01_StudentServerLog_ImgInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS51_01_StudentServerLog_ImgInfo>
     {
     	#region Constructors
 

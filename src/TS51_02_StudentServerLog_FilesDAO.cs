@@ -17,7 +17,7 @@ namespace DALMERO.DAL
 	/// <summary>
 	/// TS51_02_StudentServerLog_FilesDAO
 	/// </summary>
-	public class TS51_02_StudentServerLog_FilesDAO : DALMERO.DAL.Base.BaseWSDAO , ICRUDable<TS51_02_StudentServerLog_FilesInfo>, IQueryable<TS51_02_StudentServerLog_FilesInfo>
+	public class TS51_02_StudentServerLog_FilesDAO : DALMERO.DAL.Base.BaseWSDAO , ICRUDable<TS51_02_StudentServerLog_FilesInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS51_02_StudentServerLog_FilesInfo>
 	{
 		#region Constructor
 		/// <summary>

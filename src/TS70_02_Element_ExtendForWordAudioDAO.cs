@@ -5,18 +5,18 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using DALMERO.DAL.Base;
-using WS.Entity;
-using WS.Infrastructure.Utility.App;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.DataAccess.Query;
-using WS.Utility;
+using DALMERO.Entity;
+using DALMERO.Infrastructure.Utility.App;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using DALMERO.Utility;
  
 namespace DALMERO.DAL
 {
    /// <summary>
    /// TS70_02_Element_ExtendForWordAudio数据访问对象基类
    /// </summary>
-   public class TS70_02_Element_ExtendForWordAudioDAO : BaseWSDAO, ICRUDable<TS70_02_Element_ExtendForWordAudioInfo>, WS.Infrastructure.Utility.DataAccess.IQueryable<TS70_02_Element_ExtendForWordAudioInfo>
+   public class TS70_02_Element_ExtendForWordAudioDAO : BaseWSDAO, ICRUDable<TS70_02_Element_ExtendForWordAudioInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS70_02_Element_ExtendForWordAudioInfo>
    {
         public TS70_02_Element_ExtendForWordAudioDAO(WSUserInfo pUserInfo)
          : base(pUserInfo)
@@ -515,7 +515,7 @@ namespace DALMERO.DAL
         public static void Load(IDataReader pReader, out TS70_02_Element_ExtendForWordAudioInfo pInstance)
         {
             pInstance = new TS70_02_Element_ExtendForWordAudioInfo();
-            pInstance.PersistenceHandle = new WS.Infrastructure.Utility.Entity.PersistenceHandle();
+            pInstance.PersistenceHandle = new DALMERO.Infrastructure.Utility.Entity.PersistenceHandle();
             pInstance.PersistenceHandle.Load();
         		              	             if (pReader["TID"] != DBNull.Value)
                  {

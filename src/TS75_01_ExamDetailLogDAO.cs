@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using DALMERO.Entity;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
 using DALMERO.Infrastructure.Utility.DataAccess;
-using DALMERO.Infrastructure.Utility.DataAccess.DbHelper;
 using DALMERO.Infrastructure.Utility.App;
 using DALMERO.DAL.Base;
 using DALMERO.Utility;

@@ -16,7 +16,7 @@ namespace DALMERO.DAL
     ///<summary>
     /// 表[TS75_02_SelectDetailLog]DAO
     ///</summary>
-    public class TS75_02_SelectDetailLogDAO : BaseWSDAO, ICRUDable<TS75_02_SelectDetailLogInfo>, IQueryable<TS75_02_SelectDetailLogInfo>
+    public class TS75_02_SelectDetailLogDAO : BaseWSDAO, ICRUDable<TS75_02_SelectDetailLogInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS75_02_SelectDetailLogInfo>
     {
         ///<summary>
         /// 根据指定用户信息实例构造

@@ -18,7 +18,7 @@ namespace DALMERO.DAL
     /// <summary>
     /// 表[TS75_03_TalkDetailLog] 的数据访问类。
     /// </summary>
-    public class TS75_03_TalkDetailLogDAO : BaseWSDAO, ICRUDable<TS75_03_TalkDetailLogInfo>, IQueryable<TS75_03_TalkDetailLogInfo>
+    public class TS75_03_TalkDetailLogDAO : BaseWSDAO, ICRUDable<TS75_03_TalkDetailLogInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS75_03_TalkDetailLogInfo>
     {
 
         public TS75_03_TalkDetailLogDAO(WSUserInfo pUserInfo) : base(pUserInfo) { }

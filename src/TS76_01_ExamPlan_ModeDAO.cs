@@ -10,7 +10,6 @@ using DALMERO.Entity;
 using DALMERO.Infrastructure.Utility.App;
 using DALMERO.Infrastructure.Utility.DataAccess;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
-using DALMERO.Infrastructure.Utility.DataAccess.SQLServer;
 using DALMERO.DAL.Base;
 
 namespace DALMERO.DAL
@@ -19,7 +18,7 @@ namespace DALMERO.DAL
 	/// URP -> 行政政务管理 -> 选考方案模式(TS76_01_ExamPlan_Mode)数据访问对象基类
     /// 版本：1.0.0.0<br />
 	/// </summary>
-	public class TS76_01_ExamPlan_ModeDAO : BaseWSDAO, ICRUDable<TS76_01_ExamPlan_ModeInfo>, IQueryable<TS76_01_ExamPlan_ModeInfo>
+	public class TS76_01_ExamPlan_ModeDAO : BaseWSDAO, ICRUDable<TS76_01_ExamPlan_ModeInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS76_01_ExamPlan_ModeInfo>
     {
 	    #region 构造函数
 

@@ -17,7 +17,7 @@ namespace DALMERO.DAL
 /// <summary>
 ///TS76_02_ExamPlan_Detail DAO.
 /// </summary>
-public class TS76_02_ExamPlan_DetailDAO : BaseWSDAO,  ICRUDable<TS76_02_ExamPlan_DetailInfo>, IQueryable<TS76_02_ExamPlan_DetailInfo>
+public class TS76_02_ExamPlan_DetailDAO : BaseWSDAO,  ICRUDable<TS76_02_ExamPlan_DetailInfo>, DALMERO.Infrastructure.Utility.DataAccess.IQueryable<TS76_02_ExamPlan_DetailInfo>
 {
 	public TS76_02_ExamPlan_DetailDAO(WSUserInfo pUserInfo):base(pUserInfo)
 	{

@@ -1,10 +1,10 @@
 using System;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.Log.LogInfo;
-using WS.Infrastructure.Utility.Log;
-using WS.Infrastructure.Utility.ExtensionMethod;
-using WS.Infrastructure.Utility.App;
-using WS.Utility;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.Log.LogInfo;
+using DALMERO.Infrastructure.Utility.Log;
+using DALMERO.Infrastructure.Utility.ExtensionMethod;
+using DALMERO.Infrastructure.Utility.App;
+using DALMERO.Utility;
 
 namespace DALMERO.DAL.Base
 {

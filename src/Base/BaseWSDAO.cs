@@ -1,10 +1,10 @@
 using System;
-using WS.Infrastructure.Utility.App;
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.ExtensionMethod;
-using WS.Infrastructure.Utility.Log;
-using WS.Infrastructure.Utility.Log.LogInfo;
-using WS.Utility;
+using DALMERO.Infrastructure.Utility.App;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.ExtensionMethod;
+using DALMERO.Infrastructure.Utility.Log;
+using DALMERO.Infrastructure.Utility.Log.LogInfo;
+using DALMERO.Utility;
 
 namespace DALMERO.DAL.Base
 {
@@ -54,6 +54,8 @@ namespace DALMERO.DAL.Base
                         dbLogInfo.SQL = cmd.GenerateSqlInfo();
                     }
                 }
+                //记录SQL执行到专门的SQL日志记录器之中了
+                AppLoggers.Database(dbLogInfo.UserInfo, dbLogInfo.SQL);
 
                 // Threshold defaults to 200 ms and can be overridden by the "dbExecThreshold"
                 // setting.

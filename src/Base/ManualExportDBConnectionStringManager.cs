@@ -1,5 +1,5 @@
-using WS.Infrastructure.Utility.DataAccess;
-using WS.Infrastructure.Utility.App;
+using DALMERO.Infrastructure.Utility.DataAccess;
+using DALMERO.Infrastructure.Utility.App;
 
 namespace DALMERO.DAL.Base
 {

@@ -1,5 +1,5 @@
-using WS.Utility;
-using WS.Infrastructure.Utility.App;
+using DALMERO.Utility;
+using DALMERO.Infrastructure.Utility.App;
 using System.Data;
 
 namespace DALMERO.DAL.Base

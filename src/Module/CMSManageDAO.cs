@@ -3,9 +3,8 @@ using System.Text;
 using System.Data;
 using DALMERO.DAL.Base;
 using System.Data.SqlClient;
-using WS.Infrastructure.Utility.App;
-using WS.Infrastructure.Utility.Utils;
-using WS.Utility;
+using DALMERO.Infrastructure.Utility.App;
+using DALMERO.Utility;
 namespace DALMERO.DAL.Module
 {
     public class CMSManageDAO : BaseWSDAO

@@ -1,4 +1,3 @@
-using MELNOTIX.ZENVARIX.Base.DAO.Base;
 using MELNOTIX.ZENVARIX.DAL.Base;
 using System;
 using System.Linq;
@@ -6,12 +5,9 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
-using DALMERO.SP;
 
 using DALMERO.Infrastructure.Utility.App;
-using DALMERO.Infrastructure.Utility.Utility;
 using DALMERO.Utility;
-using DALMERO.Utility.Helper;
 namespace DALMERO.DAL.Module
 {
     public class ClassDAO : BaseReportDAO

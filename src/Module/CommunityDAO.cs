@@ -2,12 +2,12 @@ using System;
 using System.Data;
 using System.Linq;
 using DALMERO.DAL.Base;
-using WS.Utility;
+using DALMERO.Utility;
 using System.Text;
 using System.Data.SqlClient;
-using WS.Entity;
+using DALMERO.Entity;
 using System.Data.Sql;
-using WS.Infrastructure.Utility;
+using DALMERO.Infrastructure.Utility;
 
 namespace DALMERO.DAL.Module
 {

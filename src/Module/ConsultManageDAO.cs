@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Text;
 using DALMERO.DAL.Base;
-using WS.Infrastructure.Utility.App;
-using WS.Utility;
+using DALMERO.Infrastructure.Utility.App;
+using DALMERO.Utility;
 namespace DALMERO.DAL.Module
 {
     public class ConsultManageDAO : BaseWSDAO

@@ -2,10 +2,10 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using DALMERO.Infrastructure.Utility.Helper;
 using System.Collections.Generic;
 using DALMERO.Infrastructure.Utility.App;
 using DALMERO.DAL.Base;
+using DALMERO.Utility;
 
 namespace DALMERO.DAL.Module
 {

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using DALMERO.DAL.Base;
 using DALMERO.Entity;
 using DALMERO.Utility;
-using DALMERO.Entity.Custom;
 using DALMERO.Infrastructure.Utility.App;
 
 namespace DALMERO.DAL.Module

@@ -3,8 +3,8 @@ using System.Linq;
 using System.Text;
 using System.Data.SqlClient;
 using System.Data;
-using WS.Infrastructure.Utility.App;
-using WS.Utility;
+using DALMERO.Infrastructure.Utility.App;
+using DALMERO.Utility;
 
 namespace DALMERO.DAL.Module
 {

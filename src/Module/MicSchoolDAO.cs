@@ -8,8 +8,6 @@ namespace DALMERO.DAL.Module
 {
     using DALMERO.DAL.Base;
     using DALMERO.Entity;
-    using DALMERO.Infrastructure.Utility.Data;
-    using DALMERO.Infrastructure.Utility.DBUtility;
 
     public class MicSchoolDAO : BaseWSDAO
     {

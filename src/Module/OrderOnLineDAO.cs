@@ -6,11 +6,7 @@ using System.Data.SqlClient;
 using DALMERO.DAL.Base;
 using DALMERO.Utility;
 using DALMERO;
-using DALMERO.Entity.Module;
-using DALMERO.Utility.Common;
 using DALMERO.Infrastructure.Utility.App;
-using DALMERO.Infrastructure.Utility.UI;
-using DALMERO.Infrastructure.Utility.Extension;
 
 
 namespace DALMERO.DAL.Module

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using DALMERO.DAL.Base;
-using DALMERO.DAL.TableModelObject;
 using DALMERO.Entity;
 using System.Text;
 using DALMERO.Utility;

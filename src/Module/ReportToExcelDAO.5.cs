@@ -3,7 +3,7 @@ using System;
 
 using System.Data;
 using System.Text;
-using WS.Infrastructure.Utility.App;
+using DALMERO.Infrastructure.Utility.App;
 
 namespace DALMERO.DAL.Module
 {

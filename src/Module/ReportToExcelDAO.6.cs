@@ -5,10 +5,6 @@ using System.Data;
 
 using DALMERO.Infrastructure.Utility;
 using DALMERO.Infrastructure.Utility.App;
-using DALMERO.Infrastructure.Utility.Data;
-using DALMERO.Infrastructure.Utility.Utils;
-using DALMERO.Entity.DTO;
-using DALMERO.Entity.Model;
 using MELNOTIX.ZENVARIX.DAL.Base;
 
 namespace DALMERO.DAL.Module

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using DALMERO.Infrastructure.Utility.App;
-using DALMERO.Utility.Extension;
 
 namespace DALMERO.DAL.Module
 {

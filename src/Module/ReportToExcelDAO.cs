@@ -1,13 +1,12 @@
-using MELNOTIX.FWCore.ThreeTierUtiliy;
 using MELNOTIX.ZENVARIX.DAL;
 using MELNOTIX.ZENVARIX.DAL.Base;
 using System;
 using System.Linq;
 using System.Text;
 using System.Data;
-using WS.Entity;
-using WS.Infrastructure.Utility.App;
-using WS.Utility;
+using DALMERO.Entity;
+using DALMERO.Infrastructure.Utility.App;
+using DALMERO.Utility;
 
 namespace DALMERO.DAL.Module
 {

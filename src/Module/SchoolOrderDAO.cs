@@ -6,8 +6,6 @@ using System.Data.SqlClient;
 
 using DALMERO.DAL.Base;
 using DALMERO.Infrastructure.Utility.App;
-using DALMERO.Entity.Account;
-using DALMERO.Entity.Module;
 
 namespace DALMERO.DAL.Module
 {

@@ -2,11 +2,11 @@ using System;
 using System.Data;
 using System.Linq;
 using DALMERO.DAL.Base;
-using WS.Utility;
+using DALMERO.Utility;
 using System.Data.SqlClient;
-using WS.Entity;
+using DALMERO.Entity;
 using System.Data.Sql;
-using WS.Infrastructure.Utility;
+using DALMERO.Infrastructure.Utility;
 
 namespace DALMERO.DAL.Module
 {

@@ -3,9 +3,9 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using WS.Utility;
+using DALMERO.Utility;
 using DALMERO.DAL.Base;
-using WS.Infrastructure.Utility.App;
+using DALMERO.Infrastructure.Utility.App;
 
 
 namespace DALMERO.DAL.Module

@@ -2,7 +2,6 @@ using MELNOTIX.ZENVARIX.DAL.Base;
 using DALMERO.DAL.Base;
 using DALMERO.Infrastructure.Utility;
 using DALMERO.Infrastructure.Utility.App;
-using DALMERO.Infrastructure.Utility.ConstData;
 using DALMERO.Infrastructure.Utility.DataAccess;
 using DALMERO.Infrastructure.Utility.ExtensionMethod;
 using DALMERO.Infrastructure.Utility.Log;

@@ -1,0 +1,46 @@
+using System;
+using DALMERO.Infrastructure.Utility.DataAccess.Query;
+using Xunit;
+
+namespace DALMERO.DAL.Tests
+{
+    public class QueryRulesTests
+    {
+        [Fact]
+        public void ConditionsQuoteTextGuidsAndDatesAndWriteNumbersInvariant()
+        {
+            Guid id = Guid.NewGuid();
+            IWhereCondition[] conditions =
+            {
+                new EqualsCondition { FieldName = "PersonName", Value = "O'Brien" },
+                new EqualsCondition { FieldName = "TID", Value = (Guid?)id },
+                new EqualsCondition { FieldName = "CreateDateTime", Value = (DateTime?)new DateTime(2024, 3, 5, 14, 7, 9, 120) },
+                new EqualsCondition { FieldName = "Price", Value = (decimal?)12.5m },
+                new EqualsCondition { FieldName = "IsDelete", Value = (int?)0 }
+            };
+
+            Assert.Equal(" and [PersonName]='O''Brien' and [TID]='" + id + "' and [CreateDateTime]='2024-03-05 14:07:09.120' and [Price]=12.5 and [IsDelete]=0",
+                SQLUtil.GenerateWhereSentence(conditions));
+        }
+
+        [Fact]
+        public void SortKeysAreJoinedUnderOneOrderBy()
+        {
+            OrderBy[] orderBys =
+            {
+                new OrderBy { FieldName = "PersonName", Direction = OrderByDirections.Ascending },
+                new OrderBy { FieldName = "TelNo", Direction = OrderByDirections.Desc }
+            };
+
+            Assert.Equal(" order by [PersonName] asc,[TelNo] desc", orderBys.GenerateOrderBySentence());
+        }
+
+        [Fact]
+        public void NoConditionsAndNoSortKeysAddNothing()
+        {
+            Assert.Equal(string.Empty, SQLUtil.GenerateWhereSentence(null));
+            Assert.Equal(string.Empty, new IWhereCondition[0].GenerateWhereSentence());
+            Assert.Equal(string.Empty, SQLUtil.GenerateOrderBySentence(new OrderBy[0]));
+        }
+    }
+}
