@@ -11,17 +11,8 @@ namespace DALMERO.DAL.Module
     /// Builds each export report as one batch of T-SQL text and runs it. The school is always taken
     /// from the current user rather than from a caller argument.
     /// </summary>
-    public class ReportToExcelDAO : BaseReportDAO
+    public partial class ReportToExcelDAO : BaseReportDAO
     {
-        /// <summary>
-        /// Doubles single quotes so the value stays inside its '...' literal in the formatted SQL.
-        /// Null is passed through unchanged, and string.Format renders null as an empty string.
-        /// </summary>
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         /// <summary>
         /// Each comma-separated sort term must be a single column name, optionally prefixed by a
         /// table name, with either part optionally in brackets, and may end with ASC or DESC.

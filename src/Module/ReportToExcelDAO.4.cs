@@ -9,11 +9,6 @@ namespace DALMERO.DAL.Module
 {
     public partial class ReportToExcelDAO : BaseReportDAO
     {
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         /// <summary>
         /// 销售专员统计表
         /// </summary>

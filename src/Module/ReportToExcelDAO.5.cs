@@ -8,7 +8,7 @@ using DALMERO.Infrastructure.Utility.App;
 namespace DALMERO.DAL.Module
 {
     //导出报表
-    public class ReportToExcelDAO : BaseReportDAO
+    public partial class ReportToExcelDAO : BaseReportDAO
     {
         /// <summary>
         /// 财务详情

@@ -8,7 +8,7 @@ using DALMERO.Infrastructure.Utility.App;
 
 namespace DALMERO.DAL.Module
 {
-    public class ReportToExcelDAO : BaseReportDAO
+    public partial class ReportToExcelDAO : BaseReportDAO
     {
         /// <summary>
         /// 转义SQL字符串字面量中的单引号

@@ -13,7 +13,7 @@ namespace DALMERO.DAL.Module
     /// <summary>
     /// 生成Excel用的法
     /// </summary>
-    public class ReportToExcelDAO : BaseReportDAO
+    public partial class ReportToExcelDAO : BaseReportDAO
     {
         public ReportToExcelDAO(WSUserInfo pUserInfo) : base(pUserInfo) { }
 

@@ -1,0 +1,51 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// MS04_Student数据访问对象类
+    /// </summary>
+    public class MS04_StudentInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string UserName { get; set; }
+
+        public string Password { get; set; }
+
+        public string StudentName { get; set; }
+
+        public int? Sex { get; set; }
+
+        public DateTime? Birthday { get; set; }
+
+        public string ParentName { get; set; }
+
+        public string PhotoID { get; set; }
+
+        public string TelNo { get; set; }
+
+        public string Email { get; set; }
+
+        public string QQ { get; set; }
+
+        public int? IsEnabled { get; set; }
+
+        public string Remark { get; set; }
+    }
+}

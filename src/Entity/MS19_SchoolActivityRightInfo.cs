@@ -1,0 +1,37 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// MS19_SchoolActivityRight
+    /// </summary>
+    public class MS19_SchoolActivityRightInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string ActID { get; set; }
+
+        public string ProductID { get; set; }
+
+        public DateTime? EndDate { get; set; }
+
+        public string ModuleID { get; set; }
+
+        public string Remark { get; set; }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// MS32_SchoolNotice的数据访问实现
+    /// </summary>
+    public class MS32_SchoolNoticeInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string PersonID { get; set; }
+
+        public string Title { get; set; }
+
+        public string MainContent { get; set; }
+
+        public string ParentID { get; set; }
+
+        public string type { get; set; }
+
+        public string Remark { get; set; }
+    }
+}

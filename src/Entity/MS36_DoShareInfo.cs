@@ -1,0 +1,33 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// MS36_DoShareDAO 的摘要说明
+    /// </summary>
+    public class MS36_DoShareInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string PersonID { get; set; }
+
+        public string RecordID { get; set; }
+
+        public string RType { get; set; }
+    }
+}

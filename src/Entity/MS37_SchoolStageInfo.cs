@@ -1,0 +1,33 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// 根据指定的主键值，获取数据库中相应的记录对象
+    /// </summary>
+    public class MS37_SchoolStageInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string Stage { get; set; }
+
+        public DateTime? BeginDate { get; set; }
+
+        public DateTime? EndDate { get; set; }
+    }
+}

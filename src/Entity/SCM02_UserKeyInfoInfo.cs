@@ -1,0 +1,45 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// SCM02_UserKeyInfo用户标识信息表的DAO
+    /// </summary>
+    public class SCM02_UserKeyInfoInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public string CreateAccountID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public string LastUpdateAccountID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string CodeCategory { get; set; }
+
+        public string Key { get; set; }
+
+        public string Value { get; set; }
+
+        public int? sort { get; set; }
+
+        public string Language { get; set; }
+
+        public string Remark { get; set; }
+
+        public int? IsEnabled { get; set; }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// 数据访问类:TS05_02_Person_OrgDAO
+    /// </summary>
+    public class TS05_02_Person_OrgInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string OrgID { get; set; }
+
+        public string PersonID { get; set; }
+
+        public string OldOrgID { get; set; }
+
+        public string OldPositionID { get; set; }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// 创建一个实体对象到数据库中。
+    /// </summary>
+    public class TS11_01_PersonScoreInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string ClassID { get; set; }
+
+        public string ScoreID { get; set; }
+
+        public string PersonID { get; set; }
+
+        public int? score { get; set; }
+
+        public string ModuleType { get; set; }
+
+        public string ModuleID { get; set; }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// TS14_01_InActLog_ImgsDAO数据访问层
+    /// </summary>
+    public class TS14_01_InActLog_ImgsInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string LogID { get; set; }
+
+        public string ImgUrl { get; set; }
+
+        public string MicCode { get; set; }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// Data access for TS17_02_FrontPageBanner rows. Every read, update and soft delete is limited
+    /// </summary>
+    public class TS17_02_FrontPageBannerInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string WePageID { get; set; }
+
+        public string BannerTitle { get; set; }
+
+        public string BannerSubtitle { get; set; }
+
+        public string BannerImgUrl { get; set; }
+
+        public int? IsLink { get; set; }
+
+        public string LinkUrl { get; set; }
+
+        public string SchoolCode { get; set; }
+
+        public string MicCode { get; set; }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// 通告阅读(TS32_01_NoticeReadInfo)的数据访问实现。
+    /// </summary>
+    public class TS32_01_NoticeReadInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string PersonID { get; set; }
+
+        public string NoteID { get; set; }
+
+        public string Type { get; set; }
+
+        public int? DoCount { get; set; }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// 该类提供了对表 [TS51_01_StudentServerLog_Img] 数据访问的基本操作。
+    /// </summary>
+    public class TS51_01_StudentServerLog_ImgInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string LogID { get; set; }
+
+        public string ImgUrl { get; set; }
+    }
+}

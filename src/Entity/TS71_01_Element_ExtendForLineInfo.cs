@@ -1,0 +1,35 @@
+using System;
+using DALMERO.Infrastructure.Utility.Entity;
+
+namespace DALMERO.Entity
+{
+    /// <summary>
+    /// TS71_01_Element_ExtendForLine
+    /// </summary>
+    public class TS71_01_Element_ExtendForLineInfo : IEntity
+    {
+        public PersistenceHandle PersistenceHandle { get; set; } = new PersistenceHandle();
+
+        public Guid? TID { get; set; }
+
+        public string SchoolID { get; set; }
+
+        public DateTime? CreateDateTime { get; set; }
+
+        public string CreatePersonID { get; set; }
+
+        public DateTime? LastUpdateDateTime { get; set; }
+
+        public string LastUpdatePersonID { get; set; }
+
+        public int? IsDelete { get; set; }
+
+        public string ele_ID { get; set; }
+
+        public string ImgType { get; set; }
+
+        public string ImgUrl { get; set; }
+
+        public int? sort { get; set; }
+    }
+}
