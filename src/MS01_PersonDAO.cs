@@ -570,7 +570,8 @@ namespace DALMERO.DAL
         {
             StringBuilder sbForEntities = new StringBuilder();
             StringBuilder sbForCount = new StringBuilder();
-            sbForEntities.AppendFormat("select * from [MS01_Person]  where [IsDelete]=0 and [SchoolID]='{0}'  ",this.CurrentUserInfo.SchoolID);
+            StringBuilder sbOrderBy = new StringBuilder();
+            sbForEntities.AppendFormat("from [MS01_Person]  where [IsDelete]=0 and [SchoolID]='{0}'  ",this.CurrentUserInfo.SchoolID);
             sbForCount.AppendFormat("select count(1) from [MS01_Person]  where [IsDelete]=0 and [SchoolID]='{0}'  ",this.CurrentUserInfo.SchoolID);
             
             
@@ -587,19 +588,20 @@ namespace DALMERO.DAL
             if (pOrderBys == null || pOrderBys.Length == 0)
             {
                 
-                sbForEntities.AppendFormat(" order by [TID] desc");
+                sbOrderBy.Append("order by [TID] desc");
             }
             else
             {
-                
+                sbOrderBy.Append("order by ");
                 foreach (DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy orderBy in pOrderBys)
                 {
-                    sbForEntities.AppendFormat(" order by [{0}] {1},", EscapeIdentifier(orderBy.FieldName), orderBy.Direction==Infrastructure.Utility.DataAccess.Query.OrderByDirections.Asc?"asc":"desc");
+                    sbOrderBy.AppendFormat("[{0}] {1},", EscapeIdentifier(orderBy.FieldName), orderBy.Direction==Infrastructure.Utility.DataAccess.Query.OrderByDirections.Asc?"asc":"desc");
                 }
-                sbForEntities.Remove(sbForEntities.Length - 1, 1);
+                sbOrderBy.Remove(sbOrderBy.Length - 1, 1);
             }
 
-            sbForEntities.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            sbForEntities.Insert(0, "select * from (select row_number() over(" + sbOrderBy + ") as ___rn,* ");
+            sbForEntities.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<MS01_PersonInfo> pagedResult = new DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<MS01_PersonInfo>();
 
@@ -643,7 +645,7 @@ namespace DALMERO.DAL
         public MS01_PersonInfo[] QueryByEntity(DALMERO.Entity.MS01_PersonInfo pQueryEntity, DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys)
         {
             IWhereCondition[] conditions = GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return this.Query(conditions, pOrderBys);
         }
 
         /// <summary>
