@@ -15,17 +15,17 @@ namespace SqlServerStandIn
     /// </summary>
     internal static class Results
     {
-        private enum Kind
+        /// <summary>
+        /// The TDS types of the results, in the order of WriteTypeInfo's table
+        /// </summary>
+        private enum Kind { Int, BigInt, Bit, Float, Decimal, Guid, DateTime, Text }
+
+        private static readonly Dictionary<string, Kind> DeclaredKinds = new Dictionary<string, Kind>
         {
-            Int,
-            BigInt,
-            Bit,
-            Float,
-            Decimal,
-            Guid,
-            DateTime,
-            Text
-        }
+            { "uniqueidentifier", Kind.Guid }, { "datetime", Kind.DateTime }, { "smalldatetime", Kind.DateTime }, { "date", Kind.DateTime },
+            { "datetime2", Kind.DateTime }, { "int", Kind.Int }, { "smallint", Kind.Int }, { "tinyint", Kind.Int }, { "bigint", Kind.BigInt },
+            { "bit", Kind.Bit }, { "float", Kind.Float }, { "real", Kind.Float }
+        };
 
         /// <summary>
         /// Reads all rows first (computed columns are typed by their values); returns the row count
@@ -72,37 +72,14 @@ namespace SqlServerStandIn
                 return null;
             }
             string[] parts = pType.ToLowerInvariant().Split('(', ',', ')');
-            switch (parts[0].Trim())
+            string name = parts[0].Trim();
+            if (name == "decimal" || name == "numeric" || name.EndsWith("money"))
             {
-                case "uniqueidentifier":
-                    return Kind.Guid;
-                case "datetime":
-                case "smalldatetime":
-                case "date":
-                case "datetime2":
-                    return Kind.DateTime;
-                case "int":
-                case "smallint":
-                case "tinyint":
-                    return Kind.Int;
-                case "bigint":
-                    return Kind.BigInt;
-                case "bit":
-                    return Kind.Bit;
-                case "money":
-                case "smallmoney":
-                    pScale = 4;
-                    return Kind.Decimal;
-                case "decimal":
-                case "numeric":
-                    pScale = parts.Length > 2 ? int.Parse(parts[2]) : 0;
-                    return Kind.Decimal;
-                case "float":
-                case "real":
-                    return Kind.Float;
-                default:
-                    return parts[0].Contains("char") || parts[0].Contains("text") ? Kind.Text : (Kind?)null;
+                pScale = name.EndsWith("money") ? 4 : parts.Length > 2 ? int.Parse(parts[2]) : 0;
+                return Kind.Decimal;
             }
+            Kind kind;
+            return DeclaredKinds.TryGetValue(name, out kind) ? kind : name.Contains("char") || name.Contains("text") ? Kind.Text : (Kind?)null;
         }
 
         /// <summary>
@@ -127,33 +104,12 @@ namespace SqlServerStandIn
 
         private static void WriteTypeInfo(TdsWriter pTokens, Kind pKind, int pScale)
         {
-            switch (pKind)
+            byte[][] typeInfos = { new byte[] { 0x26, 4 }, new byte[] { 0x26, 8 }, new byte[] { 0x68, 1 }, new byte[] { 0x6D, 8 },
+                new byte[] { 0x6A, 17, 38, (byte)pScale }, new byte[] { 0x24, 16 }, new byte[] { 0x2A, 7 }, new byte[] { 0xE7, 0xFF, 0xFF } };
+            pTokens.Bytes(typeInfos[(int)pKind]);
+            if (pKind == Kind.Text)
             {
-                case Kind.Int:
-                    pTokens.Bytes(new byte[] { 0x26, 4 });
-                    break;
-                case Kind.BigInt:
-                    pTokens.Bytes(new byte[] { 0x26, 8 });
-                    break;
-                case Kind.Bit:
-                    pTokens.Bytes(new byte[] { 0x68, 1 });
-                    break;
-                case Kind.Float:
-                    pTokens.Bytes(new byte[] { 0x6D, 8 });
-                    break;
-                case Kind.Decimal:
-                    pTokens.Bytes(new byte[] { 0x6A, 17, 38, (byte)pScale });
-                    break;
-                case Kind.Guid:
-                    pTokens.Bytes(new byte[] { 0x24, 16 });
-                    break;
-                case Kind.DateTime:
-                    pTokens.Bytes(new byte[] { 0x2A, 7 });
-                    break;
-                default:
-                    pTokens.Bytes(new byte[] { 0xE7, 0xFF, 0xFF });
-                    pTokens.Bytes(TdsWriter.Collation);
-                    break;
+                pTokens.Bytes(TdsWriter.Collation);
             }
         }
 

@@ -2,7 +2,6 @@
 // the product.
 using System;
 using System.Collections.Generic;
-using System.Data.SqlTypes;
 using System.IO;
 using System.Text;
 using Microsoft.Data.Sqlite;
@@ -32,6 +31,18 @@ namespace SqlServerStandIn
         }
 
         /// <summary>
+        /// A pooled connection taken again: a transaction left open is rolled back, as SQL Server does
+        /// </summary>
+        public void Reset()
+        {
+            if (this.transaction != null)
+            {
+                this.transaction.Dispose();
+                this.transaction = null;
+            }
+        }
+
+        /// <summary>
         /// SQL batch: ALL_HEADERS, then the text
         /// </summary>
         public void Batch(byte[] pMessage, TdsWriter pResponse)
@@ -52,7 +63,7 @@ namespace SqlServerStandIn
             BinaryReader reader = new BinaryReader(new MemoryStream(pMessage));
             reader.BaseStream.Position = reader.ReadInt32();
             int nameLength = reader.ReadUInt16();
-            string procedure = nameLength == 0xFFFF ? (reader.ReadUInt16() == 10 ? "sp_executesql" : "#id") : Encoding.Unicode.GetString(reader.ReadBytes(nameLength * 2));
+            string procedure = nameLength == 0xFFFF ? (reader.ReadUInt16() == 10 ? "sp_executesql" : "procedure id") : Encoding.Unicode.GetString(reader.ReadBytes(nameLength * 2));
             reader.ReadUInt16();
             if (!procedure.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
             {
@@ -107,9 +118,7 @@ namespace SqlServerStandIn
             }
             else
             {
-                pResponse.Error("The stand-in does not serve transaction request " + request + ".");
-                pResponse.DoneToken(TdsWriter.Done, TdsWriter.DoneError, 0, 0);
-                return;
+                throw new NotSupportedException("The stand-in does not serve transaction request " + request + ".");
             }
             pResponse.DoneToken(TdsWriter.Done, 0, 0, 0);
         }
@@ -146,7 +155,7 @@ namespace SqlServerStandIn
                 }
                 return true;
             }
-            catch (Exception e) when (e is SqliteException || e is InvalidOperationException || e is FormatException || e is InvalidCastException || e is OverflowException)
+            catch (Exception e)
             {
                 pResponse.Error(e.Message);
                 pResponse.DoneToken(pDoneToken == TdsWriter.DoneInProc ? TdsWriter.DoneProc : TdsWriter.Done, TdsWriter.DoneError, 0, 0);

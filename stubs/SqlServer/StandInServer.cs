@@ -107,32 +107,44 @@ namespace SqlServerStandIn
                     while (true)
                     {
                         byte type;
-                        byte[] message = ReadMessage(stream, out type);
-                        TdsWriter response = new TdsWriter();
-                        switch (type)
+                        byte status;
+                        byte[] message = ReadMessage(stream, out type, out status);
+                        if ((status & 0x08) != 0)
                         {
-                            case 0x12:
-                                PreLogin(response);
-                                break;
-                            case 0x10:
-                                packetSize = Login(message, response);
-                                break;
-                            case 0x01:
-                                session.Batch(message, response);
-                                break;
-                            case 0x03:
-                                session.Rpc(message, response);
-                                break;
-                            case 0x0E:
-                                session.Transaction(message, response);
-                                break;
-                            case 0x06:
-                                response.DoneToken(TdsWriter.Done, TdsWriter.DoneAttention, 0, 0);
-                                break;
-                            default:
-                                response.Error("The stand-in does not serve TDS packet type " + type + ".");
-                                response.DoneToken(TdsWriter.Done, TdsWriter.DoneError, 0, 0);
-                                break;
+                            session.Reset();
+                        }
+                        TdsWriter response = new TdsWriter();
+                        try
+                        {
+                            switch (type)
+                            {
+                                case 0x12:
+                                    PreLogin(response);
+                                    break;
+                                case 0x10:
+                                    packetSize = Login(message, response);
+                                    break;
+                                case 0x01:
+                                    session.Batch(message, response);
+                                    break;
+                                case 0x03:
+                                    session.Rpc(message, response);
+                                    break;
+                                case 0x0E:
+                                    session.Transaction(message, response);
+                                    break;
+                                case 0x06:
+                                    response.DoneToken(TdsWriter.Done, TdsWriter.DoneAttention, 0, 0);
+                                    break;
+                                default:
+                                    throw new NotSupportedException("The stand-in does not serve TDS packet type " + type + ".");
+                            }
+                        }
+                        catch (Exception e) when (!(e is IOException || e is SocketException || e is ObjectDisposedException))
+                        {
+                            response = new TdsWriter();
+                            response.Error(e.Message);
+                            response.DoneToken(TdsWriter.Done, TdsWriter.DoneError, 0, 0);
                         }
                         response.Send(stream, packetSize);
                     }
@@ -151,8 +163,9 @@ namespace SqlServerStandIn
         /// <summary>
         /// Reads packets up to the one with the end-of-message status bit; returns their payloads joined
         /// </summary>
-        private static byte[] ReadMessage(Stream pStream, out byte pType)
+        private static byte[] ReadMessage(Stream pStream, out byte pType, out byte pStatus)
         {
+            pStatus = 0;
             MemoryStream message = new MemoryStream();
             byte[] header = new byte[8];
             do
@@ -162,6 +175,7 @@ namespace SqlServerStandIn
                 pStream.ReadExactly(body, 0, body.Length);
                 message.Write(body, 0, body.Length);
                 pType = header[0];
+                pStatus |= header[1];
             }
             while ((header[1] & 0x01) == 0);
             return message.ToArray();

@@ -50,35 +50,12 @@ namespace SqlServerStandIn
             return result;
         }
 
-        public void Byte(int pValue)
-        {
-            this.writer.Write((byte)pValue);
-        }
-
-        public void UShort(int pValue)
-        {
-            this.writer.Write((ushort)pValue);
-        }
-
-        public void Int(int pValue)
-        {
-            this.writer.Write(pValue);
-        }
-
-        public void Long(long pValue)
-        {
-            this.writer.Write(pValue);
-        }
-
-        public void Double(double pValue)
-        {
-            this.writer.Write(pValue);
-        }
-
-        public void Bytes(byte[] pBytes)
-        {
-            this.writer.Write(pBytes);
-        }
+        public void Byte(int pValue) => this.writer.Write((byte)pValue);
+        public void UShort(int pValue) => this.writer.Write((ushort)pValue);
+        public void Int(int pValue) => this.writer.Write(pValue);
+        public void Long(long pValue) => this.writer.Write(pValue);
+        public void Double(double pValue) => this.writer.Write(pValue);
+        public void Bytes(byte[] pBytes) => this.writer.Write(pBytes);
 
         public void DoneToken(byte pToken, int pStatus, int pCurCmd, long pRowCount)
         {

@@ -55,6 +55,7 @@ namespace DALMERO.DAL.Tests
             AssertSame(rows[0], updated);
 
             OrderBy[] orderBys = { new OrderBy { FieldName = key.Name, Direction = OrderByDirections.Asc }, new OrderBy { FieldName = "TID", Direction = OrderByDirections.Desc } };
+            // TID in the order of the stand-in, which keeps uniqueidentifier as lowercase text
             Guid?[] ordered = rows.Select(Id).OrderByDescending(id => id.ToString(), StringComparer.Ordinal).ToArray();
             IWhereCondition[] conditions = { new EqualsCondition { FieldName = key.Name, Value = shared } };
             Assert.Equal(ordered.Where(id => id != Id(rows[0])), Ids((object)table.Query(conditions, orderBys)));
