@@ -653,6 +653,7 @@ namespace DALMERO.DAL
         public PagedQueryResult<MS02_SchoolInfoInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder strSql = new StringBuilder();
+            StringBuilder strOrderBy = new StringBuilder();
 						StringBuilder strCountSql = new StringBuilder();
 			      strSql.AppendFormat("select * from [MS02_SchoolInfo]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
 			      strCountSql.AppendFormat("select count(1) from [MS02_SchoolInfo]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
@@ -670,15 +671,16 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy ob in pOrderBys)
                 {
-                    strSql.AppendFormat(" order by [{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]"), ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    strOrderBy.AppendFormat("[{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]"), ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                strSql.Remove(strSql.Length - 1, 1);
+                strOrderBy.Remove(strOrderBy.Length - 1, 1);
             }
             else
             {
-                strSql.AppendFormat(" order by [TID] desc");
+                strOrderBy.AppendFormat("[TID] desc");
             }
 
+            strSql.Replace("select *", "select * from (select row_number() over(order by " + strOrderBy + ") as ___rn,*", 0, 8);
             strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<MS02_SchoolInfoInfo> result = new PagedQueryResult<MS02_SchoolInfoInfo>();

@@ -431,6 +431,7 @@ namespace DALMERO.DAL
         public DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS03_RoleInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder cmdText = new StringBuilder();
+            StringBuilder orderByText = new StringBuilder();
             StringBuilder rowCountCmdText = new StringBuilder();
             cmdText.AppendFormat("select * from [MS03_Role]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
             rowCountCmdText.AppendFormat("select count(1) from [MS03_Role]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
@@ -446,14 +447,15 @@ namespace DALMERO.DAL
             {
     			foreach (OrderBy orderBy in pOrderBys)
     			{
-    				cmdText.AppendFormat(" order by [{0}] {1},", orderBy.FieldName, orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+    				orderByText.AppendFormat("[{0}] {1},", orderBy.FieldName, orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
     			}
-    			cmdText.Remove(cmdText.Length - 1, 1);
+    			orderByText.Remove(orderByText.Length - 1, 1);
             }
             else
             {
-                cmdText.AppendFormat(" order by [TID] desc");
+                orderByText.AppendFormat("[TID] desc");
             }
+            cmdText.Replace("select *", "select * from (select row_number() over(order by " + orderByText + ") as ___rn,*", 0, 8);
             cmdText.AppendFormat(@" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
            
             PagedQueryResult<DALMERO.Entity.MS03_RoleInfo> result = new PagedQueryResult<DALMERO.Entity.MS03_RoleInfo>();

@@ -655,6 +655,7 @@ namespace DALMERO.DAL
         public PagedQueryResult<MS04_StudentInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder strSql1 = new StringBuilder();
+            StringBuilder strOrderBy = new StringBuilder();
 
             StringBuilder strSql2 = new StringBuilder();
 
@@ -677,15 +678,16 @@ namespace DALMERO.DAL
                 foreach (OrderBy orderBy in pOrderBys)
                 {
 
-                    strSql1.AppendFormat(" order by [{0}] {1},", orderBy.FieldName, orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    strOrderBy.AppendFormat("[{0}] {1},", orderBy.FieldName, orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                strSql1.Remove(strSql1.Length - 1, 1);
+                strOrderBy.Remove(strOrderBy.Length - 1, 1);
             }
             else
             {
-                strSql1.AppendFormat(" order by [TID] desc");
+                strOrderBy.AppendFormat("[TID] desc");
             }
 
+            strSql1.Replace("select *", "select * from (select row_number() over(order by " + strOrderBy + ") as ___rn,*", 0, 8);
             strSql1.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<MS04_StudentInfo> l_Result = new PagedQueryResult<MS04_StudentInfo>();

@@ -465,6 +465,7 @@ namespace DALMERO.DAL
         {
             //begin auto generat code
             StringBuilder lstrSQL = new StringBuilder();
+            StringBuilder lstrOrderBy = new StringBuilder();
             StringBuilder lstrCountSQL = new StringBuilder();
             lstrSQL.AppendFormat("select * from [MS05_Organization]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
             lstrCountSQL.AppendFormat("select count(1) from [MS05_Organization]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
@@ -481,14 +482,15 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy lOrderBy in pOrderBys)
                 {
-                    lstrSQL.AppendFormat(" order by [{0}] {1},", lOrderBy.FieldName == null ? null : lOrderBy.FieldName.Replace("]", "]]"), (lOrderBy.Direction == OrderByDirections.Asc) ? "asc" : "desc");
+                    lstrOrderBy.AppendFormat("[{0}] {1},", lOrderBy.FieldName == null ? null : lOrderBy.FieldName.Replace("]", "]]"), (lOrderBy.Direction == OrderByDirections.Asc) ? "asc" : "desc");
                 }
-                lstrSQL.Remove(lstrSQL.Length - 1, 1);
+                lstrOrderBy.Remove(lstrOrderBy.Length - 1, 1);
             }
             else
             {
-                lstrSQL.AppendFormat(" order by [TID] desc");
+                lstrOrderBy.AppendFormat("[TID] desc");
             }
+            lstrSQL.Replace("select *", "select * from (select row_number() over(order by " + lstrOrderBy + ") as ___rn,*", 0, 8);
             lstrSQL.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}",pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
             
 			DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS05_OrganizationInfo> lResult = new DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS05_OrganizationInfo>();
@@ -686,6 +688,7 @@ namespace DALMERO.DAL
                 "\r\n\t                where a.ClientStatus='on'  " +
                 "\r\n                ) as t " +
                 "\r\n            ", info.OrgName, info.Level, pater, info.sort, CurrentUserInfo.PersonID);
+            SQLHelper.ExecuteNonQuery(CommandType.Text, sb.ToString());
         }
         #endregion
 
@@ -716,8 +719,8 @@ namespace DALMERO.DAL
             {
                 str = str + " ParentID ='" + info.ParentID + "',";
             }
-
-
+            str = str.TrimEnd(',') + " where TID=@TID and SchoolID=@SchoolID";
+            SQLHelper.ExecuteNonQuery(CommandType.Text, str, new SqlParameter("@TID", SqlDbType.UniqueIdentifier) { Value = info.TID }, new SqlParameter("@SchoolID", SqlDbType.VarChar, 50) { Value = CurrentUserInfo.SchoolID });
         }
         #endregion
         #endregion

@@ -593,6 +593,7 @@ new SqlParameter() {
         public PagedQueryResult<MS08_CMSProductInfoInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder builder = new StringBuilder();
+            StringBuilder orderBuilder = new StringBuilder();
 			StringBuilder v_SBODERBY = new StringBuilder();
             builder.AppendFormat("select * from [MS08_CMSProductInfo]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
 			v_SBODERBY.AppendFormat("select count(1) from [MS08_CMSProductInfo]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);			
@@ -608,12 +609,13 @@ new SqlParameter() {
             {
                 foreach (OrderBy v_order in pOrderBys)
                 {
-                    builder.AppendFormat(" order by [{0}] {1},", (v_order.FieldName ?? string.Empty).Replace("]", "]]"), (v_order.Direction == OrderByDirections.Asc) ? "asc" : "desc");
+                    orderBuilder.AppendFormat("[{0}] {1},", (v_order.FieldName ?? string.Empty).Replace("]", "]]"), (v_order.Direction == OrderByDirections.Asc) ? "asc" : "desc");
                 }
-                builder.Remove(builder.Length - 1, 1);
+                orderBuilder.Remove(orderBuilder.Length - 1, 1);
             } else {
-				builder.AppendFormat(" order by [TID] desc");
+				orderBuilder.AppendFormat("[TID] desc");
 			}
+			builder.Replace("select *", "select * from (select row_number() over(order by " + orderBuilder + ") as ___rn,*", 0, 8);
 			builder.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}" ,(pPageSize*pCurrentPageIndex), (pPageSize*(pCurrentPageIndex+1)));
 
             PagedQueryResult<MS08_CMSProductInfoInfo> v_result = new PagedQueryResult<MS08_CMSProductInfoInfo>();
@@ -654,7 +656,7 @@ new SqlParameter() {
         public MS08_CMSProductInfoInfo[] QueryByEntity(MS08_CMSProductInfoInfo pQueryEntity, OrderBy[] pOrderBys)
         {
             IWhereCondition[] whereConditions = GetWhereConditionByEntity(pQueryEntity);           
-            return null;
+            return this.Query(whereConditions, pOrderBys);
         }
         /// <summary>
         /// 根据主表实体查询子表数据PagedQuery

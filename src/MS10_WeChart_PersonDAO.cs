@@ -451,7 +451,7 @@ namespace DALMERO.DAL {
 		}
 
 		public DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS10_WeChart_PersonInfo> PagedQuery(DALMERO.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] pWhereConditions, DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex) {
-			System.Text.StringBuilder queryStr = new StringBuilder(), countStr = new StringBuilder();
+			System.Text.StringBuilder queryStr = new StringBuilder(), countStr = new StringBuilder(), orderStr = new StringBuilder();
 			queryStr.AppendFormat("select * from [MS10_WeChart_Person]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
 			countStr.AppendFormat("select count(1) from [MS10_WeChart_Person]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
 			if (pWhereConditions != null) {
@@ -463,12 +463,13 @@ namespace DALMERO.DAL {
 
 			if (pOrderBys != null && pOrderBys.Length > 0) {
 				foreach (OrderBy item in pOrderBys) {
-					queryStr.AppendFormat(" order by [{0}] {1},", (item.FieldName ?? string.Empty).Replace("]", "]]"), (item.Direction == OrderByDirections.Desc) ? "asc" : "desc");
+					orderStr.AppendFormat("[{0}] {1},", (item.FieldName ?? string.Empty).Replace("]", "]]"), (item.Direction == OrderByDirections.Asc) ? "asc" : "desc");
 				}
-				queryStr.Remove(queryStr.Length-1, 1);
+				orderStr.Remove(orderStr.Length-1, 1);
 			} else {
-				queryStr.AppendFormat(" order by [TID] desc");
+				orderStr.AppendFormat("[TID] desc");
 			}
+			queryStr.Replace("select *", "select * from (select row_number() over(order by " + orderStr + ") as ___rn,*", 0, 8);
 			queryStr.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 			DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS10_WeChart_PersonInfo> reVal = new DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS10_WeChart_PersonInfo>();
 			

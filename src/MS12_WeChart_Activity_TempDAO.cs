@@ -473,6 +473,7 @@ new SqlParameter(){ParameterName="@SchoolID", SqlDbType=SqlDbType.VarChar, Size=
         public DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS12_WeChart_Activity_TempInfo> PagedQuery(DALMERO.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] pWhereConditions, DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder vSbSql = new StringBuilder();
+            StringBuilder vSbOrderBy = new StringBuilder();
             StringBuilder vSbCountSql = new StringBuilder();
             vSbSql.AppendFormat("select * from [MS12_WeChart_Activity_Temp]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
             vSbCountSql.AppendFormat("select count(1) from [MS12_WeChart_Activity_Temp]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
@@ -488,14 +489,15 @@ new SqlParameter(){ParameterName="@SchoolID", SqlDbType=SqlDbType.VarChar, Size=
             {
                 foreach (OrderBy t in pOrderBys)
                 {
-                    vSbSql.AppendFormat(" order by [{0}] {1},", t.FieldName, t.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    vSbOrderBy.AppendFormat("[{0}] {1},", t.FieldName, t.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                vSbSql.Remove(vSbSql.Length - 1, 1);
+                vSbOrderBy.Remove(vSbOrderBy.Length - 1, 1);
             }
             else
             {
-                vSbSql.AppendFormat(" order by [TID] desc");
+                vSbOrderBy.AppendFormat("[TID] desc");
             }
+            vSbSql.Replace("select *", "select * from (select row_number() over(order by " + vSbOrderBy + ") as ___rn,*", 0, 8);
             vSbSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<MS12_WeChart_Activity_TempInfo> vReturnValue = new PagedQueryResult<MS12_WeChart_Activity_TempInfo>();

@@ -722,6 +722,7 @@ namespace DALMERO.DAL
         public PagedQueryResult<MS13_WeChart_ActivityInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder pSql = new StringBuilder();
+            StringBuilder pSqlOrderBy = new StringBuilder();
             StringBuilder pSqlCount = new StringBuilder();
             pSql.AppendFormat("select * from [MS13_WeChart_Activity]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
             pSqlCount.AppendFormat("select count(1) from [MS13_WeChart_Activity]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
@@ -737,14 +738,15 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy pOrderBy in pOrderBys)
                 {
-                    pSql.AppendFormat(" order by [{0}] {1},", pOrderBy.FieldName, pOrderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    pSqlOrderBy.AppendFormat("[{0}] {1},", pOrderBy.FieldName, pOrderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                pSql.Remove(pSql.Length - 1, 1);
+                pSqlOrderBy.Remove(pSqlOrderBy.Length - 1, 1);
             }
             else
             {
-                pSql.AppendFormat(" order by [TID] desc");
+                pSqlOrderBy.AppendFormat("[TID] desc");
             }
+            pSql.Replace("select *", "select * from (select row_number() over(order by " + pSqlOrderBy + ") as ___rn,*", 0, 8);
             pSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<MS13_WeChart_ActivityInfo> pPagedQueryResult = new PagedQueryResult<MS13_WeChart_ActivityInfo>();
@@ -776,7 +778,7 @@ namespace DALMERO.DAL
         public MS13_WeChart_ActivityInfo[] QueryByEntity(MS13_WeChart_ActivityInfo pQueryEntity,OrderBy[] pOrderBys)
         {
             IWhereCondition[] pWhereCondtions = GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return this.Query(pWhereCondtions, pOrderBys);
         }
 
         public PagedQueryResult<MS13_WeChart_ActivityInfo> PagedQueryByEntity(MS13_WeChart_ActivityInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)

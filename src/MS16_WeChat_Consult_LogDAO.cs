@@ -611,6 +611,7 @@ namespace DALMERO.DAL
         {
 
             StringBuilder builder = new StringBuilder();
+            StringBuilder orderSb = new StringBuilder();
             StringBuilder cntSb = new StringBuilder();
             //拼查询条件部分
             builder.AppendFormat("select * from [MS16_WeChat_Consult_Log]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
@@ -628,15 +629,16 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy sort in pOrderBys)
                 {
-                    builder.AppendFormat(" order by [{0}] {1},", (sort.FieldName ?? string.Empty).Replace("]", "]]"), sort.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    orderSb.AppendFormat("[{0}] {1},", (sort.FieldName ?? string.Empty).Replace("]", "]]"), sort.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                builder.Remove(builder.Length - 1, 1);
+                orderSb.Remove(orderSb.Length - 1, 1);
             }
             else
             {
-                builder.AppendFormat(" order by [TID] desc");
+                orderSb.AppendFormat("[TID] desc");
             }
 
+            builder.Replace("select *", "select * from (select row_number() over(order by " + orderSb + ") as ___rn,*", 0, 8);
             builder.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<MS16_WeChat_Consult_LogInfo> resultList = new PagedQueryResult<MS16_WeChat_Consult_LogInfo>();

@@ -427,6 +427,7 @@ namespace DALMERO.DAL
 		public PagedQueryResult<DALMERO.Entity.MS18_WeChat_InActivity_HelpInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
 		{
 			StringBuilder builder=new StringBuilder();
+			StringBuilder orderBuilder = new StringBuilder();
 			StringBuilder countBuilder=new StringBuilder();
 			builder.AppendFormat("select * from [MS18_WeChat_InActivity_Help]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
 			countBuilder.AppendFormat("select count(1) from [MS18_WeChat_InActivity_Help]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
@@ -444,15 +445,16 @@ namespace DALMERO.DAL
 			{
 				foreach (OrderBy ob in pOrderBys)
 				{
-					builder.AppendFormat(" order by [{0}] {1},", QuoteIdentifierPart(ob.FieldName), (ob.Direction == OrderByDirections.Asc ? "asc" : "desc"));
+					orderBuilder.AppendFormat("[{0}] {1},", QuoteIdentifierPart(ob.FieldName), (ob.Direction == OrderByDirections.Asc ? "asc" : "desc"));
 				}
-                builder.Remove(builder.Length - 1, 1);
+                orderBuilder.Remove(orderBuilder.Length - 1, 1);
             }
             else
             {
-                builder.AppendFormat(" order by [TID] desc");
+                orderBuilder.AppendFormat("[TID] desc");
             }
 
+			builder.Replace("select *", "select * from (select row_number() over(order by " + orderBuilder + ") as ___rn,*", 0, 8);
 			builder.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
 			PagedQueryResult<DALMERO.Entity.MS18_WeChat_InActivity_HelpInfo> result = new PagedQueryResult<DALMERO.Entity.MS18_WeChat_InActivity_HelpInfo>();
@@ -488,7 +490,7 @@ namespace DALMERO.DAL
 		public DALMERO.Entity.MS18_WeChat_InActivity_HelpInfo[] QueryByEntity(DALMERO.Entity.MS18_WeChat_InActivity_HelpInfo pQueryEntity, OrderBy[] pOrderBys)
 		{
 			IWhereCondition[] whereConditions=GetWhereConditionByEntity(pQueryEntity);
-			return null;
+			return this.Query(whereConditions, pOrderBys);
 		}
 
 		public PagedQueryResult<DALMERO.Entity.MS18_WeChat_InActivity_HelpInfo> PagedQueryByEntity(DALMERO.Entity.MS18_WeChat_InActivity_HelpInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)

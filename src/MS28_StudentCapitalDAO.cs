@@ -387,6 +387,7 @@ namespace DALMERO.DAL
         public PagedQueryResult<MS28_StudentCapitalInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder strSql =new StringBuilder();
+            StringBuilder strOrderBy = new StringBuilder();
             StringBuilder strCountSql=new StringBuilder();
             strSql.AppendFormat("select * from [MS28_StudentCapital]  " +
                 "where [IsDelete]=0 and [SchoolID]='{0}'  ", 
@@ -406,14 +407,15 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy var in pOrderBys)
                 {
-                    strSql.AppendFormat(" order by [{0}] {1},", (var.FieldName ?? string.Empty).Replace("]", "]]"), (var.Direction == OrderByDirections.Asc) ? "asc" : "desc");
+                    strOrderBy.AppendFormat("[{0}] {1},", (var.FieldName ?? string.Empty).Replace("]", "]]"), (var.Direction == OrderByDirections.Asc) ? "asc" : "desc");
                 }
-                strSql.Remove(strSql.Length - 1, 1);
+                strOrderBy.Remove(strOrderBy.Length - 1, 1);
             }
             else
             {
-                strSql.AppendFormat(" order by [TID] desc");
+                strOrderBy.AppendFormat("[TID] desc");
             }
+            strSql.Replace("select *", "select * from (select row_number() over(order by " + strOrderBy + ") as ___rn,*", 0, 8);
             strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", (pPageSize * pCurrentPageIndex), pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<MS28_StudentCapitalInfo> queryResult = new PagedQueryResult<MS28_StudentCapitalInfo>();

@@ -587,6 +587,7 @@ namespace DALMERO.DAL
             int pCurrentPageIndex)
         {
             StringBuilder sbSql = new StringBuilder();
+            StringBuilder sbOrderBy = new StringBuilder();
             StringBuilder Total = new StringBuilder();
             sbSql.AppendFormat("select * from [MS30_ActivityTemplate]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
             Total.AppendFormat("select count(1) from [MS30_ActivityTemplate]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
@@ -603,14 +604,15 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy oderby in pOrderBys)
                 {
-                    sbSql.AppendFormat(" order by [{0}] {1},", (oderby.FieldName ?? string.Empty).Replace("]", "]]"), oderby.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    sbOrderBy.AppendFormat("[{0}] {1},", (oderby.FieldName ?? string.Empty).Replace("]", "]]"), oderby.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                sbSql.Remove(sbSql.Length - 1, 1);
+                sbOrderBy.Remove(sbOrderBy.Length - 1, 1);
             }
             else
             {
-                sbSql.AppendFormat(" order by [TID] desc");
+                sbOrderBy.AppendFormat("[TID] desc");
             }
+            sbSql.Replace("select *", "select * from (select row_number() over(order by " + sbOrderBy + ") as ___rn,*", 0, 8);
             sbSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
             PagedQueryResult<MS30_ActivityTemplateInfo> result=new PagedQueryResult<MS30_ActivityTemplateInfo>();
             

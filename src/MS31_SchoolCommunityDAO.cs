@@ -661,7 +661,7 @@ namespace DALMERO.DAL
 		    
 			IWhereCondition[] conditions = GetWhereConditionByEntity(pQueryEntity);
             
-            return null;
+            return this.Query(conditions, pOrderBys);
 		}
 		/// <summary>
 		/// 根据实体的属性值作为过滤条件、排序和分页参数返回分页结果
