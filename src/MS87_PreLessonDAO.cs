@@ -563,7 +563,8 @@ namespace DALMERO.DAL
         {
             StringBuilder strSql = new StringBuilder();
             StringBuilder strSqlCount = new StringBuilder();
-            strSql.AppendFormat("select * from [MS87_PreLesson]  where [IsDelete]=0 and [SchoolID]='{0}'  ",this.CurrentUserInfo.SchoolID);
+            StringBuilder sbOrder = new StringBuilder();
+            strSql.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [MS87_PreLesson]  where [IsDelete]=0 and [SchoolID]='{0}'  ",this.CurrentUserInfo.SchoolID);
             strSqlCount.AppendFormat("select count(1) from [MS87_PreLesson]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
            if (pWhereConditions != null)
             {
@@ -578,16 +579,17 @@ namespace DALMERO.DAL
             {
                 foreach (var ob in pOrderBys)
                 {
-                    strSql.AppendFormat(" order by [{0}] {1},",
+                    sbOrder.AppendFormat("[{0}] {1},",
                         (ob.FieldName ?? string.Empty).Replace("]", "]]"),
                         ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                strSql.Remove(strSql.Length - 1, 1);
+                sbOrder.Remove(sbOrder.Length - 1, 1);
             }
             else
             {
-                strSql.AppendFormat(" order by [TID] desc");
+                sbOrder.AppendFormat("[TID] desc");
             }
+            strSql.Replace("##ORDERBY##", sbOrder.ToString());
             strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             var pagedQueryResult = new PagedQueryResult<MS87_PreLessonInfo>();
@@ -622,7 +624,7 @@ namespace DALMERO.DAL
         {
             var wcs = MS87_PreLessonDAO.GetWhereConditionByEntity(pQueryEntity);
 
-            return null;
+            return this.Query(wcs, pOrderBys);
         }
         /// <summary> 
         /// 根据实体属性分页查询

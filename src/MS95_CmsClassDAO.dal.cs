@@ -480,8 +480,9 @@ insertSql.Append(");");
 		{
 			StringBuilder dataSql  = new StringBuilder();
 			StringBuilder countSql = new StringBuilder();
+			StringBuilder sbOrder = new StringBuilder();
 			
-			dataSql	 .AppendFormat("select * from [MS95_CmsClass]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
+			dataSql	 .AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [MS95_CmsClass]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
 			countSql .AppendFormat("select count(1) from [MS95_CmsClass]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
 			
 			if (pWhereConditions != null)
@@ -496,17 +497,18 @@ insertSql.Append(");");
 			{
 				foreach (OrderBy orderBy in pOrderBys)
 				{
-					dataSql.AppendFormat (" order by [{0}] {1},",
+					sbOrder.AppendFormat ("[{0}] {1},",
 					                     orderBy.FieldName == null ? null : orderBy.FieldName.Replace("]", "]]"),
 					                     orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc"
 					                    );
 				}
-				dataSql.Remove(dataSql.Length-1,1);
+				sbOrder.Remove(sbOrder.Length-1,1);
 			}
 			else
 			{
-				 dataSql.AppendFormat(" order by [TID] desc");
+				 sbOrder.AppendFormat("[TID] desc");
 			}
+			dataSql.Replace("##ORDERBY##", sbOrder.ToString());
 			dataSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}"
 			                     , pPageSize * pCurrentPageIndex 
 			                     , pPageSize * (pCurrentPageIndex + 1));
@@ -534,8 +536,7 @@ insertSql.Append(");");
 
 		public MS95_CmsClassInfo[] QueryByEntity(MS95_CmsClassInfo pQueryEntity, OrderBy[] pOrderBys)
 		{
-            GetWhereConditionByEntity(pQueryEntity);
-			return null;
+            return this.Query(GetWhereConditionByEntity(pQueryEntity), pOrderBys);
 		}
 		
 	    public PagedQueryResult<MS95_CmsClassInfo> PagedQueryByEntity(MS95_CmsClassInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)

@@ -623,7 +623,7 @@ paras[6].Value = pEntity.TID;
         public RS04_Role_MenuInfo[] QueryByEntity(RS04_Role_MenuInfo pQueryEntity, OrderBy[] pOrderBys)
         {
 			IWhereCondition[] dWhereConditions = GetWhereConditionByEntity(pQueryEntity);
-			return null;
+			return this.Query(dWhereConditions, pOrderBys);
         }
 
 		/// <summary>

@@ -641,7 +641,8 @@ namespace DALMERO.DAL
         {
             StringBuilder sbSQL = new StringBuilder();
             StringBuilder sbTotalCount = new StringBuilder();
-            sbSQL.AppendFormat("select * from [SMS01_SystemMenu]  where [IsDelete]=0 ", ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).SchoolID);
+            StringBuilder sbOrder = new StringBuilder();
+            sbSQL.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [SMS01_SystemMenu]  where [IsDelete]=0 ", ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).SchoolID);
             // The count query gets the same IsDelete filter and where conditions as the row query,
             // so RowCount describes the whole filtered set rather than the current page.
             sbTotalCount.AppendFormat("select count(1) from [SMS01_SystemMenu]  where [IsDelete]=0 ", ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)(this.CurrentUserInfo)).SchoolID);
@@ -661,19 +662,20 @@ namespace DALMERO.DAL
                 {
                     // A closing bracket in the field name is doubled so it cannot end the [..]
                     // quoting early. Direction is anything other than Asc maps to desc.
-                    sbSQL.AppendFormat(" order by [{0}] {1},", orderBy.FieldName == null ? null : orderBy.FieldName.Replace("]", "]]"), orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    sbOrder.AppendFormat("[{0}] {1},", orderBy.FieldName == null ? null : orderBy.FieldName.Replace("]", "]]"), orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
 
                 // Drops the comma left after the last order-by item.
-                sbSQL.Remove(sbSQL.Length - 1, 1);
+                sbOrder.Remove(sbOrder.Length - 1, 1);
             }
             else
             {
                 // With no ordering supplied, rows are ordered by TID descending, so paging stays
                 // deterministic.
-                sbSQL.AppendFormat(" order by [TID] desc");
+                sbOrder.AppendFormat("[TID] desc");
             }
 
+            sbSQL.Replace("##ORDERBY##", sbOrder.ToString());
             // pCurrentPageIndex is zero-based and the bounds are exclusive below and inclusive
             // above. For example, page size 10 and index 2 select row numbers 21 through 30.
             sbSQL.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}"

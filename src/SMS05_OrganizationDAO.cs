@@ -381,8 +381,9 @@ namespace DALMERO.DAL {
         public PagedQueryResult<SMS05_OrganizationInfo> PagedQuery(IWhereCondition[] pWhereConditions, DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex) {
             StringBuilder selectSQL = new StringBuilder();
             StringBuilder selectSQLCount = new StringBuilder();
+            StringBuilder sbOrder = new StringBuilder();
 
-            selectSQL.AppendFormat("select * from [SMS05_Organization]  where [IsDelete]=0 ",
+            selectSQL.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [SMS05_Organization]  where [IsDelete]=0 ",
                                     base.CurrentUserInfo.SchoolID);
             selectSQLCount.AppendFormat("select count(1) from [SMS05_Organization]  where [IsDelete]=0 ",
                                     base.CurrentUserInfo.SchoolID);
@@ -396,14 +397,15 @@ namespace DALMERO.DAL {
             //用户设置pOrderBys的值，如果有值则按照对应字段升序或降序排序，如果为空则默认按TID规则排序
             if (pOrderBys != null && pOrderBys.Length > 0) {
                 foreach (DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy orderby in pOrderBys) {
-                    selectSQL.AppendFormat(" order by [{0}] {1},", EscapeBracketedName(orderby.FieldName), orderby.Direction == OrderByDirections.Ascending ? "asc" : "desc");
+                    sbOrder.AppendFormat("[{0}] {1},", EscapeBracketedName(orderby.FieldName), orderby.Direction == OrderByDirections.Ascending ? "asc" : "desc");
                 }
                 //注意规则结尾多出的 “，” 符号
-                selectSQL.Remove(selectSQL.Length - 1, 1);
+                sbOrder.Remove(sbOrder.Length - 1, 1);
             }
             else {
-                selectSQL.AppendFormat(" order by [TID] desc");
+                sbOrder.AppendFormat("[TID] desc");
             }
+            selectSQL.Replace("##ORDERBY##", sbOrder.ToString());
             selectSQL.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
             PagedQueryResult<SMS05_OrganizationInfo> instance = new PagedQueryResult<SMS05_OrganizationInfo>();
             List<SMS05_OrganizationInfo> instanceList = new List<SMS05_OrganizationInfo>();
@@ -434,7 +436,7 @@ namespace DALMERO.DAL {
 
         public SMS05_OrganizationInfo[] QueryByEntity(SMS05_OrganizationInfo pQueryEntity, OrderBy[] pOrderBys) {
             IWhereCondition[] conditions = GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return Query(conditions, pOrderBys);
         }
 
         public PagedQueryResult<SMS05_OrganizationInfo> PagedQueryByEntity(SMS05_OrganizationInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex) {

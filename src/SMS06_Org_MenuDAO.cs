@@ -526,8 +526,9 @@ namespace DALMERO.DAL
         {
             StringBuilder sb = new StringBuilder();            
             StringBuilder sbRowCountSql = new StringBuilder();
+            StringBuilder sbOrder = new StringBuilder();
 
-            sb.AppendFormat("select * from [SMS06_Org_Menu]  where [IsDelete]=0 "
+            sb.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [SMS06_Org_Menu]  where [IsDelete]=0 "
                 , this.CurrentUserInfo.SchoolID);
 
 
@@ -549,15 +550,16 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy orderBy in pOrderBys)
                 {
-                    sb.AppendFormat(" order by [{0}] {1},", (orderBy.FieldName ?? string.Empty).Replace("]", "]]"), (orderBy.Direction == OrderByDirections.Asc) ? "asc" : "desc");
+                    sbOrder.AppendFormat("[{0}] {1},", (orderBy.FieldName ?? string.Empty).Replace("]", "]]"), (orderBy.Direction == OrderByDirections.Asc) ? "asc" : "desc");
                 }
-                sb.Remove(sb.Length - 1, 1);
+                sbOrder.Remove(sbOrder.Length - 1, 1);
             }
             else
             {                
-                sb.AppendFormat(" order by [TID] desc");
+                sbOrder.AppendFormat("[TID] desc");
             }
 
+            sb.Replace("##ORDERBY##", sbOrder.ToString());
             sb.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<SMS06_Org_MenuInfo> result = new PagedQueryResult<SMS06_Org_MenuInfo>();

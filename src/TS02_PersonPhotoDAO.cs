@@ -534,12 +534,12 @@ namespace DALMERO.DAL
 
 
         /// <summary>
-        /// 依条件实体生成查询条件，返回null。
+        /// 依条件实体查询符合条件的实体集合。
         /// </summary>
         public TS02_PersonPhotoInfo[] QueryByEntity(TS02_PersonPhotoInfo pQueryEntity, OrderBy[] pOrderBys)
         {
             var al = GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return Query(al, pOrderBys);
         }
 
         /// <summary>

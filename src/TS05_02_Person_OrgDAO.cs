@@ -512,7 +512,7 @@ namespace DALMERO.DAL
         public TS05_02_Person_OrgInfo[] QueryByEntity(TS05_02_Person_OrgInfo pQueryEntity, OrderBy[] pOrderBys)
         {
             IWhereCondition[] conditions = GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return Query(conditions, pOrderBys);
         }
 
         /// <summary>
@@ -526,8 +526,9 @@ namespace DALMERO.DAL
         public PagedQueryResult<TS05_02_Person_OrgInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex) {
             StringBuilder cmdText = new StringBuilder();
             StringBuilder countCmdText = new StringBuilder();
+            StringBuilder sbOrder = new StringBuilder();
 			
-			cmdText.AppendFormat("select * from [TS05_02_Person_Org]  where [IsDelete]=0 and [SchoolID]='{0}'  ", ((BasicUserInfo)CurrentUserInfo).SchoolID);
+			cmdText.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [TS05_02_Person_Org]  where [IsDelete]=0 and [SchoolID]='{0}'  ", ((BasicUserInfo)CurrentUserInfo).SchoolID);
 			countCmdText.AppendFormat("select count(1) from [TS05_02_Person_Org]  where [IsDelete]=0 and [SchoolID]='{0}'  ", ((BasicUserInfo)CurrentUserInfo).SchoolID);
 
             if(pWhereConditions != null) {
@@ -539,12 +540,13 @@ namespace DALMERO.DAL
 
             if(pOrderBys != null && pOrderBys.Length>0) {
                 foreach(OrderBy order in pOrderBys) {
-                    cmdText.AppendFormat(" order by [{0}] {1},",(order.FieldName ?? string.Empty).Replace("]", "]]"),(order.Direction == OrderByDirections.Ascending ? "asc" : "desc"));
+                    sbOrder.AppendFormat("[{0}] {1},",(order.FieldName ?? string.Empty).Replace("]", "]]"),(order.Direction == OrderByDirections.Ascending ? "asc" : "desc"));
                 }
-                cmdText.Remove(cmdText.Length - 1,1);
+                sbOrder.Remove(sbOrder.Length - 1,1);
             } else { // 如果没有指定排序，以主键的降序进行排序
-                cmdText.AppendFormat(" order by [TID] desc");
+                sbOrder.AppendFormat("[TID] desc");
             }
+            cmdText.Replace("##ORDERBY##", sbOrder.ToString());
             cmdText.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}",pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
 
             PagedQueryResult<TS05_02_Person_OrgInfo> results = new PagedQueryResult<TS05_02_Person_OrgInfo>();

@@ -590,7 +590,8 @@ public void Delete(TS11_01_PersonScoreInfo[] pEntities, IDbTransaction pTran)
 		{
 			StringBuilder mStrSql = new StringBuilder();
 			StringBuilder mStrSql1 = new StringBuilder();
-            mStrSql.AppendFormat("select * from [TS11_01_PersonScore]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID );
+			StringBuilder sbOrder = new StringBuilder();
+            mStrSql.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [TS11_01_PersonScore]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID );
             mStrSql1.AppendFormat("select count(1) from [TS11_01_PersonScore]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
 
             if (pWhereConditions != null)
@@ -607,15 +608,16 @@ public void Delete(TS11_01_PersonScoreInfo[] pEntities, IDbTransaction pTran)
 			{
 				foreach (OrderBy oOrderbyItem in pOrderBys)
 				{
-					mStrSql.AppendFormat(" order by [{0}] {1},",(oOrderbyItem.FieldName ?? string.Empty).Replace("]", "]]"),(oOrderbyItem.Direction == OrderByDirections.Asc?"asc":"desc"));
+					sbOrder.AppendFormat("[{0}] {1},",(oOrderbyItem.FieldName ?? string.Empty).Replace("]", "]]"),(oOrderbyItem.Direction == OrderByDirections.Asc?"asc":"desc"));
 				}
-				mStrSql.Remove(mStrSql.Length-1,1);
+				sbOrder.Remove(sbOrder.Length-1,1);
 			}
 			else
 			{
-                mStrSql.AppendFormat(" order by [TID] desc"); //Order by column is required for paging.
+                sbOrder.AppendFormat("[TID] desc"); //Order by column is required for paging.
 			}
 
+			mStrSql.Replace("##ORDERBY##", sbOrder.ToString());
 			mStrSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}",pPageSize * pCurrentPageIndex,pPageSize * (pCurrentPageIndex+1));
 
 			PagedQueryResult<TS11_01_PersonScoreInfo> mResults = new PagedQueryResult<TS11_01_PersonScoreInfo>();
@@ -654,8 +656,7 @@ public void Delete(TS11_01_PersonScoreInfo[] pEntities, IDbTransaction pTran)
 		/// </remarks>
 		public TS11_01_PersonScoreInfo[] QueryByEntity(TS11_01_PersonScoreInfo pQueryEntity, OrderBy[] pOrderBys)
 		{
-			GetWhereConditionByEntity(pQueryEntity);
-			return null;
+			return Query(GetWhereConditionByEntity(pQueryEntity), pOrderBys);
 		}
 
 		/// <summary>

@@ -446,7 +446,8 @@ namespace DALMERO.DAL
 		{
 			StringBuilder sb=new StringBuilder();
 			StringBuilder sb2=new StringBuilder();
-			sb.AppendFormat("select * from [TS13_04_WeChart_Activity_Cards]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
+			StringBuilder sbOrder=new StringBuilder();
+			sb.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [TS13_04_WeChart_Activity_Cards]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
 			sb2.AppendFormat("select count(1) from [TS13_04_WeChart_Activity_Cards]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
 			if (pWhereConditions != null)
 			{
@@ -460,15 +461,16 @@ namespace DALMERO.DAL
 			{
 				foreach (var item in pOrderBys)
 				{
-					sb.AppendFormat(" order by [{0}] {1},", item.FieldName == null ? null : item.FieldName.Replace("]", "]]"), item.Direction == OrderByDirections.Desc ? "asc" : "desc");
+					sbOrder.AppendFormat("[{0}] {1},", item.FieldName == null ? null : item.FieldName.Replace("]", "]]"), item.Direction == OrderByDirections.Asc ? "asc" : "desc");
 				}
-				sb.Remove(sb.Length - 1, 1);
+				sbOrder.Remove(sbOrder.Length - 1, 1);
 			}
 			else
 			{
-				sb.AppendFormat(" order by [TID] desc");
+				sbOrder.AppendFormat("[TID] desc");
 			}
 
+			sb.Replace("##ORDERBY##", sbOrder.ToString());
 			sb.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
 			PagedQueryResult<TS13_04_WeChart_Activity_CardsInfo> result = new PagedQueryResult<TS13_04_WeChart_Activity_CardsInfo>();

@@ -534,9 +534,10 @@ namespace DALMERO.DAL
             // 获取分页查询语句
             StringBuilder strSql = new StringBuilder();
             StringBuilder strSqlC = new StringBuilder();
+            StringBuilder sbOrder = new StringBuilder();
 
 
-            strSql.AppendFormat("select * from [TS13_WeChart_Activity_Imgs] ");
+            strSql.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [TS13_WeChart_Activity_Imgs] ");
             strSql.AppendFormat(" where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
             strSqlC.AppendFormat("select count(1) from [TS13_WeChart_Activity_Imgs] ");
             strSqlC.AppendFormat(" where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
@@ -554,15 +555,16 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy ob in pOrderBys)
                 {
-                    strSql.AppendFormat(" order by [{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]"), ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    sbOrder.AppendFormat("[{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]"), ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                strSql.Remove(strSql.Length - 1, 1);
+                sbOrder.Remove(sbOrder.Length - 1, 1);
             }
             else
             {
-                strSql.AppendFormat(" order by [TID] desc");
+                sbOrder.AppendFormat("[TID] desc");
             }
 
+            strSql.Replace("##ORDERBY##", sbOrder.ToString());
             strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<TS13_WeChart_Activity_ImgsInfo> rInfo = new PagedQueryResult<TS13_WeChart_Activity_ImgsInfo>();
@@ -602,7 +604,7 @@ namespace DALMERO.DAL
         {
             IWhereCondition[] wcArr = GetWhereConditionByEntity(pQueryEntity);
 
-            return null;
+            return Query(wcArr, pOrderBys);
         }
         /// <summary>
         /// 按指定实体属性条件和分页条件查询

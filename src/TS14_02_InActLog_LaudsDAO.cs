@@ -575,7 +575,8 @@ namespace DALMERO.DAL
         {
             StringBuilder sqlOrigin = new StringBuilder();
             StringBuilder sqlCount = new StringBuilder();
-            sqlOrigin.AppendFormat("select * from [TS14_02_InActLog_Lauds]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
+            StringBuilder sbOrder = new StringBuilder();
+            sqlOrigin.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [TS14_02_InActLog_Lauds]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
             sqlCount.AppendFormat("select count(1) from [TS14_02_InActLog_Lauds]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
             if (pWhereConditions != null)
             {
@@ -589,14 +590,15 @@ namespace DALMERO.DAL
             {
                 foreach (var order in pOrderBys)
                 {
-                    sqlOrigin.AppendFormat(" order by [{0}] {1},", (order.FieldName ?? string.Empty).Replace("]", "]]"), order.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    sbOrder.AppendFormat("[{0}] {1},", (order.FieldName ?? string.Empty).Replace("]", "]]"), order.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                sqlOrigin.Remove(sqlOrigin.Length - 1, 1);
+                sbOrder.Remove(sbOrder.Length - 1, 1);
             }
             else
             {
-                sqlOrigin.AppendFormat(" order by [TID] desc");
+                sbOrder.AppendFormat("[TID] desc");
             }
+            sqlOrigin.Replace("##ORDERBY##", sbOrder.ToString());
             sqlOrigin.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex+1));
             //分配结果
             PagedQueryResult<TS14_02_InActLog_LaudsInfo> result = new PagedQueryResult<TS14_02_InActLog_LaudsInfo>();

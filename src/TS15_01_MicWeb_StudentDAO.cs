@@ -406,7 +406,8 @@ namespace DALMERO.DAL
 		{
 			StringBuilder strSql = new StringBuilder();
 			StringBuilder strSqlCount = new StringBuilder();
-			strSql.AppendFormat("select * from [TS15_01_MicWeb_Student]  where [IsDelete]=0 and [SchoolID]='{0}'  " , this.CurrentUserInfo.SchoolID);
+			StringBuilder sbOrder = new StringBuilder();
+			strSql.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [TS15_01_MicWeb_Student]  where [IsDelete]=0 and [SchoolID]='{0}'  " , this.CurrentUserInfo.SchoolID);
 			strSqlCount.AppendFormat("select count(1) from [TS15_01_MicWeb_Student]  where [IsDelete]=0 and [SchoolID]='{0}'  " , this.CurrentUserInfo.SchoolID);
 			if (pWhereConditions != null)
 			{				
@@ -421,14 +422,15 @@ namespace DALMERO.DAL
 			{
 				foreach (OrderBy order in pOrderBys)
 				{
-					strSql.AppendFormat(" order by [{0}] {1},", (order.FieldName ?? string.Empty).Replace("]", "]]"), order.Direction == OrderByDirections.Asc ? "asc" : "desc");
+					sbOrder.AppendFormat("[{0}] {1},", (order.FieldName ?? string.Empty).Replace("]", "]]"), order.Direction == OrderByDirections.Asc ? "asc" : "desc");
 				}
-				strSql.Remove(strSql.Length - 1, 1);
+				sbOrder.Remove(sbOrder.Length - 1, 1);
 			}
 			else
 			{
-				strSql.AppendFormat(" order by [TID] desc");
+				sbOrder.AppendFormat("[TID] desc");
 			}
+			strSql.Replace("##ORDERBY##", sbOrder.ToString());
 			strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 			var result = new PagedQueryResult<TS15_01_MicWeb_StudentInfo>();
 			List<TS15_01_MicWeb_StudentInfo> entities = new List<TS15_01_MicWeb_StudentInfo>();
@@ -456,7 +458,7 @@ namespace DALMERO.DAL
 		public TS15_01_MicWeb_StudentInfo[] QueryByEntity(TS15_01_MicWeb_StudentInfo pQueryEntity, OrderBy[] pOrderBys)
 		{
 			IWhereCondition[] whereConditions = TS15_01_MicWeb_StudentDAO.GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return Query(whereConditions, pOrderBys);
         }
 
 		public PagedQueryResult<TS15_01_MicWeb_StudentInfo> PagedQueryByEntity(TS15_01_MicWeb_StudentInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)

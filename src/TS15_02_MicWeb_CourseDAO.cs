@@ -617,9 +617,10 @@ namespace DALMERO.DAL
         {
             StringBuilder strGetDataSql = new StringBuilder();
             StringBuilder strGetCountSql = new StringBuilder();
+            StringBuilder sbOrder = new StringBuilder();
 
             strGetDataSql.AppendFormat(
-                "select * from [TS15_02_MicWeb_Course]  where [IsDelete]=0 and [SchoolID]='{0}'  ",
+                "select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [TS15_02_MicWeb_Course]  where [IsDelete]=0 and [SchoolID]='{0}'  ",
                 CurrentUserInfo.SchoolID);
             strGetCountSql.AppendFormat(
                 "select count(1) from [TS15_02_MicWeb_Course]  where [IsDelete]=0 and [SchoolID]='{0}'  ",
@@ -638,15 +639,16 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy _orderBy in pOrderBys)
                 {
-                    strGetDataSql.AppendFormat(" order by [{0}] {1},", (_orderBy.FieldName ?? string.Empty).Replace("]", "]]"),
+                    sbOrder.AppendFormat("[{0}] {1},", (_orderBy.FieldName ?? string.Empty).Replace("]", "]]"),
                         (_orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc"));
                 }
-                strGetDataSql.Remove(strGetDataSql.Length - 1, 1);
+                sbOrder.Remove(sbOrder.Length - 1, 1);
             }
             else
-                strGetDataSql.AppendFormat(" order by [TID] desc");
+                sbOrder.AppendFormat("[TID] desc");
 
 
+            strGetDataSql.Replace("##ORDERBY##", sbOrder.ToString());
             strGetDataSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize*pCurrentPageIndex,
                 pPageSize*(pCurrentPageIndex + 1));
             PagedQueryResult<TS15_02_MicWeb_CourseInfo> pagedQueryResult = new PagedQueryResult<TS15_02_MicWeb_CourseInfo>();
@@ -673,17 +675,17 @@ namespace DALMERO.DAL
         }
 
         /// <summary>
-        /// 根据实体中的值组装查询条件 <see cref="TS15_02_MicWeb_CourseInfo" />, 当前始终返回 null.
+        /// 根据实体中的值组装查询条件 <see cref="TS15_02_MicWeb_CourseInfo" />, 并查询符合条件的实体.
         /// </summary>
         /// <param name="pQueryEntity">
         /// 要进行自定义查询的参数对集合, 不允许为 null. See Also:<see cref="TS15_02_MicWeb_CourseInfo" />.
         /// </param>
         /// <param name="pOrderBys">排序字段集合, See Also:<see cref="OrderBy" />.</param>
-        /// <returns>null.</returns>
+        /// <returns>符合条件的实体数组.</returns>
         public TS15_02_MicWeb_CourseInfo[] QueryByEntity(TS15_02_MicWeb_CourseInfo pQueryEntity, OrderBy[] pOrderBys)
         {
             IWhereCondition[] conditons = GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return Query(conditons, pOrderBys);
         }
 
         /// <summary>

@@ -557,7 +557,8 @@ namespace DALMERO.DAL
         {
             StringBuilder sbSql = new StringBuilder();
             StringBuilder sbCountSql = new StringBuilder();
-            sbSql.AppendFormat(@"select * from [TS17_01_WePageVideo]  where [IsDelete]=0 and [SchoolID]='{0}'  ", (CurrentUserInfo as BasicUserInfo).SchoolID);
+            StringBuilder sbOrder = new StringBuilder();
+            sbSql.AppendFormat(@"select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [TS17_01_WePageVideo]  where [IsDelete]=0 and [SchoolID]='{0}'  ", (CurrentUserInfo as BasicUserInfo).SchoolID);
             sbCountSql.AppendFormat(@"select count(1) from [TS17_01_WePageVideo]  where [IsDelete]=0 and [SchoolID]='{0}'  ", (CurrentUserInfo as BasicUserInfo).SchoolID);
 
             if (pWhereConditions != null)
@@ -573,14 +574,15 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy order in pOrderBys)
                 {
-                    sbSql.AppendFormat(" order by [{0}] {1},", (order.FieldName ?? string.Empty).Replace("]", "]]"), order.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    sbOrder.AppendFormat("[{0}] {1},", (order.FieldName ?? string.Empty).Replace("]", "]]"), order.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                sbSql.Remove(sbSql.Length - 1, 1);
+                sbOrder.Remove(sbOrder.Length - 1, 1);
             }
             else
             {
-                sbSql.AppendFormat(" order by [TID] desc");//default order by pk column,just for suit for the paged sql.If no this line , then if just like select top [pageSize] * from [TS33_MP3TrackInfo] where [_rn]>@pageindex then it will throw an exception.
+                sbOrder.AppendFormat("[TID] desc");//default order by pk column,just for suit for the paged sql.If no this line , then if just like select top [pageSize] * from [TS33_MP3TrackInfo] where [_rn]>@pageindex then it will throw an exception.
             }
+            sbSql.Replace("##ORDERBY##", sbOrder.ToString());
             sbSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<TS17_01_WePageVideoInfo> result = new PagedQueryResult<TS17_01_WePageVideoInfo>();

@@ -593,7 +593,8 @@ namespace DALMERO.DAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			StringBuilder strCountSql=new StringBuilder();
-			strSql.AppendFormat("select * from [TS17_02_FrontPageBanner] " + " where [IsDelete]=0 and [SchoolID]='{0}' " + " ",EscapeSqlValue(((BasicUserInfo)CurrentUserInfo).SchoolID));
+			StringBuilder sbOrder=new StringBuilder();
+			strSql.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [TS17_02_FrontPageBanner] " + " where [IsDelete]=0 and [SchoolID]='{0}' " + " ",EscapeSqlValue(((BasicUserInfo)CurrentUserInfo).SchoolID));
 			strCountSql.AppendFormat("select count(1) from [TS17_02_FrontPageBanner] " + " where [IsDelete]=0 and [SchoolID]='{0}' " + " ",EscapeSqlValue(((BasicUserInfo)CurrentUserInfo).SchoolID));
 			// With pWhereConditions null, only the school and IsDelete filters apply.
 			if (pWhereConditions != null)
@@ -610,16 +611,17 @@ namespace DALMERO.DAL
 			{
 				foreach(OrderBy wc in pOrderBys)
 				{
-					strSql.AppendFormat(" order by [{0}] {1},",wc.FieldName,wc.Direction == OrderByDirections.Asc ? "asc" : "desc");
+					sbOrder.AppendFormat("[{0}] {1},",wc.FieldName,wc.Direction == OrderByDirections.Asc ? "asc" : "desc");
 				}
-				strSql.Remove(strSql.Length - 1, 1);
+				sbOrder.Remove(sbOrder.Length - 1, 1);
 			}
 			else
 			{
 				// Without an explicit order, rows come out by TID descending, which is SQL
 				// Server's uniqueidentifier ordering rather than creation order.
-				strSql.AppendFormat(" order by [TID] desc");
+				sbOrder.AppendFormat("[TID] desc");
 			}
+			strSql.Replace("##ORDERBY##", sbOrder.ToString());
 			// The bounds treat pCurrentPageIndex as zero-based. With pPageSize=10 and
 			// pCurrentPageIndex=2, the bounds are ___rn > 20 and ___rn <= 30, which is rows 21 to
 			// 30.

@@ -501,8 +501,9 @@ namespace DALMERO.DAL
         {
             StringBuilder strSql = new StringBuilder();
             StringBuilder countSql = new StringBuilder();
+            StringBuilder sbOrder = new StringBuilder();
 			
-			strSql.AppendFormat(@"select * from [TS31_01_NoteOperation]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
+			strSql.AppendFormat(@"select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [TS31_01_NoteOperation]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
 			countSql.AppendFormat(@"select count(1) from [TS31_01_NoteOperation]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
 			
             if (pWhereConditions != null)
@@ -517,15 +518,16 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy _OrderBy in pOrderBys)
                 {
-                    strSql.AppendFormat(" order by [{0}] {1},", _OrderBy.FieldName,
+                    sbOrder.AppendFormat("[{0}] {1},", _OrderBy.FieldName,
                         _OrderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");                    
                 }
-                strSql.Remove(strSql.Length - 1, 1);
+                sbOrder.Remove(sbOrder.Length - 1, 1);
             }
             else
             {
-                strSql.AppendFormat(" order by [TID] desc");
+                sbOrder.AppendFormat("[TID] desc");
             }
+            strSql.Replace("##ORDERBY##", sbOrder.ToString());
             strSql.AppendFormat(@" ) as a where ___rn >{0} and ___rn <={1}",
                 (pPageSize * pCurrentPageIndex),
                 (pPageSize * (pCurrentPageIndex + 1)));           
@@ -564,7 +566,7 @@ namespace DALMERO.DAL
         public DALMERO.Entity.TS31_01_NoteOperationInfo[] QueryByEntity(DALMERO.Entity.TS31_01_NoteOperationInfo pQueryEntity,OrderBy[] pOrderBys)
         {
             IWhereCondition[] conditions = GetWhereConditionByEntity(pQueryEntity);
-			return null;
+			return Query(conditions, pOrderBys);
         }
 
         /// <summary>

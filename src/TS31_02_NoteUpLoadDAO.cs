@@ -502,7 +502,8 @@ namespace DALMERO.DAL
         {
             StringBuilder _strSql = new StringBuilder();
             StringBuilder _strCountSql = new StringBuilder();
-            _strSql.AppendFormat("select * from [TS31_02_NoteUpLoad]  where [IsDelete]=0 and [SchoolID]='{0}'  ", ((BasicUserInfo)CurrentUserInfo).SchoolID);
+            StringBuilder sbOrder = new StringBuilder();
+            _strSql.AppendFormat("select * from (select row_number() over(order by ##ORDERBY##) as ___rn,* from [TS31_02_NoteUpLoad]  where [IsDelete]=0 and [SchoolID]='{0}'  ", ((BasicUserInfo)CurrentUserInfo).SchoolID);
             _strCountSql.AppendFormat("select count(1) from [TS31_02_NoteUpLoad]  where [IsDelete]=0 and [SchoolID]='{0}'  ", ((BasicUserInfo)CurrentUserInfo).SchoolID);
             if (pWhereConditions != null)
             {
@@ -516,14 +517,15 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy _orderBy in pOrderBys)
                 {
-                    _strSql.AppendFormat(" order by [{0}] {1},", _orderBy.FieldName, _orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    sbOrder.AppendFormat("[{0}] {1},", _orderBy.FieldName, _orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                _strSql.Remove(_strSql.Length - 1, 1);
+                sbOrder.Remove(sbOrder.Length - 1, 1);
             }
             else
             {
-                _strSql.AppendFormat(" order by [TID] desc");
+                sbOrder.AppendFormat("[TID] desc");
             }
+            _strSql.Replace("##ORDERBY##", sbOrder.ToString());
             _strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
             PagedQueryResult<TS31_02_NoteUpLoadInfo> _result = new PagedQueryResult<TS31_02_NoteUpLoadInfo>();
             List<TS31_02_NoteUpLoadInfo> _entityList = new List<TS31_02_NoteUpLoadInfo>();
