@@ -548,8 +548,7 @@ public class MS38_SchoolServerLogDAO:BaseWSDAO,
 
     public DALMERO.Entity.MS38_SchoolServerLogInfo[] QueryByEntity(MS38_SchoolServerLogInfo pQueryEntity, OrderBy[] pOrderBys)
     {
-        GetWhereConditionByEntity(pQueryEntity);
-        return null;
+        return this.Query(GetWhereConditionByEntity(pQueryEntity), pOrderBys);
     }
 
     public DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS38_SchoolServerLogInfo> PagedQueryByEntity(MS38_SchoolServerLogInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)

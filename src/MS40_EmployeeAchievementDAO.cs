@@ -578,22 +578,24 @@ namespace DALMERO.DAL
             }
 
 
+            System.Text.StringBuilder myOrderSql = new System.Text.StringBuilder();
             if (pOrderBys == null || pOrderBys.Length == 0)
             {
-                mySql1.AppendFormat(" order by [TID] desc");
+                myOrderSql.Append("[TID] desc");
 
             }
             else
             {
                 foreach (DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy _orderBy in pOrderBys)
                 {
-                    mySql1.AppendFormat(" order by [{0}] {1},", _orderBy.FieldName, _orderBy.Direction == DALMERO.Infrastructure.Utility.DataAccess.Query.OrderByDirections.Asc ? "asc" : "desc");
+                    myOrderSql.AppendFormat("[{0}] {1},", _orderBy.FieldName, _orderBy.Direction == DALMERO.Infrastructure.Utility.DataAccess.Query.OrderByDirections.Asc ? "asc" : "desc");
                 }
-                mySql1.Remove(mySql1.Length - 1, 1);
+                myOrderSql.Remove(myOrderSql.Length - 1, 1);
 
             }
 
-            mySql1.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            mySql1.Insert(0, "select * from (select row_number() over(order by " + myOrderSql.ToString() + ") as ___rn,* from (");
+            mySql1.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
 
             DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS40_EmployeeAchievementInfo> _pagedQueryResult = new DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<MS40_EmployeeAchievementInfo>();

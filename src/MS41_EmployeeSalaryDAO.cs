@@ -751,22 +751,24 @@ namespace DALMERO.DAL
             }
        
             //添加排序语句。
+            StringBuilder pageOrderSql = new StringBuilder();
             if (pOrderBys != null && pOrderBys.Length > 0)
             {
                 foreach (OrderBy ob in pOrderBys)
                 {
-                    pageSql.AppendFormat(" order by [{0}] {1},", ob.FieldName,
+                    pageOrderSql.AppendFormat("[{0}] {1},", ob.FieldName,
                         ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                pageSql.Remove(pageSql.Length - 1, 1);
+                pageOrderSql.Remove(pageOrderSql.Length - 1, 1);
             }
             else//需要以主键倒序
             {
-                pageSql.AppendFormat(" order by [TID] desc");
+                pageOrderSql.Append("[TID] desc");
             }
 
             //获取查询对象当前页所在数据块的数据
-            pageSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}",
+            pageSql.Insert(0, "select * from (select row_number() over(order by " + pageOrderSql.ToString() + ") as ___rn,* from (");
+            pageSql.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}",
                  pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<MS41_EmployeeSalaryInfo> pResult = new PagedQueryResult<MS41_EmployeeSalaryInfo>();
@@ -810,8 +812,7 @@ namespace DALMERO.DAL
         /// <returns>工资表实例集</returns>
         public MS41_EmployeeSalaryInfo[] QueryByEntity(MS41_EmployeeSalaryInfo pQueryEntity,OrderBy[] pOrderBys)
         {
-		   GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return Query(GetWhereConditionByEntity(pQueryEntity), pOrderBys);
         }
 
         /// <summary>

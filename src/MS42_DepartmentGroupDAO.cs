@@ -448,19 +448,21 @@ namespace DALMERO.DAL
             }
 
             //合并排序语句
+            StringBuilder orderSql = new StringBuilder();
             if (pOrderBys != null && pOrderBys.Length > 0)
             {
                 foreach (OrderBy orderBy in pOrderBys)
                 {
-                    selecttSql.AppendFormat(" order by [{0}] {1},", orderBy.FieldName, orderBy.Direction == OrderByDirections.ASC ? "asc" : "desc");
+                    orderSql.AppendFormat("[{0}] {1},", orderBy.FieldName, orderBy.Direction == OrderByDirections.ASC ? "asc" : "desc");
                 }
-                selecttSql.Remove(selecttSql.Length - 1, 1);
+                orderSql.Remove(orderSql.Length - 1, 1);
             }
             else
             {
-                selecttSql.AppendFormat(" order by [TID] desc");
+                orderSql.Append("[TID] desc");
             }
-            selecttSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            selecttSql.Insert(0, "select * from (select row_number() over(order by " + orderSql.ToString() + ") as ___rn,* from (");
+            selecttSql.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
             
             PagedQueryResult<MS42_DepartmentGroupInfo> result = new PagedQueryResult<MS42_DepartmentGroupInfo>();
             List<MS42_DepartmentGroupInfo> entities = new List<MS42_DepartmentGroupInfo>();
@@ -490,7 +492,7 @@ namespace DALMERO.DAL
         public MS42_DepartmentGroupInfo[] QueryByEntity(MS42_DepartmentGroupInfo pQueryEntity, DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys)
         {
             IWhereCondition[] whereConditions = GetWhereConditionByEntity(pQueryEntity);
-			return null;
+			return Query(whereConditions, pOrderBys);
         }
 
         public PagedQueryResult<MS42_DepartmentGroupInfo> PagedQueryByEntity(MS42_DepartmentGroupInfo pQueryEntity, DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)

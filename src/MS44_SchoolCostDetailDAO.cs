@@ -491,8 +491,7 @@ namespace DALMERO.DAL
 		/// </summary>	
 		public MS44_SchoolCostDetailInfo[] QueryByEntity(MS44_SchoolCostDetailInfo pQueryEntity, OrderBy[] pOrderBys)
 		{
-		      GetWhereConditionByEntity(pQueryEntity);
-		      return null;
+		      return Query(GetWhereConditionByEntity(pQueryEntity), pOrderBys);
 		}	
 		/// <summary>
 		/// 根据实体的非空属性进行相等查询

@@ -426,19 +426,21 @@ new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
                     strCountSql.AppendFormat( " and {0}", tCondition.GetExpression() );
                 }
             }
+            StringBuilder strOrderBy = new StringBuilder();
             if ( pOrderBys != null && pOrderBys.Length > 0 )
             {
                 foreach ( var tOrderBy in pOrderBys )
                 {
-                    strSql.AppendFormat( " order by [{0}] {1},", tOrderBy.FieldName, tOrderBy.Direction == OrderByDirections.Asc ? "asc" : "desc" );
+                    strOrderBy.AppendFormat( "[{0}] {1},", tOrderBy.FieldName, tOrderBy.Direction == OrderByDirections.Asc ? "asc" : "desc" );
                 }
-                strSql.Remove( strSql.Length - 1, 1 );
+                strOrderBy.Remove( strOrderBy.Length - 1, 1 );
             }
             else
             {
-                strSql.AppendFormat( " order by [TID] desc" );
+                strOrderBy.Append( "[TID] desc" );
             }
-            strSql.AppendFormat( " ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * ( pCurrentPageIndex + 1 ) );
+            strSql.Insert( 0, "select * from (select row_number() over(order by " + strOrderBy.ToString() + ") as ___rn,* from (" );
+            strSql.AppendFormat( " ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * ( pCurrentPageIndex + 1 ) );
             PagedQueryResult<MS45_SchoolCostTypeInfo> tResult = new PagedQueryResult<MS45_SchoolCostTypeInfo>();
             List<MS45_SchoolCostTypeInfo> tData = new List<MS45_SchoolCostTypeInfo>();
             using ( SqlDataReader reader = this.SQLHelper.ExecuteReader( strSql.ToString() ) )

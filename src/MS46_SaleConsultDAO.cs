@@ -825,21 +825,23 @@ namespace DALMERO.DAL
                     sbCount.AppendFormat(" and {0}", item.GetExpression());
                 }
             }
+            StringBuilder sbOrderBy = new StringBuilder();
             if (pOrderBys != null && pOrderBys.Length > 0)
             {
                 foreach (OrderBy item in pOrderBys)
                 {
-                    sbSql.AppendFormat(" order by [{0}] {1},", (item.FieldName ?? "").Replace("]", "]]"), item.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    sbOrderBy.AppendFormat("[{0}] {1},", (item.FieldName ?? "").Replace("]", "]]"), item.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                sbSql.Remove(sbSql.Length - 1, 1);
+                sbOrderBy.Remove(sbOrderBy.Length - 1, 1);
             }
             else
             {
-                sbSql.AppendFormat(" order by [TID] desc");
+                sbOrderBy.Append("[TID] desc");
             }
 
 
-            sbSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            sbSql.Insert(0, "select * from (select row_number() over(order by " + sbOrderBy.ToString() + ") as ___rn,* from (");
+            sbSql.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<MS46_SaleConsultInfo> result = new PagedQueryResult<MS46_SaleConsultInfo>();
             List<MS46_SaleConsultInfo> entityList = new List<MS46_SaleConsultInfo>();
@@ -875,7 +877,7 @@ namespace DALMERO.DAL
         {
             IWhereCondition[] whereConditions = GetWhereConditionByEntity(pQueryEntity);
 
-            return null;
+            return Query(whereConditions, pOrderBys);
         }
 
         /// <summary>

@@ -496,20 +496,22 @@ namespace DALMERO.DAL
                 }
             }
 
+            StringBuilder strSql_OrderBy = new StringBuilder();
             if (pOrderBys != null && pOrderBys.Length > 0)
             {
                 foreach (OrderBy oBy in pOrderBys)
                 {
-                    strSql_QueryEntities.AppendFormat(" order by [{0}] {1},", (oBy.FieldName ?? "").Replace("]", "]]"), oBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    strSql_OrderBy.AppendFormat("[{0}] {1},", (oBy.FieldName ?? "").Replace("]", "]]"), oBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                strSql_QueryEntities.Remove(strSql_QueryEntities.Length - 1, 1);
+                strSql_OrderBy.Remove(strSql_OrderBy.Length - 1, 1);
             }
             else
             {
-                strSql_QueryEntities.AppendFormat(" order by [TID] desc");
+                strSql_OrderBy.Append("[TID] desc");
             }
 
-            strSql_QueryEntities.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            strSql_QueryEntities.Insert(0, "select * from (select row_number() over(order by " + strSql_OrderBy.ToString() + ") as ___rn,* from (");
+            strSql_QueryEntities.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
             #endregion
 
             #endregion

@@ -517,19 +517,21 @@ namespace DALMERO.DAL
                     strGetCountSql.AppendFormat(" and {0}", condition.GetExpression());
                 }
             }
+            StringBuilder strGetOrderSql = new StringBuilder();
             if (pOrderBys != null && pOrderBys.Length > 0)
             {
                 foreach (OrderBy order in pOrderBys)
                 {
-                    strGetPageSql.AppendFormat(" order by [{0}] {1},", order.FieldName, order.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    strGetOrderSql.AppendFormat("[{0}] {1},", order.FieldName, order.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                strGetPageSql.Remove(strGetPageSql.Length - 1, 1);
+                strGetOrderSql.Remove(strGetOrderSql.Length - 1, 1);
             }
             else
             {
-                strGetPageSql.AppendFormat(" order by [TID] desc");
+                strGetOrderSql.Append("[TID] desc");
             }
-            strGetPageSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            strGetPageSql.Insert(0, "select * from (select row_number() over(order by " + strGetOrderSql.ToString() + ") as ___rn,* from (");
+            strGetPageSql.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
             PagedQueryResult<MS62_Person_ResourcesInfo> result = new PagedQueryResult<MS62_Person_ResourcesInfo>();
             List<MS62_Person_ResourcesInfo> list = new List<MS62_Person_ResourcesInfo>();
             using (SqlDataReader dr = SQLHelper.ExecuteReader(strGetPageSql.ToString()))

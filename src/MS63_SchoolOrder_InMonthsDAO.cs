@@ -528,7 +528,7 @@ namespace DALMERO.DAL
         public DALMERO.Entity.MS63_SchoolOrder_InMonthsInfo[] QueryByEntity(DALMERO.Entity.MS63_SchoolOrder_InMonthsInfo pQueryEntity, DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys)
         {
             IWhereCondition[] whereConditions = GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return Query(whereConditions, pOrderBys);
         }
 
         //根据查询实体以及排序分页获取MS63_SchoolOrder_InMonths实体集合

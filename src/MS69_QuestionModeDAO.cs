@@ -571,19 +571,21 @@ namespace DALMERO.DAL
                     strSqlCount.AppendFormat(" and {0}", wc.GetExpression());
                 }
             }
+            StringBuilder strSqlOrder = new StringBuilder();
             if( pOrderBys != null && pOrderBys.Length>0){
                 foreach ( OrderBy ob in pOrderBys)
                 {
-                    strSqlData.AppendFormat(" order by [{0}] {1},", QuoteIdentifierPart(ob.FieldName), ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    strSqlOrder.AppendFormat("[{0}] {1},", QuoteIdentifierPart(ob.FieldName), ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                strSqlData.Remove(strSqlData.Length - 1, 1);
+                strSqlOrder.Remove(strSqlOrder.Length - 1, 1);
             }
             else
             {
-                strSqlData.AppendFormat(" order by [TID] desc");
+                strSqlOrder.Append("[TID] desc");
             }
 
-            strSqlData.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1)); 
+            strSqlData.Insert(0, "select * from (select row_number() over(order by " + strSqlOrder.ToString() + ") as ___rn,* from (");
+            strSqlData.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1)); 
 			
             PagedQueryResult<MS69_QuestionModeInfo> result = new  PagedQueryResult<MS69_QuestionModeInfo>();
             //Query Data
@@ -621,7 +623,7 @@ namespace DALMERO.DAL
         public   MS69_QuestionModeInfo[]  QueryByEntity(MS69_QuestionModeInfo pQueryEntity, OrderBy[] pOrderBys)
         {			
             IWhereCondition[] wheres = GetWhereConditionByEntity(pQueryEntity);
-			return null;
+			return Query(wheres, pOrderBys);
         }      
       
         /// <summary>

@@ -658,22 +658,24 @@ namespace DALMERO.DAL
                     rowCountSql.AppendFormat(" and {0}", whereCondition.GetExpression());
                 }
             }
+            StringBuilder orderBySql = new StringBuilder();
             if ((pOrderBys != null) && (pOrderBys.Length > 0))
             {
                 foreach (OrderBy item in pOrderBys)
                 {
-                    rowNumberSql.AppendFormat(" order by [{0}] {1},", item.FieldName, item.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    orderBySql.AppendFormat("[{0}] {1},", item.FieldName, item.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                rowNumberSql.Remove(rowNumberSql.Length - 1, 1);
+                orderBySql.Remove(orderBySql.Length - 1, 1);
             }
             else
             {
                 //如果没有指定排序，则为了能够正确的分页，使用TID来排序.
-                rowNumberSql.AppendFormat(" order by [TID] desc");
+                orderBySql.Append("[TID] desc");
             }
             // Bounds for a zero-based page index, so a page size of 10 with index 2 keeps ___rn 21
             // through 30.
-            rowNumberSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            rowNumberSql.Insert(0, "select * from (select row_number() over(order by " + orderBySql.ToString() + ") as ___rn,* from (");
+            rowNumberSql.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             #region query
             DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS70_Questions_ElementInfo> result = new DALMERO.Infrastructure.Utility.DataAccess.PagedQueryResult<DALMERO.Entity.MS70_Questions_ElementInfo>();

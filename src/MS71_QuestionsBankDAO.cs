@@ -832,20 +832,22 @@ namespace DALMERO.DAL
                 }
             }
 
+            var sqlOrderBy = new StringBuilder();
             if (pOrderBys != null && pOrderBys.Length > 0)
             {
                 foreach (var orderBy in pOrderBys)
                 {
-                    sql.AppendFormat(" order by [{0}] {1},", orderBy.FieldName,
+                    sqlOrderBy.AppendFormat("[{0}] {1},", orderBy.FieldName,
                         orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                sql.Remove(sql.Length - 1, 1);
+                sqlOrderBy.Remove(sqlOrderBy.Length - 1, 1);
             }
             else
             {
-                sql.AppendFormat(" order by [TID] desc");
+                sqlOrderBy.Append("[TID] desc");
             }
-            sql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize*pCurrentPageIndex,
+            sql.Insert(0, "select * from (select row_number() over(order by " + sqlOrderBy.ToString() + ") as ___rn,* from (");
+            sql.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize*pCurrentPageIndex,
                 pPageSize*(pCurrentPageIndex + 1));
 
 

@@ -598,20 +598,22 @@ new SqlParameter("@IsUse",SqlDbType.Int,4)};
                 }
             }
 
+            StringBuilder sqlOrderBy = new StringBuilder();
             if (pOrderBys != null && pOrderBys.Length > 0)
             {
                 foreach (OrderBy od in pOrderBys)
                 {
-                    sql.AppendFormat(" order by [{0}] {1},", od.FieldName, od.Direction == OrderByDirections.Desc ? "asc" : "desc");
+                    sqlOrderBy.AppendFormat("[{0}] {1},", od.FieldName, od.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
 
-                sql.Remove(sql.Length - 1, 1);
+                sqlOrderBy.Remove(sqlOrderBy.Length - 1, 1);
             }
             else
             {
-                sql.AppendFormat(" order by [TID] desc");
+                sqlOrderBy.Append("[TID] desc");
             }
-            sql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            sql.Insert(0, "select * from (select row_number() over(order by " + sqlOrderBy.ToString() + ") as ___rn,* from (");
+            sql.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<MS72_ExamPaperInfo> result = new PagedQueryResult<MS72_ExamPaperInfo>();
             List<MS72_ExamPaperInfo> lst = new List<MS72_ExamPaperInfo>();

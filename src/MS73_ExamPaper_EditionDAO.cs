@@ -476,20 +476,22 @@ namespace DALMERO.DAL
                     cmdQueryRowCount.AppendFormat(" and {0}", item.GetExpression());
                 }
             }
+            StringBuilder cmdOrderBy = new StringBuilder();
             if (pOrderBys != null && pOrderBys.Length != 0)
             {
                foreach (OrderBy orderBy in pOrderBys)
                {
-                 cmdQueryData.AppendFormat(" order by [{0}] {1},", (orderBy.FieldName ?? string.Empty).Replace("]", "]]"), orderBy.Direction == OrderByDirections.Ascending ? "asc" : "desc");
+                 cmdOrderBy.AppendFormat("[{0}] {1},", (orderBy.FieldName ?? string.Empty).Replace("]", "]]"), orderBy.Direction == OrderByDirections.Ascending ? "asc" : "desc");
                }
-               cmdQueryData.Remove(cmdQueryData.Length - 1, 1);
+               cmdOrderBy.Remove(cmdOrderBy.Length - 1, 1);
             }
             else
             {
-                cmdQueryData.AppendFormat(" order by [TID] desc");
+                cmdOrderBy.Append("[TID] desc");
             }
 
-            cmdQueryData.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex+1));
+            cmdQueryData.Insert(0, "select * from (select row_number() over(order by " + cmdOrderBy.ToString() + ") as ___rn,* from (");
+            cmdQueryData.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex+1));
             
             PagedQueryResult<MS73_ExamPaper_EditionInfo> returnValue = new
              PagedQueryResult<MS73_ExamPaper_EditionInfo>();

@@ -550,23 +550,25 @@ namespace DALMERO.DAL
                     pCountCommandText.AppendFormat(" and {0}", condition.GetExpression());
                 }
             }
+            StringBuilder pOrderByText = new StringBuilder();
             if (pOrderBys != null && pOrderBys.Length > 0)
             {
                 foreach (OrderBy pOrderBy in pOrderBys)
                 {
                     // Field names are wrapped in brackets, so each must be a plain column name,
                     // not an expression.
-                    pCommandText.AppendFormat(" order by [{0}] {1},", pOrderBy.FieldName, pOrderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    pOrderByText.AppendFormat("[{0}] {1},", pOrderBy.FieldName, pOrderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                pCommandText.Remove(pCommandText.Length - 1, 1);
+                pOrderByText.Remove(pOrderByText.Length - 1, 1);
             }
             else
             {
                 // Without a caller ordering, rows come back sorted by TID descending so the order
                 // stays the same between pages.
-                pCommandText.AppendFormat(" order by [TID] desc");
+                pOrderByText.Append("[TID] desc");
             }
-            pCommandText.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * (pCurrentPageIndex), pPageSize * (pCurrentPageIndex + 1));
+            pCommandText.Insert(0, "select * from (select row_number() over(order by " + pOrderByText.ToString() + ") as ___rn,* from (");
+            pCommandText.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * (pCurrentPageIndex), pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<MS75_StudentExamingLogInfo> pReturnValue = new PagedQueryResult<MS75_StudentExamingLogInfo>();
             List<MS75_StudentExamingLogInfo> pList = new List<MS75_StudentExamingLogInfo>();

@@ -519,19 +519,21 @@ namespace DALMERO.DAL
 				strSqlSelectCount.AppendFormat(" and {0}",c.GetExpression());
 			}
 		}
+		StringBuilder strSqlOrderBy=new StringBuilder();
 		if(pOrderBys!=null && pOrderBys.Length>0)
 		{
 			foreach(OrderBy o in pOrderBys)
 			{
-				strSqlSelect.AppendFormat(" order by [{0}] {1},",o.FieldName,o.Direction==OrderByDirections.Asc?"asc":"desc" );
+				strSqlOrderBy.AppendFormat("[{0}] {1},",o.FieldName,o.Direction==OrderByDirections.Asc?"asc":"desc" );
 			}
-			strSqlSelect.Remove(strSqlSelect.Length-1,1);
+			strSqlOrderBy.Remove(strSqlOrderBy.Length-1,1);
 		}
 		else
 		{
-			strSqlSelect.AppendFormat(" order by [TID] desc");
+			strSqlOrderBy.Append("[TID] desc");
 		}
-		strSqlSelect.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}",pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
+		strSqlSelect.Insert(0,"select * from (select row_number() over(order by "+strSqlOrderBy.ToString()+") as ___rn,* from (");
+		strSqlSelect.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}",pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
 		PagedQueryResult<MS76_ExamPlanInfo> result=new PagedQueryResult<MS76_ExamPlanInfo>();
 		List<MS76_ExamPlanInfo> list=new List<MS76_ExamPlanInfo>();
 		using(SqlDataReader pReader=SQLHelper.ExecuteReader(strSqlSelect.ToString()))

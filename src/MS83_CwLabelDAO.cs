@@ -508,20 +508,22 @@ namespace DALMERO.DAL
                 }
             }
 
+            StringBuilder cmdOrderBy = new StringBuilder();
             if (pOrderBys != null && pOrderBys.Length > 0)
             {
                 foreach (OrderBy order in pOrderBys)
                 {
-                    cmdQuery.AppendFormat(" order by [{0}] {1},", order.FieldName, order.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    cmdOrderBy.AppendFormat("[{0}] {1},", order.FieldName, order.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                cmdQuery.Remove(cmdQuery.Length - 1, 1);
+                cmdOrderBy.Remove(cmdOrderBy.Length - 1, 1);
             }
             else
             {
-                cmdQuery.AppendFormat(" order by [TID] desc");
+                cmdOrderBy.Append("[TID] desc");
             }
 
-            cmdQuery.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            cmdQuery.Insert(0, "select * from (select row_number() over(order by " + cmdOrderBy.ToString() + ") as ___rn,* from (");
+            cmdQuery.AppendFormat(" ) as t) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<MS83_CwLabelInfo> result = new PagedQueryResult<MS83_CwLabelInfo>();
 

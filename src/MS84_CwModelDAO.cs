@@ -612,8 +612,7 @@ namespace DALMERO.DAL {/// <summary>
 		/// <param name="pOrderBys">实体查询的结果排序方式．  </param>
         /// <returns>返回符合实体查询条件的实体集．</returns>
         public MS84_CwModelInfo[] QueryByEntity(MS84_CwModelInfo pQueryEntity, OrderBy[] pOrderBys) {
-            GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return this.Query(GetWhereConditionByEntity(pQueryEntity), pOrderBys);
         }
 
         /// <summary>

@@ -610,8 +610,7 @@ namespace DALMERO.DAL
         public MS85_CwStepTreeInfo[] QueryByEntity(MS85_CwStepTreeInfo pQueryEntity, OrderBy[] pOrderBys)
         {
             IWhereCondition[] conditions = GetWhereConditionByEntity(pQueryEntity);
-            // The conditions are built, but this method always returns null.
-            return null;
+            return this.Query(conditions, pOrderBys);
         }
 
         public PagedQueryResult<MS85_CwStepTreeInfo> PagedQueryByEntity(MS85_CwStepTreeInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)

@@ -654,7 +654,7 @@ namespace DALMERO.DAL
 			DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys)
 		{
 		   DALMERO.Infrastructure.Utility.DataAccess.Query.IWhereCondition[] pWhereConditions = GetWhereConditionByEntity(pQueryEntity);
-			return null;
+			return Query(pWhereConditions, pOrderBys);
 		}
 		
 		/// <summary>
