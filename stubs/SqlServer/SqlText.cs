@@ -20,8 +20,11 @@ namespace SqlServerStandIn
 
         private static readonly Regex UnicodePrefix = new Regex(@"(?<![\w@#$])[Nn]$");
 
+        private static readonly Regex StatementStart = new Regex(@"^[ \t]*(?=(?:update|insert|delete)\b)", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+
         /// <summary>
-        /// The statements between semicolons, adapted; those with nothing but blanks and comments are skipped
+        /// The statements between semicolons, or before a line that opens with update, insert or delete (T-SQL needs no
+        /// semicolon between them), adapted; those with nothing but blanks and comments are skipped
         /// </summary>
         public static List<string> Statements(string pSql)
         {
@@ -30,7 +33,7 @@ namespace SqlServerStandIn
             bool empty = true;
             foreach (KeyValuePair<string, bool> segment in Segments(pSql + "\n;"))
             {
-                string[] parts = segment.Value ? segment.Key.Split(';') : new[] { segment.Key };
+                string[] parts = segment.Value ? StatementStart.Replace(segment.Key, ";").Split(';') : new[] { segment.Key };
                 for (int i = 0; i < parts.Length; i++)
                 {
                     if (i > 0)
