@@ -455,8 +455,9 @@ namespace DALMERO.DAL
         public PagedQueryResult<TS32_01_NoticeReadInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex) {
             StringBuilder sqlBuilder = new StringBuilder();
             StringBuilder selectCountSqlBuilder = new StringBuilder();
+            StringBuilder orderByBuilder = new StringBuilder();
 
-            sqlBuilder.AppendFormat("select * from [TS32_01_NoticeRead]  where [IsDelete]=0 and [SchoolID]='{0}'  " , this.CurrentUserInfo.SchoolID ); 
+            sqlBuilder.AppendFormat(" * from [TS32_01_NoticeRead]  where [IsDelete]=0 and [SchoolID]='{0}'  " , this.CurrentUserInfo.SchoolID ); 
             selectCountSqlBuilder.AppendFormat("select count(1) from [TS32_01_NoticeRead]  where [IsDelete]=0 and [SchoolID]='{0}'  " , this.CurrentUserInfo.SchoolID ); 
 
             // 拼凑where语句
@@ -470,15 +471,16 @@ namespace DALMERO.DAL
             // 拼凑order by 语句
             if (pOrderBys != null && pOrderBys.Length > 0) {
                 foreach (OrderBy orderBy in pOrderBys) {        
-                    sqlBuilder.AppendFormat(" order by [{0}] {1},", QuoteIdentifierPart(orderBy.FieldName), orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    orderByBuilder.AppendFormat("[{0}] {1},", QuoteIdentifierPart(orderBy.FieldName), orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                sqlBuilder.Remove(sqlBuilder.Length - 1, 1);
+                orderByBuilder.Remove(orderByBuilder.Length - 1, 1);
             }
             else {            
-                sqlBuilder.AppendFormat(" order by [TID] desc");
+                orderByBuilder.Append("[TID] desc");
             }
+            sqlBuilder.Insert(0, "select * from (select row_number() over(order by " + orderByBuilder.ToString() + ") as ___rn,");
 
-            sqlBuilder.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex +1 ));
+            sqlBuilder.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex +1 ));
 
 
             PagedQueryResult<TS32_01_NoticeReadInfo> pagedResult = new PagedQueryResult<TS32_01_NoticeReadInfo>();

@@ -471,8 +471,9 @@ namespace DALMERO.DAL
 		public PagedQueryResult<TS35_ActivityWinter_nian_imgInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
 		{
 			StringBuilder strSql=new StringBuilder();
+			StringBuilder strOrderBy=new StringBuilder();
 			StringBuilder strSqlCount=new StringBuilder();
-			strSql.AppendFormat("select * from [TS35_ActivityWinter_nian_img]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
+			strSql.AppendFormat(" * from [TS35_ActivityWinter_nian_img]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
 			strSqlCount.AppendFormat("select count(1) from [TS35_ActivityWinter_nian_img]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
 			if (pWhereConditions != null)
 			{
@@ -486,15 +487,16 @@ namespace DALMERO.DAL
 			{
 				foreach(OrderBy item in pOrderBys)
 				{
-					 strSql.AppendFormat(" order by [{0}] {1},", (item.FieldName ?? string.Empty).Replace("]", "]]"), (item.Direction == OrderByDirections.Asc ? "asc" : "desc"));
+					 strOrderBy.AppendFormat("[{0}] {1},", (item.FieldName ?? string.Empty).Replace("]", "]]"), (item.Direction == OrderByDirections.Asc ? "asc" : "desc"));
 				}
-				strSql.Remove(strSql.Length - 1, 1);
+				strOrderBy.Remove(strOrderBy.Length - 1, 1);
 			}
 			else
 			{
-				strSql.AppendFormat(" order by [TID] desc");
+				strOrderBy.AppendFormat("[TID] desc");
 			}
-			strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}",pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
+			strSql.Insert(0, "select * from (select row_number() over(order by " + strOrderBy.ToString() + ") as ___rn,");
+			strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn",pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
 			PagedQueryResult<TS35_ActivityWinter_nian_imgInfo> pqr=new PagedQueryResult<TS35_ActivityWinter_nian_imgInfo>();
 			List<TS35_ActivityWinter_nian_imgInfo> list_instance=new List<TS35_ActivityWinter_nian_imgInfo>();
 			using (SqlDataReader reader=SQLHelper.ExecuteReader(strSql.ToString()))

@@ -458,8 +458,9 @@ namespace DALMERO.DAL
 		public PagedQueryResult<TS38_01_SchoolServerLog_ImgInfo> PagedQuery(IWhereCondition[] pWhereConditions, DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
 			StringBuilder m_StringBuilder_2  = new StringBuilder();
+			StringBuilder m_StringBuilder_3  = new StringBuilder();
             StringBuilder m_StringBuilder_1  = new StringBuilder();
-            m_StringBuilder_2.AppendFormat("select * from [TS38_01_SchoolServerLog_Img]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
+            m_StringBuilder_2.AppendFormat(" * from [TS38_01_SchoolServerLog_Img]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
             m_StringBuilder_1.AppendFormat("select count(1) from [TS38_01_SchoolServerLog_Img]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
 			
 			if(pWhereConditions!=null)
@@ -474,16 +475,17 @@ namespace DALMERO.DAL
             {
                 foreach (DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy m_OrderBy in pOrderBys)
                 {
-                    m_StringBuilder_2.AppendFormat(" order by [{0}] {1},", m_OrderBy.FieldName == null ? null : m_OrderBy.FieldName.Replace("]", "]]"), m_OrderBy.Direction == OrderByDirections.Ascending ? "asc" : "desc");
+                    m_StringBuilder_3.AppendFormat("[{0}] {1},", m_OrderBy.FieldName == null ? null : m_OrderBy.FieldName.Replace("]", "]]"), m_OrderBy.Direction == OrderByDirections.Ascending ? "asc" : "desc");
                 }
-                m_StringBuilder_2.Remove(m_StringBuilder_2.Length - 1, 1);            
+                m_StringBuilder_3.Remove(m_StringBuilder_3.Length - 1, 1);            
             }
             else
             {
-                m_StringBuilder_2.AppendFormat(" order by [TID] desc");
+                m_StringBuilder_3.AppendFormat("[TID] desc");
             }
 			
-			m_StringBuilder_2.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex+ 1));
+			m_StringBuilder_2.Insert(0, "select * from (select row_number() over(order by " + m_StringBuilder_3.ToString() + ") as ___rn,");
+			m_StringBuilder_2.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex+ 1));
 
             PagedQueryResult<TS38_01_SchoolServerLog_ImgInfo> pResult = new PagedQueryResult<TS38_01_SchoolServerLog_ImgInfo>();
 			

@@ -509,8 +509,9 @@ namespace DALMERO.DAL
         public PagedQueryResult<TS44_01_CostLinkPersonInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder SQLString=new StringBuilder();
+            StringBuilder SQLOrderString=new StringBuilder();
             StringBuilder SQLCountString=new StringBuilder();
-			SQLString.AppendFormat("select * from [TS44_01_CostLinkPerson]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
+			SQLString.AppendFormat(" * from [TS44_01_CostLinkPerson]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
 			SQLCountString.AppendFormat("select count(1) from [TS44_01_CostLinkPerson]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
 			
 			if (pWhereConditions != null)
@@ -525,15 +526,16 @@ namespace DALMERO.DAL
 			{
 				foreach (OrderBy ob in pOrderBys)
 				{
-					SQLString.AppendFormat(" order by [{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]"), ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
+					SQLOrderString.AppendFormat("[{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]"), ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
 				}
-				SQLString.Remove(SQLString.Length - 1, 1);
+				SQLOrderString.Remove(SQLOrderString.Length - 1, 1);
 			}
 			else
 			{
-				SQLString.AppendFormat(" order by [TID] desc");
+				SQLOrderString.AppendFormat("[TID] desc");
 			}
-			SQLString.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * (pCurrentPageIndex), pPageSize * (pCurrentPageIndex + 1));
+			SQLString.Insert(0, "select * from (select row_number() over(order by " + SQLOrderString.ToString() + ") as ___rn,");
+			SQLString.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * (pCurrentPageIndex), pPageSize * (pCurrentPageIndex + 1));
             PagedQueryResult<TS44_01_CostLinkPersonInfo> result=new PagedQueryResult<TS44_01_CostLinkPersonInfo>();
             List<TS44_01_CostLinkPersonInfo> list=new List<TS44_01_CostLinkPersonInfo>();
             using(var dr=SQLHelper.ExecuteReader(SQLString.ToString()))
@@ -567,8 +569,7 @@ namespace DALMERO.DAL
 		/// <returns>查询所返回的可枚举结果</returns>
         public TS44_01_CostLinkPersonInfo[] QueryByEntity(TS44_01_CostLinkPersonInfo pQueryEntity, OrderBy[] pOrderBys)
         {
-            GetWhereConditionByEntity(pQueryEntity);
-			return null;
+            return Query(GetWhereConditionByEntity(pQueryEntity), pOrderBys);
         }
         
         /// <summary>

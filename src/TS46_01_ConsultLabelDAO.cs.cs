@@ -412,8 +412,9 @@ namespace DALMERO.DAL
         {
             //构造SQL查询字符串
             StringBuilder tSql = new StringBuilder();
+            StringBuilder tOrderSql = new StringBuilder();
             StringBuilder tSqlCount = new StringBuilder();
-            tSql.AppendFormat("select * from [TS46_01_ConsultLabel]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
+            tSql.AppendFormat(" * from [TS46_01_ConsultLabel]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
             tSqlCount.AppendFormat("select count(1) from [TS46_01_ConsultLabel]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
             //构造Where子句
             if (pWhereConditions != null)
@@ -430,15 +431,16 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy tOrderBy in pOrderBys)
                 {
-                    tSql.AppendFormat(" order by [{0}] {1},", tOrderBy.FieldName.Replace("]", "]]"),tOrderBy.Direction==OrderByDirections.Asc?"asc":"desc");
+                    tOrderSql.AppendFormat("[{0}] {1},", tOrderBy.FieldName.Replace("]", "]]"),tOrderBy.Direction==OrderByDirections.Asc?"asc":"desc");
                 }
-                tSql.Remove(tSql.Length - 1, 1);
+                tOrderSql.Remove(tOrderSql.Length - 1, 1);
             }
             else
             {
-                tSql.AppendFormat(" order by [TID] desc");
+                tOrderSql.AppendFormat("[TID] desc");
             }
-            tSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            tSql.Insert(0, "select * from (select row_number() over(order by " + tOrderSql.ToString() + ") as ___rn,");
+            tSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
              
             //执行带回实体集合
             PagedQueryResult<TS46_01_ConsultLabelInfo> tResult = new PagedQueryResult<TS46_01_ConsultLabelInfo>();
@@ -471,8 +473,7 @@ namespace DALMERO.DAL
 
         public TS46_01_ConsultLabelInfo[] QueryByEntity(TS46_01_ConsultLabelInfo pQueryEntity, OrderBy[] pOrderBys)
         {
-            GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return Query(GetWhereConditionByEntity(pQueryEntity), pOrderBys);
         }
         public PagedQueryResult<TS46_01_ConsultLabelInfo> PagedQueryByEntity(TS46_01_ConsultLabelInfo pQueryEntity, OrderBy[] pOrderBys,
                                                                              int pPageSize, int pCurrentPageIndex)

@@ -536,11 +536,12 @@ namespace DALMERO.DAL
 		{
 
 			var sbQuery = new StringBuilder();
+			var sbOrder = new StringBuilder();
 			var sbCount = new StringBuilder();
 
 
 			//构造查询语句
-			sbQuery.AppendFormat("select * from [TS46_02_FollowRecord]  where [IsDelete]=0 and [SchoolID]='{0}'  ", base.CurrentUserInfo.SchoolID);
+			sbQuery.AppendFormat(" * from [TS46_02_FollowRecord]  where [IsDelete]=0 and [SchoolID]='{0}'  ", base.CurrentUserInfo.SchoolID);
 
 			//构造计数语句
 			sbCount.AppendFormat("select count(1) from [TS46_02_FollowRecord]  where [IsDelete]=0 and [SchoolID]='{0}'  ", base.CurrentUserInfo.SchoolID);
@@ -559,18 +560,19 @@ namespace DALMERO.DAL
 			{
 				foreach (var ord in pOrderBys)
 				{
-					sbQuery.AppendFormat(" order by [{0}] {1},", ord.FieldName, ord.Direction == OrderByDirections.Asc ? "asc" : "desc");
+					sbOrder.AppendFormat("[{0}] {1},", ord.FieldName, ord.Direction == OrderByDirections.Asc ? "asc" : "desc");
 				}
 
-				sbQuery.Remove(sbQuery.Length - 1, 1);
+				sbOrder.Remove(sbOrder.Length - 1, 1);
 			
 			}
 			else
 			{
-		    	sbQuery.AppendFormat(" order by [TID] desc");
+		    	sbOrder.AppendFormat("[TID] desc");
 			}
 
-			sbQuery.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+			sbQuery.Insert(0, "select * from (select row_number() over(order by " + sbOrder.ToString() + ") as ___rn,");
+			sbQuery.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
 			var result = new PagedQueryResult<TS46_02_FollowRecordInfo>();
 			var list = new List<TS46_02_FollowRecordInfo>();

@@ -490,8 +490,9 @@ namespace DALMERO.DAL
         public PagedQueryResult<TS46_04_AppointClassInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder sbSql = new StringBuilder();
+            StringBuilder sbOrderSql = new StringBuilder();
             StringBuilder sbCountSql = new StringBuilder();
-            sbSql.AppendFormat("select * from [TS46_04_AppointClass]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
+            sbSql.AppendFormat(" * from [TS46_04_AppointClass]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
             sbCountSql.AppendFormat("select count(1) from [TS46_04_AppointClass]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
             if (pWhereConditions != null)
                 foreach (IWhereCondition whereCondition in pWhereConditions)
@@ -504,16 +505,17 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy orderBy in pOrderBys)
                 {
-                    sbSql.AppendFormat(" order by [{0}] {1},", orderBy.FieldName, orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    sbOrderSql.AppendFormat("[{0}] {1},", orderBy.FieldName, orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                sbSql.Remove(sbSql.Length - 1, 1);
+                sbOrderSql.Remove(sbOrderSql.Length - 1, 1);
             }
             else
             {   //主键默认排序
-                sbSql.AppendFormat(" order by [TID] desc");                
+                sbOrderSql.AppendFormat("[TID] desc");                
             }
 
-            sbSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1) );
+            sbSql.Insert(0, "select * from (select row_number() over(order by " + sbOrderSql.ToString() + ") as ___rn,");
+            sbSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1) );
 
             PagedQueryResult<TS46_04_AppointClassInfo> retValue = new PagedQueryResult<TS46_04_AppointClassInfo>();
             List<TS46_04_AppointClassInfo> entities = new List<TS46_04_AppointClassInfo>();

@@ -486,9 +486,10 @@ namespace DALMERO.DAL
         public PagedQueryResult<TS46_05_AppointClass_CallBackInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys,int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder strSql = new StringBuilder();
+            StringBuilder strOrder = new StringBuilder();
 			StringBuilder strCount=new StringBuilder();
 
-			strSql.AppendFormat("select * from [TS46_05_AppointClass_CallBack]  where [IsDelete]=0 and [SchoolID]='{0}'  ",((BasicUserInfo)this.CurrentUserInfo).SchoolID);
+			strSql.AppendFormat(" * from [TS46_05_AppointClass_CallBack]  where [IsDelete]=0 and [SchoolID]='{0}'  ",((BasicUserInfo)this.CurrentUserInfo).SchoolID);
 			strCount.AppendFormat("select count(1) from [TS46_05_AppointClass_CallBack]  where [IsDelete]=0 and [SchoolID]='{0}'  ",((BasicUserInfo)this.CurrentUserInfo).SchoolID);
 			
 			if(pWhereConditions!=null)
@@ -504,15 +505,16 @@ namespace DALMERO.DAL
 			{
 				foreach(OrderBy item in pOrderBys)
 				{
-					strSql.AppendFormat(" order by [{0}] {1}," ,item.FieldName.Replace("]","]]"),item.Direction==OrderByDirections.Asc ?"asc":"desc");
+					strOrder.AppendFormat("[{0}] {1}," ,item.FieldName.Replace("]","]]"),item.Direction==OrderByDirections.Asc ?"asc":"desc");
 				}
-				strSql.Remove(strSql.Length-1,1);
+				strOrder.Remove(strOrder.Length-1,1);
 			}
 			else
 			{
-				strSql.AppendFormat(" order by [TID] desc");
+				strOrder.AppendFormat("[TID] desc");
 			}
-			strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}",pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
+			strSql.Insert(0, "select * from (select row_number() over(order by " + strOrder.ToString() + ") as ___rn,");
+			strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn",pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
 
 			PagedQueryResult<TS46_05_AppointClass_CallBackInfo> result = new PagedQueryResult<TS46_05_AppointClass_CallBackInfo>() ;
 			List<TS46_05_AppointClass_CallBackInfo> entities=new List<TS46_05_AppointClass_CallBackInfo>();
@@ -542,15 +544,14 @@ namespace DALMERO.DAL
         }
 
 		/// <summary>
-		/// 根据传入的实体生成查询条件,不返回数据
+		/// 根据传入的实体查询数据
 		/// </summary>
 		/// <param name="pQueryEntity">查询条件实体</param>
 		/// <param name="pOrderBys">排序数组</param>
 		/// <returns></returns>
 		public TS46_05_AppointClass_CallBackInfo[] QueryByEntity (TS46_05_AppointClass_CallBackInfo pQueryEntity, OrderBy[] pOrderBys)
 		{
-			GetWhereConditionByEntity(pQueryEntity);
-			return null;
+			return Query(GetWhereConditionByEntity(pQueryEntity), pOrderBys);
 		}
 
 		/// <summary>

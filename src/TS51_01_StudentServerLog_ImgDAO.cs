@@ -581,9 +581,10 @@ namespace DALMERO.DAL
         public PagedQueryResult<TS51_01_StudentServerLog_ImgInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder pSQLString = new StringBuilder();
+            StringBuilder pOrderSQLString = new StringBuilder();
             StringBuilder pCountSQLString = new StringBuilder();
 
-            pSQLString.AppendFormat("select * from [TS51_01_StudentServerLog_Img]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
+            pSQLString.AppendFormat(" * from [TS51_01_StudentServerLog_Img]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
             // The count statement gets the same filters as the page statement but no ordering or
             // row limits, so RowCount is the total over all pages.
             pCountSQLString.AppendFormat("select count(1) from [TS51_01_StudentServerLog_Img]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
@@ -605,21 +606,22 @@ namespace DALMERO.DAL
                 {
                     // Any closing bracket in the field name is doubled so the name stays inside
                     // its brackets; a null field name becomes an empty name.
-                    pSQLString.AppendFormat(" order by [{0}] {1},", (orderBy.FieldName ?? string.Empty).Replace("]", "]]"), orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    pOrderSQLString.AppendFormat("[{0}] {1},", (orderBy.FieldName ?? string.Empty).Replace("]", "]]"), orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
 
-                pSQLString.Remove(pSQLString.Length - 1, 1);
+                pOrderSQLString.Remove(pOrderSQLString.Length - 1, 1);
             }
             else
             {
 			 	// Without ordering from the caller, rows are ordered by TID descending so that
 			 	// paging has a fixed order.
-			 	pSQLString.AppendFormat(" order by [TID] desc");               
+			 	pOrderSQLString.AppendFormat("[TID] desc");               
             }
+            pSQLString.Insert(0, "select * from (select row_number() over(order by " + pOrderSQLString.ToString() + ") as ___rn,");
 
             // Page indexes start at 0 and the bounds are exclusive below and inclusive above; for
             // example, page size 20 and page index 2 select row numbers 41 to 60.
-            pSQLString.AppendFormat(@" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            pSQLString.AppendFormat(@" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<TS51_01_StudentServerLog_ImgInfo> pPageEntities = new PagedQueryResult<TS51_01_StudentServerLog_ImgInfo>();
             var pEntities = new List<TS51_01_StudentServerLog_ImgInfo>();

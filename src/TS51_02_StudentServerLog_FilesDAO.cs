@@ -510,8 +510,9 @@ namespace DALMERO.DAL
 		public PagedQueryResult<TS51_02_StudentServerLog_FilesInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
 		{
 			StringBuilder strSql = new StringBuilder();
+			StringBuilder strOrderSql = new StringBuilder();
 			StringBuilder sbCountSql = new StringBuilder();
-			strSql.AppendFormat("select * from [TS51_02_StudentServerLog_Files] "); 
+			strSql.AppendFormat(" * from [TS51_02_StudentServerLog_Files] "); 
 			strSql.AppendFormat(" where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID); 
 
 			sbCountSql.AppendFormat("select count(1) from [TS51_02_StudentServerLog_Files] "); 
@@ -526,17 +527,18 @@ namespace DALMERO.DAL
 			}
 			if (pOrderBys == null || pOrderBys.Length == 0)
 			{
-				strSql.AppendFormat(" order by [TID] desc");
+				strOrderSql.AppendFormat("[TID] desc");
 			}
 			else
 			{
 				foreach (OrderBy item in pOrderBys)
 				{
-					strSql.AppendFormat(" order by [{0}] {1},", (item.FieldName ?? string.Empty).Replace("]", "]]"), item.Direction == OrderByDirections.Asc ? "asc" : "desc");
+					strOrderSql.AppendFormat("[{0}] {1},", (item.FieldName ?? string.Empty).Replace("]", "]]"), item.Direction == OrderByDirections.Asc ? "asc" : "desc");
 				}
-				strSql.Remove(strSql.Length - 1, 1);
+				strOrderSql.Remove(strOrderSql.Length - 1, 1);
 			}
-			strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+			strSql.Insert(0, "select * from (select row_number() over(order by " + strOrderSql.ToString() + ") as ___rn,");
+			strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
 			PagedQueryResult<TS51_02_StudentServerLog_FilesInfo> result = new PagedQueryResult<TS51_02_StudentServerLog_FilesInfo>();
 

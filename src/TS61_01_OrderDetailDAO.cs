@@ -521,7 +521,8 @@ namespace DALMERO.DAL
         {
             StringBuilder countSb = new StringBuilder();
             StringBuilder sb = new StringBuilder();
-            sb.AppendFormat("select * from [TS61_01_OrderDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
+            StringBuilder orderSb = new StringBuilder();
+            sb.AppendFormat(" * from [TS61_01_OrderDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
             countSb.AppendFormat("select count(1) from [TS61_01_OrderDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
             if (pWhereConditions != null)
             {
@@ -535,15 +536,16 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy ob in pOrderBys)
                 {
-                    sb.AppendFormat(" order by [{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]"), ob.Direction == OrderByDirections.Ascending ? "asc" : "desc");
+                    orderSb.AppendFormat("[{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]"), ob.Direction == OrderByDirections.Ascending ? "asc" : "desc");
                 }
-                sb.Remove(sb.Length - 1, 1);          //移除最后的逗号
+                orderSb.Remove(orderSb.Length - 1, 1);          //移除最后的逗号
             }
             else
             {
-                sb.AppendFormat(" order by [TID] desc");
+                orderSb.AppendFormat("[TID] desc");
             }
-            sb.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            sb.Insert(0, "select * from (select row_number() over(order by " + orderSb.ToString() + ") as ___rn,");
+            sb.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             //创建实例
             PagedQueryResult<TS61_01_OrderDetailInfo> qr = new PagedQueryResult<TS61_01_OrderDetailInfo>();
@@ -576,7 +578,7 @@ namespace DALMERO.DAL
         {
             IWhereCondition[] primaryws = GetWhereConditionByEntity(pQueryEntity);
 
-            return null;
+            return Query(primaryws, pOrderBys);
         }
 
         public PagedQueryResult<TS61_01_OrderDetailInfo> PagedQueryByEntity(TS61_01_OrderDetailInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)

@@ -490,9 +490,10 @@ namespace DALMERO.DAL
         public PagedQueryResult<DALMERO.Entity.TS61_02_OrderFollowInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder strSelectSQL = new StringBuilder();
+            StringBuilder strOrderSQL = new StringBuilder();
             StringBuilder strCountSQL = new StringBuilder();
 
-            strSelectSQL.AppendFormat("select * from [TS61_02_OrderFollow]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
+            strSelectSQL.AppendFormat(" * from [TS61_02_OrderFollow]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
             strCountSQL.AppendFormat("select count(1) from [TS61_02_OrderFollow]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
             if (pWhereConditions != null)
             {
@@ -506,15 +507,16 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy orderBy in pOrderBys)
                 {
-                    strSelectSQL.AppendFormat(" order by [{0}] {1},", (orderBy.FieldName ?? string.Empty).Replace("]", "]]"), orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    strOrderSQL.AppendFormat("[{0}] {1},", (orderBy.FieldName ?? string.Empty).Replace("]", "]]"), orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                strSelectSQL.Remove(strSelectSQL.Length - 1, 1);
+                strOrderSQL.Remove(strOrderSQL.Length - 1, 1);
             }
             else
             {
-                strSelectSQL.AppendFormat(" order by [TID] desc");
+                strOrderSQL.AppendFormat("[TID] desc");
             }
-            strSelectSQL.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            strSelectSQL.Insert(0, "select * from (select row_number() over(order by " + strOrderSQL.ToString() + ") as ___rn,");
+            strSelectSQL.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<DALMERO.Entity.TS61_02_OrderFollowInfo> pResult = new PagedQueryResult<DALMERO.Entity.TS61_02_OrderFollowInfo>();
             DALMERO.Entity.TS61_02_OrderFollowInfo vobjInfo;
@@ -551,7 +553,7 @@ namespace DALMERO.DAL
 
 
 
-            return null;
+            return Query(lWhereCondition, pOrderBys);
         }
 
         /// <summary>

@@ -410,8 +410,9 @@ namespace DALMERO.DAL
         {
              StringBuilder builder = new StringBuilder();
             StringBuilder builder2 = new StringBuilder();
+            StringBuilder builder3 = new StringBuilder();
 			              
-            string sqlFormat = "select * from [TS70_02_Element_ExtendForWordAudio]  where [IsDelete]=0 and [SchoolID]='{0}'  ";
+            string sqlFormat = " * from [TS70_02_Element_ExtendForWordAudio]  where [IsDelete]=0 and [SchoolID]='{0}'  ";
             string sqlFormat2 = "select count(1) from [TS70_02_Element_ExtendForWordAudio]  where [IsDelete]=0 and [SchoolID]='{0}'  ";
             builder.AppendFormat(sqlFormat,this.CurrentUserInfo.SchoolID);
             builder2.AppendFormat(sqlFormat2,this.CurrentUserInfo.SchoolID);
@@ -428,15 +429,16 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy item in pOrderBys)
                 {
-                    builder.AppendFormat(" order by [{0}] {1},",(item.FieldName ?? string.Empty).Replace("]", "]]"),item.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    builder3.AppendFormat("[{0}] {1},",(item.FieldName ?? string.Empty).Replace("]", "]]"),item.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                builder.Remove(builder.Length - 1, 1);            
+                builder3.Remove(builder3.Length - 1, 1);            
             }
             else
             {
-                  builder.AppendFormat(" order by [TID] desc");
+                  builder3.AppendFormat("[TID] desc");
             }
-                  builder.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}",pPageSize * (pCurrentPageIndex),pPageSize * (pCurrentPageIndex + 1));
+                  builder.Insert(0, "select * from (select row_number() over(order by " + builder3.ToString() + ") as ___rn,");
+                  builder.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn",pPageSize * (pCurrentPageIndex),pPageSize * (pCurrentPageIndex + 1));
                   
                   PagedQueryResult<TS70_02_Element_ExtendForWordAudioInfo> temp = new PagedQueryResult<TS70_02_Element_ExtendForWordAudioInfo>();
                   List<TS70_02_Element_ExtendForWordAudioInfo> entities = new List<TS70_02_Element_ExtendForWordAudioInfo>();
@@ -472,7 +474,7 @@ namespace DALMERO.DAL
         {
             
                     IWhereCondition[] pWhere = GetWhereConditionByEntity(pQueryEntity);
-                    return null;
+                    return Query(pWhere, pOrderBys);
 
         }
 

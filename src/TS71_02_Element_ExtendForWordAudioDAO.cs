@@ -460,8 +460,9 @@ namespace DALMERO.DAL
         {
             System.Text.StringBuilder strSql1 = new System.Text.StringBuilder();
             System.Text.StringBuilder strSql2 = new System.Text.StringBuilder();
+            System.Text.StringBuilder strSql3 = new System.Text.StringBuilder();
 
-            strSql1.Append("select * from [TS71_02_Element_ExtendForWordAudio]  where [IsDelete]=0 and [SchoolID]='" + CurrentUserInfo.SchoolID + "'  ");
+            strSql1.Append(" * from [TS71_02_Element_ExtendForWordAudio]  where [IsDelete]=0 and [SchoolID]='" + CurrentUserInfo.SchoolID + "'  ");
             strSql2.Append("select count(1) from [TS71_02_Element_ExtendForWordAudio]  where [IsDelete]=0 and [SchoolID]='" + CurrentUserInfo.SchoolID + "'  ");
 
             if (pWhereConditions != null)
@@ -476,15 +477,16 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy orderBy in pOrderBys)
                 {
-                    strSql1.AppendFormat(" order by [{0}] {1},", QuoteIdentifierPart(orderBy.FieldName), orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    strSql3.AppendFormat("[{0}] {1},", QuoteIdentifierPart(orderBy.FieldName), orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                strSql1.Remove(strSql1.Length - 1, 1);
+                strSql3.Remove(strSql3.Length - 1, 1);
             }
             else
             {
-                strSql1.AppendFormat(" order by [TID] desc");
+                strSql3.AppendFormat("[TID] desc");
             }
-            strSql1.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            strSql1.Insert(0, "select * from (select row_number() over(order by " + strSql3.ToString() + ") as ___rn,");
+            strSql1.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<TS71_02_Element_ExtendForWordAudioInfo> result = new PagedQueryResult<TS71_02_Element_ExtendForWordAudioInfo>();
 
@@ -524,8 +526,7 @@ namespace DALMERO.DAL
 
         public TS71_02_Element_ExtendForWordAudioInfo[] QueryByEntity(TS71_02_Element_ExtendForWordAudioInfo pQueryEntity, OrderBy[] pOrderBys)
         {
-            GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return Query(GetWhereConditionByEntity(pQueryEntity), pOrderBys);
         }
         
         public PagedQueryResult<TS71_02_Element_ExtendForWordAudioInfo> PagedQueryByEntity(TS71_02_Element_ExtendForWordAudioInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)

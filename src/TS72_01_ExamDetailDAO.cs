@@ -425,7 +425,7 @@ using (SqlDataReader reader = SQLHelper.ExecuteReader(sbsql.ToString()))
   entities.Add(entity);
  }
 }
-return entities.ToArray();}public PagedQueryResult<TS72_01_ExamDetailInfo> PagedQuery(IWhereCondition[] pWhereConditions,OrderBy[] pOrderBys,int pPageSize,int pCurrentPageIndex){StringBuilder sbsql=new StringBuilder();StringBuilder sbsqlCount=new StringBuilder();sbsql.AppendFormat("select * from [TS72_01_ExamDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ", ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)CurrentUserInfo).SchoolID);
+return entities.ToArray();}public PagedQueryResult<TS72_01_ExamDetailInfo> PagedQuery(IWhereCondition[] pWhereConditions,OrderBy[] pOrderBys,int pPageSize,int pCurrentPageIndex){StringBuilder sbsql=new StringBuilder();StringBuilder sbsqlCount=new StringBuilder();StringBuilder sbsqlOrder=new StringBuilder();sbsql.AppendFormat(" * from [TS72_01_ExamDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ", ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)CurrentUserInfo).SchoolID);
 sbsqlCount.AppendFormat("select count(1) from [TS72_01_ExamDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ", ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)CurrentUserInfo).SchoolID); 
 // Each condition is added to both the row query and the count query. This keeps RowCount
 // consistent with the rows being paged.
@@ -442,20 +442,21 @@ if (pOrderBys != null && pOrderBys.Length > 0)
  foreach (OrderBy orderBy in pOrderBys)
  {
   string strOrder = orderBy.Direction == OrderByDirections.Asc ? "asc" : "desc";
-  // Each order field adds a clause and a comma. The comma after the last field is removed just
+  // Each order field adds a sort key and a comma. The comma after the last field is removed just
   // below.
-  sbsql.AppendFormat(" order by [{0}] {1},", orderBy.FieldName, strOrder);
+  sbsqlOrder.AppendFormat("[{0}] {1},", orderBy.FieldName, strOrder);
  }
- sbsql.Remove(sbsql.Length - 1, 1);
+ sbsqlOrder.Remove(sbsqlOrder.Length - 1, 1);
 }
 else
 {
  // With no order given, TID descending is the default. This gives the row window a defined order.
- sbsql.AppendFormat(" order by [TID] desc");
+ sbsqlOrder.AppendFormat("[TID] desc");
 }
+sbsql.Insert(0, "select * from (select row_number() over(order by " + sbsqlOrder.ToString() + ") as ___rn,");
 // The page index is zero-based. With a page size of 20 and index 2, rows 41 to 60 are selected
 // (greater than 40, at most 60).
-sbsql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", (pPageSize * pCurrentPageIndex),(pPageSize * (pCurrentPageIndex + 1)));           
+sbsql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", (pPageSize * pCurrentPageIndex),(pPageSize * (pCurrentPageIndex + 1)));           
 PagedQueryResult<TS72_01_ExamDetailInfo> result=new PagedQueryResult<TS72_01_ExamDetailInfo>();
 List<TS72_01_ExamDetailInfo> entities = new List<TS72_01_ExamDetailInfo>();
 using (SqlDataReader reader = SQLHelper.ExecuteReader(sbsql.ToString()))

@@ -439,8 +439,9 @@ namespace DALMERO.DAL
         public PagedQueryResult<TS72_02_ExamDetail_OptionsInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             var sbSql = new StringBuilder();
+            var sbOrderSql = new StringBuilder();
             var sbCountSql = new StringBuilder();
-            sbSql.AppendFormat("select * from [TS72_02_ExamDetail_Options]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
+            sbSql.AppendFormat(" * from [TS72_02_ExamDetail_Options]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
             sbCountSql.AppendFormat("select count(1) from [TS72_02_ExamDetail_Options]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
             if (pWhereConditions != null)
             {
@@ -454,16 +455,17 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy ob in pOrderBys)
                 {
-                    sbSql.AppendFormat(" order by [{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]") , ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    sbOrderSql.AppendFormat("[{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]") , ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                sbSql.Remove(sbSql.Length - 1, 1);
+                sbOrderSql.Remove(sbOrderSql.Length - 1, 1);
             }
             else
             {
-                sbSql.AppendFormat(" order by [TID] desc");
+                sbOrderSql.AppendFormat("[TID] desc");
             }
 
-            sbSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            sbSql.Insert(0, "select * from (select row_number() over(order by " + sbOrderSql.ToString() + ") as ___rn,");
+            sbSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
             var result = new PagedQueryResult<TS72_02_ExamDetail_OptionsInfo>();
             var list = new List<TS72_02_ExamDetail_OptionsInfo>();
             using (var reader = SQLHelper.ExecuteReader(sbSql.ToString()))

@@ -557,7 +557,7 @@ namespace DALMERO.DAL
         public TS72_03_ExamDetail_LineImgsInfo[] QueryByEntity(TS72_03_ExamDetail_LineImgsInfo pQueryEntity, OrderBy[] pOrderBys)
         {
             IWhereCondition[] whereConditions = GetWhereConditionByEntity(pQueryEntity);
-            return null;
+            return Query(whereConditions, pOrderBys);
         }
         
         public PagedQueryResult<TS72_03_ExamDetail_LineImgsInfo> PagedQueryByEntity(TS72_03_ExamDetail_LineImgsInfo pQueryEntity, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)

@@ -575,9 +575,10 @@ namespace DALMERO.DAL
         public PagedQueryResult<TS75_01_ExamDetailLogInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder sbSql = new StringBuilder();
+            StringBuilder sbOrderSql = new StringBuilder();
             StringBuilder sbSqlCount = new StringBuilder();
 
-            sbSql.AppendFormat("select * from [TS75_01_ExamDetailLog]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
+            sbSql.AppendFormat(" * from [TS75_01_ExamDetailLog]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
             sbSqlCount.AppendFormat("select count(1) from [TS75_01_ExamDetailLog]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
 
             if (pWhereConditions != null)
@@ -593,17 +594,18 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy ob in pOrderBys)
                 {
-                    sbSql.AppendFormat(" order by [{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]"), (ob.Direction==OrderByDirections.Asc?"asc":"desc"));
+                    sbOrderSql.AppendFormat("[{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]"), (ob.Direction==OrderByDirections.Asc?"asc":"desc"));
                 }
 
-                sbSql.Remove(sbSql.Length - 1, 1);
+                sbOrderSql.Remove(sbOrderSql.Length - 1, 1);
             }
             else
             {
-                sbSql.AppendFormat(" order by [TID] desc");
+                sbOrderSql.AppendFormat("[TID] desc");
             }
 
-            sbSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", (pPageSize * pCurrentPageIndex), (pPageSize * (pCurrentPageIndex + 1)));
+            sbSql.Insert(0, "select * from (select row_number() over(order by " + sbOrderSql.ToString() + ") as ___rn,");
+            sbSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", (pPageSize * pCurrentPageIndex), (pPageSize * (pCurrentPageIndex + 1)));
 
 
             PagedQueryResult<TS75_01_ExamDetailLogInfo> pagedResult = new PagedQueryResult<TS75_01_ExamDetailLogInfo>();

@@ -522,8 +522,9 @@ namespace DALMERO.DAL
         public PagedQueryResult<TS75_02_SelectDetailLogInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
             StringBuilder pSqlSb = new StringBuilder();
+            StringBuilder pOrderSqlSb = new StringBuilder();
             StringBuilder pCountSqlSb = new StringBuilder();
-            pSqlSb.AppendFormat("select * from [TS75_02_SelectDetailLog]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
+            pSqlSb.AppendFormat(" * from [TS75_02_SelectDetailLog]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
             pCountSqlSb.AppendFormat("select count(1) from [TS75_02_SelectDetailLog]  where [IsDelete]=0 and [SchoolID]='{0}'  ", this.CurrentUserInfo.SchoolID);
             if (pWhereConditions != null)
             {
@@ -538,16 +539,17 @@ namespace DALMERO.DAL
             {
                 foreach (OrderBy pOrder in pOrderBys)
                 {
-                    pSqlSb.AppendFormat(" order by [{0}] {1},", (pOrder.FieldName ?? string.Empty).Replace("]", "]]"), pOrder.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    pOrderSqlSb.AppendFormat("[{0}] {1},", (pOrder.FieldName ?? string.Empty).Replace("]", "]]"), pOrder.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                pSqlSb.Remove(pSqlSb.Length - 1, 1);
+                pOrderSqlSb.Remove(pOrderSqlSb.Length - 1, 1);
             }
             else
             {
-                pSqlSb.AppendFormat(" order by [TID] desc");
+                pOrderSqlSb.AppendFormat("[TID] desc");
             }
 
-            pSqlSb.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            pSqlSb.Insert(0, "select * from (select row_number() over(order by " + pOrderSqlSb.ToString() + ") as ___rn,");
+            pSqlSb.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             PagedQueryResult<TS75_02_SelectDetailLogInfo> pResult = new PagedQueryResult<TS75_02_SelectDetailLogInfo>();
 

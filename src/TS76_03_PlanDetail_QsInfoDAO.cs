@@ -481,7 +481,8 @@ namespace DALMERO.DAL
 		public PagedQueryResult<TS76_03_PlanDetail_QsInfoInfo> PagedQuery(IWhereCondition[] pWhereConditions,OrderBy[] pOrderBys,int pPageSize,int pCurrentPageIndex)
 		{
 		    var sqlSentence=new StringBuilder();
-		    sqlSentence.Append(@"select * from [TS76_03_PlanDetail_QsInfo]  where [IsDelete]=0 and [SchoolID]='" + this.CurrentUserInfo.SchoolID + @"'  ");
+		    var sqlOrder=new StringBuilder();
+		    sqlSentence.Append(@" * from [TS76_03_PlanDetail_QsInfo]  where [IsDelete]=0 and [SchoolID]='" + this.CurrentUserInfo.SchoolID + @"'  ");
 		    
 		    var sqlStatement=new StringBuilder();
 		    sqlStatement.AppendFormat(@"select count(1) from [TS76_03_PlanDetail_QsInfo]  where [IsDelete]=0 and [SchoolID]='{0}'  ",this.CurrentUserInfo.SchoolID);
@@ -498,15 +499,16 @@ namespace DALMERO.DAL
 	        {
 	            foreach(var order in pOrderBys)
 	            {
-	                sqlSentence.AppendFormat(" order by [{0}] {1},",order.FieldName,order.Direction==OrderByDirections.Asc? "asc":"desc");
+	                sqlOrder.AppendFormat("[{0}] {1},",order.FieldName,order.Direction==OrderByDirections.Asc? "asc":"desc");
 	            }
-	            sqlSentence.Remove(sqlSentence.Length-1,1);
+	            sqlOrder.Remove(sqlOrder.Length-1,1);
 	        }
 	        else
 	        {
-	            sqlSentence.AppendFormat(" order by [TID] desc"); 
+	            sqlOrder.AppendFormat("[TID] desc"); 
 	        }
-		    sqlSentence.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
+		    sqlSentence.Insert(0, "select * from (select row_number() over(order by " + sqlOrder.ToString() + ") as ___rn,");
+		    sqlSentence.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
 	        
 	        
             var result=new PagedQueryResult<TS76_03_PlanDetail_QsInfoInfo>();
@@ -536,7 +538,7 @@ namespace DALMERO.DAL
 		public TS76_03_PlanDetail_QsInfoInfo[] QueryByEntity(TS76_03_PlanDetail_QsInfoInfo pQueryEntity,OrderBy[] pOrderBys)
 		{
 		    var conditions=GetWhereConditionByEntity(pQueryEntity);
-		    return null;
+		    return Query(conditions,pOrderBys);
 		}
 		
 		public PagedQueryResult<TS76_03_PlanDetail_QsInfoInfo> PagedQueryByEntity(TS76_03_PlanDetail_QsInfoInfo pQueryEntity,OrderBy[] pOrderBys,int pPageSize,int pCurrentPageIndex)

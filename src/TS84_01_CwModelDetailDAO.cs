@@ -648,9 +648,10 @@ public class TS84_01_CwModelDetailDAO:BaseWSDAO,DALMERO.Infrastructure.Utility.D
 	public PagedQueryResult<TS84_01_CwModelDetailInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
 	{
 		var strSql = new StringBuilder();
+		var strOrderSql = new StringBuilder();
 		var strSqlCount = new StringBuilder();
 		//没有进行分页的查询语句
-		strSql.AppendFormat("select * from [TS84_01_CwModelDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ",this.CurrentUserInfo.SchoolID);
+		strSql.AppendFormat(" * from [TS84_01_CwModelDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ",this.CurrentUserInfo.SchoolID);
 		strSqlCount.AppendFormat("select count(1) from [TS84_01_CwModelDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ",this.CurrentUserInfo.SchoolID);
 		//加入条件字段
 		if (pWhereConditions != null)
@@ -666,16 +667,17 @@ public class TS84_01_CwModelDetailDAO:BaseWSDAO,DALMERO.Infrastructure.Utility.D
 		{
 			foreach (var o in pOrderBys)
 			{
-				strSql.AppendFormat(" order by [{0}] {1},", (o.FieldName ?? string.Empty).Replace("]", "]]"), (o.Direction == OrderByDirections.Asc) ?"asc":"desc");
+				strOrderSql.AppendFormat("[{0}] {1},", (o.FieldName ?? string.Empty).Replace("]", "]]"), (o.Direction == OrderByDirections.Asc) ?"asc":"desc");
 			}
-			strSql.Remove(strSql.Length - 1, 1);
+			strOrderSql.Remove(strOrderSql.Length - 1, 1);
 		}
 		else
 		{
-			strSql.AppendFormat(" order by [TID] desc");
+			strOrderSql.AppendFormat("[TID] desc");
 		}
 
- 		strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
+ 		strSql.Insert(0, "select * from (select row_number() over(order by " + strOrderSql.ToString() + ") as ___rn,");
+ 		strSql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize*pCurrentPageIndex,pPageSize*(pCurrentPageIndex+1));
 		var pResults = new PagedQueryResult<TS84_01_CwModelDetailInfo>();
 		var entityCollection = new List<TS84_01_CwModelDetailInfo>();
 

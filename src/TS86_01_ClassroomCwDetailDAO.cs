@@ -616,8 +616,9 @@ SqlParameter[] lParameters = new SqlParameter[]
         public PagedQueryResult<TS86_01_ClassroomCwDetailInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys, int pPageSize,  int pCurrentPageIndex)
         {
             StringBuilder lSqlBuilder = new StringBuilder();
+            StringBuilder lOrderBuilder = new StringBuilder();
             StringBuilder lCountSqlBuilde = new StringBuilder();
-            lSqlBuilder.AppendFormat("select * from [TS86_01_ClassroomCwDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
+            lSqlBuilder.AppendFormat(" * from [TS86_01_ClassroomCwDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
             lCountSqlBuilde.AppendFormat("select count(1) from [TS86_01_ClassroomCwDetail]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
             if (pWhereConditions != null)
             {
@@ -631,16 +632,17 @@ SqlParameter[] lParameters = new SqlParameter[]
             {
                 foreach (OrderBy item in pOrderBys)
                 {
-                    lSqlBuilder.AppendFormat(" order by [{0}] {1},", item.FieldName, item.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    lOrderBuilder.AppendFormat("[{0}] {1},", item.FieldName, item.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                lSqlBuilder.Remove(lSqlBuilder.Length - 1, 1);
+                lOrderBuilder.Remove(lOrderBuilder.Length - 1, 1);
             }
             else
             {
                 //必须有一个order by
-                lSqlBuilder.AppendFormat(" order by [TID] desc");
+                lOrderBuilder.AppendFormat("[TID] desc");
             }
-            lSqlBuilder.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
+            lSqlBuilder.Insert(0, "select * from (select row_number() over(order by " + lOrderBuilder.ToString() + ") as ___rn,");
+            lSqlBuilder.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex + 1));
 
             var lResult = new PagedQueryResult<TS86_01_ClassroomCwDetailInfo>();
             var lResultList = new List<TS86_01_ClassroomCwDetailInfo>();
