@@ -470,7 +470,7 @@ namespace DALMERO.DAL.Module
 	              into #Pay
 	              from WX.dbo.School_Class_Student as s
 	              left join WX.dbo.School_Receivable as r on s.OriginalOrderID=r.OrderID 
-			        and s.SchoolID=s.SchoolID and r.IsDelete=0
+			        and r.SchoolID=s.SchoolID and r.IsDelete=0
 	              left join WX.dbo.School_Receipts as e on r.TID=e.ReceiveID
 			        and e.SchoolID=s.SchoolID and e.IsDelete=0
 	              where s.StudentId=@StudentID and s.SchoolID=@SchoolID
@@ -623,7 +623,7 @@ namespace DALMERO.DAL.Module
 					select distinct c.ProductID,c.ProductName,Convert(varchar(10),c.BeginDate,120) as BeginDate
 						,Convert(varchar(10),c.EndDate ,120) as EndDate,Convert(varchar(10),c.CreateDateTime,120) as CreateDateTime
 					from WSchool.dbo.MS06_ClassProduct as c  
-					where c.IsDelete=0 and c.SchoolID=@SchoolID and c.IsPackage=1
+					where c.IsDelete=0 and c.SchoolID=@SchoolID and c.IsPackage=1 {3}
 				) as t
 
                 select * into #show from #temp where __rn>{1} and __rn<={2}
@@ -694,7 +694,7 @@ namespace DALMERO.DAL.Module
                 drop table #show
                 drop table #teacher
 
-            ", CurrentUserInfo.SchoolID, start, end);
+            ", CurrentUserInfo.SchoolID, start, end, Condition);
 
             return SQLHelper.ExecuteDataset(sql.ToString());
         }

@@ -35,7 +35,7 @@ namespace DALMERO.DAL.Module
                 left join WX.dbo.Colago_Student as s on ms31.PersonID=s.StudentID
                 where ms31.IsDelete=0 and ms31.ParentID is null
 
-                select * into #ready from #temp as t where t.__rn>0 and t.__rn<=10
+                select * into #ready from #temp as t where t.__rn>{0} and t.__rn<={1}
                 select * from #ready
                 select COUNT(1) from #temp
 
@@ -66,7 +66,7 @@ namespace DALMERO.DAL.Module
                 drop table #ready
                 drop table #temp 
             
-            ");
+            ", (PageIndex - 1) * PageNum, PageIndex * PageNum);
             return SQLHelper.ExecuteDataset(str.ToString());
         }
         public DataSet GetCommunityDetail(string TID, int PageIndex, int PageNum)

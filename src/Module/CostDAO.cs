@@ -67,7 +67,7 @@ namespace DALMERO.DAL.Module {
 				group by CostID
 
                 select * 
-                    ,ROW_NUMBER() over (Order by t.CostType,t.CostMoney desc) as __rn
+                    ,ROW_NUMBER() over (Order by {5}) as __rn
                 into #temp
                 from (
                     select ms44.TID,ms44.LabelDate,ms44.CostName,ms44.CostType,ms44.IsOrlModel
@@ -88,7 +88,7 @@ namespace DALMERO.DAL.Module {
 
                 drop table #temp
                 drop table #cost
-            ", CurrentUserInfo.SchoolID,start,end,Condition,EscapeSql(LabelDate));
+            ", CurrentUserInfo.SchoolID,start,end,Condition,EscapeSql(LabelDate),OrderBy);
 
             return base.SQLHelper.ExecuteDataset(strSql.ToString());
         }

@@ -36,7 +36,7 @@ namespace DALMERO.DAL.Module
 	                ,ms02.ClientName SchoolName
                 from MS07_CMSPersonInfo as ms01 
                 left join MS02_SchoolInfo as ms02 on ms01.SchoolID=ms02.TID 
-                where ms01.IsDelete=0 and UserName=@AccountName 
+                where ms01.IsDelete=0 and ms01.LoginName=@AccountName 
             ");
             SqlParameter[] paramters = {
                         new SqlParameter()

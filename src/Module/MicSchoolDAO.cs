@@ -1037,12 +1037,12 @@ namespace DALMERO.DAL.Module
 
                 select TID,WePageID,BannerTitle,BannerSubtitle,BannerImgUrl,IsLink,LinkUrl
                 from TS17_02_FrontPageBanner
-                where IsDelete=0 and WePageID in (select TID from MS17_WeChatFrontPage where IsDelete=0 and MicCode='{0}')
+                where IsDelete=0 and WePageID in (select TID from MS17_WeChatFrontPage where IsDelete=0 and MicCode='{2}')
                 order by CreateDateTime desc
  
                 select TID,WePageID,VType,Title,FrontImgUrl,VideoUrl,VideoName
                 from TS17_01_WePageVideo
-                where IsDelete=0 and WePageID in (select TID from MS17_WeChatFrontPage where IsDelete=0 and MicCode='{0}')
+                where IsDelete=0 and WePageID in (select TID from MS17_WeChatFrontPage where IsDelete=0 and MicCode='{2}')
                 order by CreateDateTime desc 
             "
           , CurrentUserInfo.SchoolID, CurrentUserInfo.PersonID, SqlText(MicCode));
