@@ -112,5 +112,24 @@ CREATE TABLE [TS84_01_CwModelDetail] ([TID] uniqueidentifier NULL, [SchoolID] va
 CREATE TABLE [TS86_01_ClassroomCwDetail] ([TID] uniqueidentifier NULL, [SchoolID] varchar(50) NULL, [CreateDateTime] datetime NULL, [CreatePersonID] varchar(50) NULL, [LastUpdateDateTime] datetime NULL, [LastUpdatePersonID] varchar(50) NULL, [IsDelete] int NULL, [RoomID] varchar(50) NULL, [ModelID] varchar(50) NULL, [Title] varchar(500) NULL, [Describe] varchar(1500) NULL, [ImgUrl] varchar(500) NULL, [FileUrl] varchar(500) NULL, [FileName] varchar(500) NULL, [PKType] varchar(50) NULL, [PKMode] varchar(50) NULL, [TestCode] varchar(50) NULL, [RM1] varchar(500) NULL, [RM2] varchar(500) NULL, [RM3] varchar(500) NULL, [RM4] varchar(500) NULL, [sort] int NULL);
 
 -- Tables and views of the module DAOs (part 1)
+CREATE TABLE [MS33_Common_Activity_Testing] ([TID] uniqueidentifier NULL, [ActType] varchar(50) NULL);
+CREATE TABLE [School_Course_Type] ([SchoolID] varchar(50) NULL, [TypeID] int NULL, [TypeName] nvarchar(50) NULL);
+CREATE TABLE [School_Class_Profile_Type] ([TypeID] int NULL, [SchoolID] varchar(50) NULL, [TypeName] nvarchar(50) NULL);
+CREATE TABLE [School_Class_Profile] ([Class_ID] int NULL, [School_ID] varchar(50) NULL);
+CREATE TABLE [School_Homework] ([Homework_ID] int NULL, [Class_ID] int NULL);
+CREATE TABLE [School_Integral_Rule] ([SchoolId] varchar(50) NULL, [FinishTest] int NULL, [FinishSpoken] int NULL);
+CREATE TABLE [SQ_Course_Learning_Report] ([ReportId] int NULL, [ClassID] int NULL, [StudentID] varchar(50) NULL);
+CREATE TABLE [Fenvobex_ContactPerson] ([ContactPersonId] uniqueidentifier NULL, [ClientId] uniqueidentifier NULL, [RealName] nvarchar(50) NULL, [AccountStatus] varchar(10) NULL);
+CREATE VIEW [Colago_ContactPerson] AS SELECT * FROM [Fenvobex_ContactPerson];
+CREATE TABLE [Fenvobex_Student] ([StudentID] uniqueidentifier NULL, [ClientId] uniqueidentifier NULL);
+CREATE VIEW [Colago_Student] AS SELECT * FROM [Fenvobex_Student];
+CREATE TABLE [Fenvobex_Student_Credits_Log] ([userId] varchar(50) NULL, [operate] nvarchar(50) NULL, [integral] int NULL, [createDate] datetime NULL, [ClassID] varchar(50) NULL);
+CREATE VIEW [Colago_Student_Credits_Log] AS SELECT * FROM [Fenvobex_Student_Credits_Log];
+CREATE TABLE [SMS01_SystemMenu] ([TID] uniqueidentifier NULL, [CreateDateTime] datetime NULL, [CreatePersonID] varchar(50) NULL, [LastUpdateDateTime] datetime NULL, [LastUpdatePersonID] varchar(50) NULL, [IsDelete] int NULL, [MenuName] varchar(150) NULL, [MenuUrl] varchar(150) NULL, [ImgUrl] varchar(150) NULL, [SpeClass] varchar(150) NULL, [sort] int NULL, [ParentID] varchar(50) NULL, [Level] int NULL, [Remark] varchar(150) NULL);
+CREATE TABLE [SMS05_Organization] ([TID] uniqueidentifier NULL, [CreateDateTime] datetime NULL, [CreatePersonID] varchar(50) NULL, [LastUpdateDateTime] datetime NULL, [LastUpdatePersonID] varchar(50) NULL, [IsDelete] int NULL, [OrgName] varchar(50) NULL, [Level] varchar(50) NULL, [ParentID] varchar(50) NULL, [sort] int NULL);
+CREATE TABLE [SMS06_Org_Menu] ([TID] uniqueidentifier NULL, [CreateDateTime] datetime NULL, [CreatePersonID] varchar(50) NULL, [LastUpdateDateTime] datetime NULL, [LastUpdatePersonID] varchar(50) NULL, [IsDelete] int NULL, [OrgID] varchar(50) NULL, [MenuID] varchar(50) NULL);
+CREATE TABLE [SMS07_PersonOrg] ([TID] uniqueidentifier NULL, [SchoolID] varchar(50) NULL, [CreateDateTime] datetime NULL, [CreatePersonID] varchar(50) NULL, [LastUpdateDateTime] datetime NULL, [LastUpdatePersonID] varchar(50) NULL, [IsDelete] int NULL, [OrgID] varchar(50) NULL, [PersonID] varchar(50) NULL);
+CREATE TABLE [MS82_PersonalMenu] ([TID] uniqueidentifier NULL, [SchoolID] varchar(50) NULL, [CreateDateTime] datetime NULL, [CreatePersonID] varchar(50) NULL, [LastUpdateDateTime] datetime NULL, [LastUpdatePersonID] varchar(50) NULL, [IsDelete] int NULL, [PersonID] varchar(50) NULL, [MenuID] varchar(50) NULL);
+CREATE TABLE [MS88_CwGameScene] ([TID] uniqueidentifier NULL, [Title] varchar(500) NULL, [FileUrl] varchar(500) NULL);
 
 -- Tables and views of the module DAOs (part 2)
