@@ -1,0 +1,27 @@
+using System.Data;
+using System.Linq;
+using DALMERO.DAL.Module;
+using DALMERO.Utility;
+using Xunit;
+
+namespace DALMERO.DAL.Tests.Module
+{
+    [Collection("Database")]
+    public class ClassDAOTests
+    {
+        [Fact]
+        public void CourseAndClassTypesAreTheSchoolsOwn()
+        {
+            WSUserInfo user = Part1Rows.NewUser();
+            Part1Rows.Insert("School_Course_Type", new { SchoolID = user.SchoolID, TypeID = 2, TypeName = "英语" });
+            Part1Rows.Insert("School_Course_Type", new { SchoolID = Part1Rows.NewUser().SchoolID, TypeID = 3, TypeName = "思维" });
+            Part1Rows.Insert("School_Class_Profile_Type", new { TypeID = 4, SchoolID = user.SchoolID, TypeName = "学期班" });
+            ClassDAO dao = new ClassDAO(user);
+
+            DataRow course = dao.GetCourseType().Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal("2:英语", course["Key"] + ":" + course["Value"]);
+            DataRow type = dao.GetClassType().Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal("4:学期班", type["Key"] + ":" + type["Value"]);
+        }
+    }
+}

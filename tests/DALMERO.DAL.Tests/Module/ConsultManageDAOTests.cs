@@ -1,0 +1,71 @@
+using System;
+using System.Data;
+using System.Linq;
+using DALMERO.DAL.Module;
+using DALMERO.Entity;
+using DALMERO.Utility;
+using Xunit;
+
+namespace DALMERO.DAL.Tests.Module
+{
+    [Collection("Database")]
+    public class ConsultManageDAOTests
+    {
+        [Fact]
+        public void GroupManagerSeesTheMembersOfTheGroupsHeManages()
+        {
+            WSUserInfo user = Part1Rows.NewUser();
+            string member = Guid.NewGuid().ToString();
+            MS42_DepartmentGroupInfo group = new MS42_DepartmentGroupInfo { TID = Guid.NewGuid(), ManagePersonID = user.PersonID };
+            new MS42_DepartmentGroupDAO(user).Create(group);
+            new TS42_01_GroupMemberDAO(user).Create(new TS42_01_GroupMemberInfo { TID = Guid.NewGuid(), GroupID = group.TID.ToString(), PersonID = member });
+
+            Assert.Equal(member, new ConsultManageDAO(user).GetLoginInfo().Tables[0].Rows.Cast<DataRow>().Single()["PersonID"]);
+            Assert.Single(new ConsultManageDAO(user).CheckIsGroupManage().Tables[0].Rows);
+            Assert.Empty(new ConsultManageDAO(Part1Rows.NewUser()).CheckIsGroupManage().Tables[0].Rows);
+        }
+
+        [Fact]
+        public void PickListsOfCreatorsAndConsultTypes()
+        {
+            WSUserInfo user = Part1Rows.NewUser();
+            string seller = Guid.NewGuid().ToString(), teacher = Guid.NewGuid().ToString(), gone = Guid.NewGuid().ToString();
+            MS05_OrganizationInfo market = new MS05_OrganizationInfo { TID = Guid.NewGuid(), OrgName = "市场部" };
+            MS05_OrganizationInfo teaching = new MS05_OrganizationInfo { TID = Guid.NewGuid(), OrgName = "教学部" };
+            new MS05_OrganizationDAO(user).Create(market);
+            new MS05_OrganizationDAO(user).Create(teaching);
+            foreach (var m in new[] { new { Org = market, Person = seller }, new { Org = teaching, Person = teacher } })
+            {
+                MS42_DepartmentGroupInfo group = new MS42_DepartmentGroupInfo { TID = Guid.NewGuid(), ManagePersonID = user.PersonID, GroupType = m.Org.TID.ToString() };
+                new MS42_DepartmentGroupDAO(user).Create(group);
+                new TS42_01_GroupMemberDAO(user).Create(new TS42_01_GroupMemberInfo { TID = Guid.NewGuid(), GroupID = group.TID.ToString(), PersonID = m.Person });
+            }
+            Part1Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = Guid.Parse(user.PersonID), ClientId = Guid.Parse(user.SchoolID), RealName = "王主管", AccountStatus = "on" });
+            Part1Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = Guid.Parse(seller), ClientId = Guid.Parse(user.SchoolID), RealName = "李销售", AccountStatus = "on" });
+            Part1Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = Guid.Parse(gone), ClientId = Guid.Parse(user.SchoolID), RealName = "离职", AccountStatus = "off" });
+            string key = Guid.NewGuid().ToString("N").Substring(0, 10);
+            new SCM01_SystemKeyInfoDAO(user).Create(new SCM01_SystemKeyInfoInfo { TID = Guid.NewGuid(), CodeCategory = "S001", Key = key, Value = "电话", IsEnabled = 1, sort = 1 });
+            new SCM01_SystemKeyInfoDAO(user).Create(new SCM01_SystemKeyInfoInfo { TID = Guid.NewGuid(), CodeCategory = "S001", Key = key + "x", Value = "停用", IsEnabled = 0, sort = 2 });
+            ConsultManageDAO dao = new ConsultManageDAO(user);
+
+            Assert.Equal(new[] { "李销售", "王主管" }, dao.GetCreatePersonList(false).Tables[0].Rows.Cast<DataRow>().Select(r => r["PersonName"].ToString()).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal(new[] { "李销售", "王主管" }, dao.GetCreatePersonList(true).Tables[0].Rows.Cast<DataRow>().Select(r => r["PersonName"].ToString()).OrderBy(n => n, StringComparer.Ordinal));
+            DataRow[] types = dao.GetConsultTypeList().Tables[0].Select();
+            Assert.Contains(types, r => r["Key"].ToString() == key && r["Value"].ToString() == "电话");
+            Assert.DoesNotContain(types, r => r["Key"].ToString() == key + "x");
+        }
+
+        [Fact]
+        public void PhoneNoCheckFindsTheSchoolsConsults()
+        {
+            WSUserInfo user = Part1Rows.NewUser();
+            new MS46_SaleConsultDAO(user).Create(new MS46_SaleConsultInfo { TID = Guid.NewGuid(), StudentName = "小明", ParentTel = "13900000001" });
+            new MS46_SaleConsultDAO(Part1Rows.NewUser()).Create(new MS46_SaleConsultInfo { TID = Guid.NewGuid(), StudentName = "别校", ParentTel = "13900000001" });
+
+            DataRow found = new ConsultManageDAO(user).GetPhoneNoForCheck("13900000001").Tables[0].Rows.Cast<DataRow>().Single();
+
+            Assert.Equal("小明", found["StudentName"]);
+            Assert.Equal("13900000001", found["PhoneNo"]);
+        }
+    }
+}
