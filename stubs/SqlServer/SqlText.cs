@@ -20,41 +20,71 @@ namespace SqlServerStandIn
 
         private static readonly Regex UnicodePrefix = new Regex(@"(?<![\w@#$])[Nn]$");
 
-        private static readonly Regex StatementStart = new Regex(@"^[ \t]*(?=(?:update|insert|delete)\b)", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+        private static readonly Regex StatementStart = new Regex(@"\G[ \t]*(select|update|insert|delete)\b", RegexOptions.IgnoreCase);
+
+        private static readonly Regex SelectContinues = new Regex(@"(\b(union|all|except|intersect)|[(,=])\s*$|^\s*insert\b(?!.*\b(select|values)\b)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        private static readonly Regex ConcatBefore = new Regex(@"\+(\s*)$");
+
+        private static readonly Regex ConcatAfter = new Regex(@"^(\s*)\+");
 
         /// <summary>
-        /// The statements between semicolons, or before a line that opens with update, insert or delete (T-SQL needs no
-        /// semicolon between them), adapted; those with nothing but blanks and comments are skipped
+        /// The statements between semicolons, or before a line that opens another statement with select, update, insert
+        /// or delete (T-SQL needs no semicolon between them), adapted; those with nothing but blanks and comments are
+        /// skipped
         /// </summary>
         public static List<string> Statements(string pSql)
         {
             List<string> statements = new List<string>();
             StringBuilder statement = new StringBuilder();
-            bool empty = true;
+            StringBuilder code = new StringBuilder();
             foreach (KeyValuePair<string, bool> segment in Segments(pSql + "\n;"))
             {
-                string[] parts = segment.Value ? StatementStart.Replace(segment.Key, ";").Split(';') : new[] { segment.Key };
-                for (int i = 0; i < parts.Length; i++)
+                if (!segment.Value)
                 {
-                    if (i > 0)
+                    statement.Append(segment.Key);
+                    code.Append(segment.Key[0] == '\'' ? "''" : " ");
+                    continue;
+                }
+                for (int i = 0; i < segment.Key.Length; i++)
+                {
+                    char c = segment.Key[i];
+                    if (c == ';' || (c == '\n' && StartsStatement(code.ToString(), segment.Key, i + 1)))
                     {
-                        if (!empty)
+                        if (code.ToString().Trim().Length > 0)
                         {
                             statements.Add(Adapt(statement.ToString()));
                         }
                         statement.Clear();
-                        empty = true;
+                        code.Clear();
                     }
-                    statement.Append(parts[i]);
-                    empty &= segment.Value ? parts[i].Trim().Length == 0 : segment.Key[0] != '\'';
+                    if (c != ';')
+                    {
+                        statement.Append(c);
+                        code.Append(c);
+                    }
                 }
             }
             return statements;
         }
 
         /// <summary>
+        /// Whether the line at pAt opens a statement after the code so far: outside parentheses, and for a select not
+        /// after union, a comma, an operator or the column list of an insert
+        /// </summary>
+        private static bool StartsStatement(string pCode, string pText, int pAt)
+        {
+            Match match = StatementStart.Match(pText, pAt);
+            if (!match.Success || pCode.Trim().Length == 0 || pCode.Split('(').Length != pCode.Split(')').Length)
+            {
+                return false;
+            }
+            return !match.Groups[1].Value.Equals("select", System.StringComparison.OrdinalIgnoreCase) || !SelectContinues.IsMatch(pCode);
+        }
+
+        /// <summary>
         /// The adaptations: database and dbo prefixes dropped (all tables live in one file), isnull( → ifnull(,
-        /// top N → limit N at the end of the statement, N'…' → '…'
+        /// top N → limit N at the end of the statement, N'…' → '…', + next to a text literal → ||
         /// </summary>
         private static string Adapt(string pStatement)
         {
@@ -75,7 +105,11 @@ namespace SqlServerStandIn
                     });
                     if (i + 1 < segments.Count && segments[i + 1].Key[0] == '\'')
                     {
-                        text = UnicodePrefix.Replace(text, string.Empty);
+                        text = ConcatBefore.Replace(UnicodePrefix.Replace(text, string.Empty), "||$1");
+                    }
+                    if (i > 0 && segments[i - 1].Key[0] == '\'')
+                    {
+                        text = ConcatAfter.Replace(text, "$1||");
                     }
                 }
                 result.Append(text);

@@ -1,11 +1,13 @@
 // A stand-in for SQL Server, for running the DAL's tests and example on a machine without SQL Server; not part of
 // the product.
 using System;
+using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.Data.Sqlite;
 
@@ -43,11 +45,44 @@ namespace SqlServerStandIn
                     {
                         new SqliteCommand(statement, db).ExecuteNonQuery();
                     }
+                    InsertThroughViews(db);
                 }
             }
             server.listener.Start();
             new Thread(server.Accept) { IsBackground = true, Name = "stand-in listener" }.Start();
             return server;
+        }
+
+        /// <summary>
+        /// SQL Server inserts through a view of one table into that table; SQLite needs an INSTEAD OF trigger for it
+        /// </summary>
+        private static void InsertThroughViews(SqliteConnection pDb)
+        {
+            List<string[]> views = new List<string[]>();
+            using (SqliteDataReader reader = new SqliteCommand("select name, sql from sqlite_master where type='view'", pDb).ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    Match table = Regex.Match(reader.GetString(1), @"^.*\bas\s+select\s+\*\s+from\s+\[?(\w+)\]?\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                    if (table.Success)
+                    {
+                        views.Add(new[] { reader.GetString(0), table.Groups[1].Value });
+                    }
+                }
+            }
+            foreach (string[] view in views)
+            {
+                List<string> columns = new List<string>();
+                using (SqliteDataReader reader = new SqliteCommand("select name from pragma_table_info('" + view[1] + "')", pDb).ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        columns.Add("[" + reader.GetString(0) + "]");
+                    }
+                }
+                new SqliteCommand(string.Format("create trigger [{0}_insert] instead of insert on [{0}] begin insert into [{1}] ({2}) values (new.{3}); end",
+                    view[0], view[1], string.Join(",", columns), string.Join(",new.", columns)), pDb).ExecuteNonQuery();
+            }
         }
 
         /// <summary>

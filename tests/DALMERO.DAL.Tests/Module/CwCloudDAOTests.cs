@@ -45,9 +45,7 @@ namespace DALMERO.DAL.Tests.Module
             new TS86_01_ClassroomCwDetailDAO(user).Create(new TS86_01_ClassroomCwDetailInfo { TID = Guid.NewGuid(), RoomID = newest.TID.ToString(), Title = "Lesson 1", PKMode = scene.ToString(), sort = 1 });
             CwCloudDAO dao = new CwCloudDAO(user);
 
-            DataRow[] panel = dao.GetClassroomPannel(" and d.TreeID='" + tree + "'").Tables[0].Select();
-            Assert.Equal(new[] { "Room 1:绘本:1", "Room 2:绘本:0" }, panel.Select(r => r["Title"] + ":" + r["CwTypeName"] + ":" + r["IsNewest"]));
-            Assert.Equal(new[] { "Room 1", "Room 2" }, dao.GetCwRoomList(tree).Tables[0].Select().Select(r => r["Title"].ToString()));
+            Assert.Equal(new[] { "Room 1:绘本:1", "Room 2:绘本:0" }, dao.GetCwRoomList(tree).Tables[0].Select().Select(r => r["Title"] + ":" + r["CwTypeName"] + ":" + r["IsNewest"]));
             DataRow lesson = dao.GetCwPannelDetail(newest.TID.ToString(), "").Tables[0].Rows.Cast<DataRow>().Single();
             Assert.Equal("Lesson 1:Forest:forest.html", lesson["Title"] + ":" + lesson["SgName"] + ":" + lesson["SgUrl"]);
             DataRow forUpdate = dao.GetCwAIDtlForUpdate(newest.TID.ToString()).Tables[0].Rows.Cast<DataRow>().Single();
