@@ -201,6 +201,7 @@ namespace DALMERO.DAL.Module
                          ,Convert(varchar(20),Convert(decimal(18,2),case when ConNum=0 then 0 
                             else CONVERT(decimal(18,2),WuxiaoNum)/ConNum*100 end))+'%' as WuxiaoRate
                     from #all as t
+                    where 1=1 {6}
                 ) as t
 
                 select * from #ready where __rn>{3} and __rn<={4}
@@ -214,7 +215,7 @@ namespace DALMERO.DAL.Module
                 drop table #ready
                 drop table #temp
 
-            ", CurrentUserInfo.SchoolID, EscapeSqlLiteral(BeginDate), EscapeSqlLiteral(EndDate), start, end, OrderBy);
+            ", CurrentUserInfo.SchoolID, EscapeSqlLiteral(BeginDate), EscapeSqlLiteral(EndDate), start, end, OrderBy, Condition);
 
             return SQLHelper.ExecuteDataset(strSql.ToString());
         }

@@ -310,7 +310,7 @@ namespace DALMERO.DAL.Module
                 from Student_Order as s
                 left join Student_Channel as c on s.ChannelID=c.ChannelID and c.SchoolID=s.SchoolID
                 left join IAS.dbo.Fenvobex_ContactPerson as p on s.RecommendPersonID=p.ContactPersonId and s.SchoolID=p.ClientId
-                left join IAS.dbo.Fenvobex_ContactPerson as pp on s.RecommendPersonID=pp.ContactPersonId and s.SchoolID=pp.ClientId
+                left join IAS.dbo.Fenvobex_ContactPerson as pp on s.CreatePersonID=pp.ContactPersonId and s.SchoolID=pp.ClientId
                 where s.SchoolID=@SchoolID and s.OrderStatus=2 and s.OrderDate>=@BeginDate and s.OrderDate< @EndDate
                 and s.OrderType in ('报名','拓课','升班','续班')
  

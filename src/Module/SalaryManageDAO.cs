@@ -63,7 +63,7 @@ namespace DALMERO.DAL.Module
                     ,ROW_NUMBER() over (Order by PersonName) as __rn
                 into #ready
                 from #temp as t
-                where 1=1
+                where 1=1 {3}
                 group by t.PersonID,t.Username,t.PersonName
 	 
 	            select * from #ready where __rn>{1} and __rn<={2}
