@@ -114,3 +114,36 @@ CREATE TABLE [TS86_01_ClassroomCwDetail] ([TID] uniqueidentifier NULL, [SchoolID
 -- Tables and views of the module DAOs (part 1)
 
 -- Tables and views of the module DAOs (part 2)
+CREATE TABLE [Fenvobex_Product] ([ProductID] varchar(50) NULL, [ProductName] nvarchar(150) NULL, [ProductType] nvarchar(50) NULL, [ProductDuration] int NULL, [SeriesID] varchar(50) NULL, [ProductPicUrl] varchar(500) NULL, [ProductPrice] decimal(18,2) NULL, [PurchasePrice] decimal(18,2) NULL, [ProductStatus] varchar(50) NULL);
+CREATE TABLE [Fenvobex_Product_Struct] ([StructID] int NULL, [StructName] nvarchar(150) NULL, [Level] int NULL);
+CREATE TABLE [Fenvobex_Student] ([StudentID] varchar(50) NULL, [ClientId] varchar(50) NULL, [UserName] varchar(50) NULL, [Password] varchar(50) NULL, [StudentName] nvarchar(50) NULL, [Sex] nvarchar(10) NULL, [Gardian_Name] nvarchar(50) NULL, [Gardian_Tel] varchar(50) NULL, [IsEnabled] int NULL, [Birthday] datetime NULL, [StudentStatus] varchar(10) NULL);
+CREATE VIEW [Colago_Student] AS SELECT * FROM [Fenvobex_Student];
+CREATE TABLE [Fenvobex_Client] ([ClientId] varchar(50) NULL, [UserName] varchar(50) NULL, [ClientName] nvarchar(150) NULL, [ClientType] varchar(50) NULL, [ClientStatus] varchar(50) NULL, [BussinessMan] varchar(1000) NULL, [Address_Detail] nvarchar(500) NULL, [lng] varchar(50) NULL, [lat] varchar(50) NULL);
+CREATE VIEW [Colago_Client] AS SELECT * FROM [Fenvobex_Client];
+CREATE TABLE [Fenvobex_ContactPerson] ([ContactPersonId] varchar(50) NULL, [ClientId] varchar(50) NULL, [Username] varchar(50) NULL, [Password] varchar(50) NULL, [RealName] nvarchar(50) NULL, [AccountStatus] varchar(50) NULL);
+CREATE VIEW [Colago_ContactPerson] AS SELECT * FROM [Fenvobex_ContactPerson];
+CREATE TABLE [Fenvobex_Employee] ([EmployeeId] varchar(50) NULL, [RealName] nvarchar(50) NULL, [LoginName] varchar(50) NULL, [Position] varchar(50) NULL, [AccountStatus] varchar(50) NULL);
+CREATE TABLE [Fenvobex_EmpPosition] ([EmpPositionId] varchar(50) NULL, [PositionName] nvarchar(50) NULL, [PositionStatus] varchar(50) NULL, [PositionSort] int NULL);
+CREATE TABLE [Fenvobex_WeiXinUser_StudentUser] ([StudentID] varchar(50) NULL, [OpenID] varchar(150) NULL);
+CREATE TABLE [CMS_T_Subject] ([RID] int NULL, [SubjectName] nvarchar(50) NULL, [SubjectStatus] int NULL, [SubjectSort] int NULL);
+CREATE TABLE [tbl_Product_Student] ([StudentID] varchar(50) NULL, [CourseID] varchar(50) NULL, [UseTime] datetime NULL);
+CREATE TABLE [School_Class_Profile] ([Class_ID] varchar(50) NULL, [Class_Name] nvarchar(150) NULL, [Photo_Url] varchar(500) NULL, [ClassPA] varchar(50) NULL, [EndDate] datetime NULL, [IsDelete] int NULL, [IsCommon] int NULL, [Class_Status] varchar(50) NULL);
+CREATE TABLE [School_Class_Student] ([ClassID] varchar(50) NULL, [StudentID] varchar(50) NULL, [IsDelete] int NULL);
+CREATE TABLE [Student_Order] ([OrderID] varchar(50) NULL, [SchoolID] varchar(50) NULL, [OrderStatus] int NULL, [IsApplyToVaild] int NULL, [ApplyToVaildDateTime] datetime NULL, [ApplyToVaildPersonID] varchar(50) NULL, [BeforeAuditStatus] int NULL);
+CREATE TABLE [School_Receivable] ([TID] varchar(50) NULL, [SchoolID] varchar(50) NULL, [LastUpdateDateTime] datetime NULL, [IsDelete] int NULL, [OrderID] varchar(50) NULL, [ReceiveMoney] decimal(18,2) NULL, [RType] int NULL, [Remark] nvarchar(150) NULL);
+CREATE TABLE [School_Receipts] ([TID] varchar(50) NULL, [SchoolID] varchar(50) NULL, [LastUpdateDateTime] datetime NULL, [IsDelete] int NULL, [ReceiveID] varchar(50) NULL, [TureMoney] decimal(18,2) NULL, [IsWriteOff] bigint NULL, [Remark] nvarchar(150) NULL, [PayType] nvarchar(50) NULL, [PayMode] nvarchar(50) NULL, [PayAccount] nvarchar(150) NULL, [InvoiceNo] varchar(50) NULL);
+CREATE TABLE [School_Order] ([OrderID] varchar(50) NULL, [ClientID] varchar(50) NULL, [OrderType] nvarchar(50) NULL, [OrderStatus] int NULL);
+CREATE TABLE [School_Order_Dtl] ([OrderID] varchar(50) NULL, [ProductID] varchar(50) NULL, [Number] int NULL, [Amount] decimal(18,2) NULL, [RechargeType] int NULL, [Notes] nvarchar(500) NULL);
+CREATE TABLE [School_Order_Special] ([OrderID] varchar(50) NULL, [ProductID] varchar(50) NULL, [Number] int NULL, [Amount] decimal(18,2) NULL, [Notes] nvarchar(500) NULL);
+CREATE TABLE [School_Integral_Rule] ([SchoolId] varchar(50) NULL, [Register] int NULL, [SignIn] int NULL, [ContinueSignIn] int NULL, [FinishTest] int NULL, [FinishSpoken] int NULL, [HomeworkShare] int NULL, [HomeworkZan] int NULL, [ActivityShare] int NULL, [Good1] int NULL, [Good2] int NULL, [Good3] int NULL, [Good4] int NULL, [Good5] int NULL, [Bad1] int NULL, [Bad2] int NULL, [Bad3] int NULL, [Bad4] int NULL, [Bad5] int NULL);
+CREATE TABLE [SMS01_SystemMenu] ([TID] uniqueidentifier NULL, [CreateDateTime] datetime NULL, [CreatePersonID] varchar(50) NULL, [LastUpdateDateTime] datetime NULL, [LastUpdatePersonID] varchar(50) NULL, [IsDelete] int NULL, [MenuName] varchar(150) NULL, [MenuUrl] varchar(150) NULL, [ImgUrl] varchar(150) NULL, [SpeClass] varchar(150) NULL, [sort] int NULL, [ParentID] varchar(50) NULL, [Level] int NULL, [Remark] varchar(150) NULL, [IsSystem] int NULL);
+CREATE TABLE [SMS05_Organization] ([TID] uniqueidentifier NULL, [CreateDateTime] datetime NULL, [CreatePersonID] varchar(50) NULL, [LastUpdateDateTime] datetime NULL, [LastUpdatePersonID] varchar(50) NULL, [IsDelete] int NULL, [OrgName] varchar(50) NULL, [Level] varchar(50) NULL, [ParentID] varchar(50) NULL, [sort] int NULL);
+CREATE TABLE [SMS05_SystemApiDetail] ([ApiID] varchar(50) NULL, [LastUpdateDateTime] datetime NULL, [LastUpdateAccountID] varchar(50) NULL, [LastUpdatePersonID] varchar(50) NULL, [IsDelete] int NULL);
+CREATE TABLE [SMS07_PersonOrg] ([SchoolID] varchar(50) NULL, [PersonID] varchar(50) NULL, [OrgID] varchar(50) NULL, [IsDelete] int NULL);
+CREATE TABLE [MS77_ExamPlanModeInfo] ([TID] uniqueidentifier NULL, [Name] nvarchar(50) NULL, [ntype] int NULL, [IsDelete] int NULL);
+CREATE TABLE [TS69_01_Knowledge] ([ModeID] varchar(50) NULL, [KCode] varchar(50) NULL, [IsDelete] int NULL);
+CREATE TABLE [SQ_Course_Content] ([Content_Id] int NULL, [Course_Id] int NULL, [Content_Mode] varchar(50) NULL);
+CREATE TABLE [SQ_Course_Content_Speaking] ([Speaking_Id] int NULL, [Content_Id] int NULL, [Speaking_Sentence] nvarchar(500) NULL, [Speaking_Audio_Url] varchar(500) NULL, [Speaking_Pic_Url] varchar(500) NULL);
+CREATE TABLE [SQ_Course_Learning_Record] ([ReportId] int NULL, [StudentId] varchar(50) NULL, [CourseId] int NULL, [CreateDate] datetime NULL);
+CREATE TABLE [SQ_Course_Learning_Report] ([ReportId] int NULL, [Overall] decimal(18,2) NULL);
+CREATE TABLE [SQ_Course_Learning_Record_Speaking] ([ReportId] int NULL, [Overall] decimal(18,2) NULL);

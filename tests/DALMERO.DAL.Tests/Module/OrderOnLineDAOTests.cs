@@ -1,0 +1,63 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using DALMERO.DAL.Module;
+using DALMERO.Entity;
+using DALMERO.Utility;
+using Xunit;
+
+namespace DALMERO.DAL.Tests.Module
+{
+    [Collection("Database")]
+    public class OrderOnLineDAOTests
+    {
+        [Fact]
+        public void GetProductOLListsTheValidProductsOfASeries()
+        {
+            string key = Guid.NewGuid().ToString();
+            Rows.Insert("Fenvobex_Product", new { ProductID = "a" + key, ProductName = key, SeriesID = "s", ProductPrice = 9.5m, ProductStatus = "valid" });
+            Rows.Insert("Fenvobex_Product", new { ProductID = "b" + key, ProductName = key, SeriesID = "", ProductStatus = "valid" });
+            Rows.Insert("Fenvobex_Product", new { ProductID = "c" + key, ProductName = key, SeriesID = "s", ProductStatus = "invalid" });
+
+            DataRow row = Rows.Single(new OrderOnLineDAO(Rows.User()).GetProductOL(" and ProductName='" + key + "'").Tables[0]);
+            Assert.Equal("a" + key, row["ProductID"]);
+            Assert.Equal(9.5m, row["ProductPrice"]);
+            Assert.Equal(0m, row["CostPrice"]);
+        }
+
+        [Fact]
+        public void ExtSqlStoresAnOrderWhoseSeriesGetSeriesByOrderIDSums()
+        {
+            WSUserInfo user = Rows.User();
+            string order = Guid.NewGuid().ToString();
+            Rows.Insert("Fenvobex_Product", new { ProductID = "p" + order, SeriesID = "s" + order, ProductDuration = 30 });
+            OrderOnLineDAO dao = new OrderOnLineDAO(user);
+
+            dao.ExtSql("insert into MS61_OrderOnline (TID,IsDelete,OrderNo) values (@TID,0,@OrderNo)",
+                new[] { new SqlParameter("@TID", order), new SqlParameter("@OrderNo", "N1") }, null);
+            for (int i = 0; i < 2; i++)
+            {
+                new TS61_01_OrderDetailDAO(user).Create(new TS61_01_OrderDetailInfo { TID = Guid.NewGuid(), OrderID = order, ProductID = "p" + order, BuyNum = 1 });
+            }
+
+            DataRow row = Rows.Single(dao.GetSeriesByOrderID(order).Tables[0]);
+            Assert.Equal("s" + order, row["SeriesID"]);
+            Assert.Equal(60, Convert.ToInt32(row["ProductDuration"]));
+        }
+
+        [Fact]
+        public void CheckStudentSeriesAndUsernameFindTheStudentsRightAndLogin()
+        {
+            WSUserInfo user = Rows.User();
+            string student = Guid.NewGuid().ToString();
+            Rows.Insert("Fenvobex_Student", new { StudentID = student, ClientId = user.SchoolID, UserName = student + "u" });
+            Rows.Insert("tbl_Product_Student", new { StudentID = student, CourseID = "c1" });
+            OrderOnLineDAO dao = new OrderOnLineDAO(user);
+
+            Rows.Single(dao.CheckStudentSeries(student, "c1").Tables[0]);
+            Assert.Empty(dao.CheckStudentSeries(student, "c2").Tables[0].Rows);
+            Assert.Equal(student, dao.CheckStudentUsername(student + "u").Tables[0].Rows[0]["StudentID"]);
+            Assert.Empty(new OrderOnLineDAO(Rows.User()).CheckStudentUsername(student + "u").Tables[0].Rows);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using DALMERO.DAL.Module;
+using DALMERO.Utility;
+using Xunit;
+
+namespace DALMERO.DAL.Tests.Module
+{
+    [Collection("Database")]
+    public class UserInfoDAOTests
+    {
+        [Fact]
+        public void CheckLoginFindsAnActiveTeacherOrAStudentOfAnActiveSchool()
+        {
+            WSUserInfo user = Rows.User();
+            string name = Guid.NewGuid().ToString();
+            Rows.Insert("Fenvobex_Client", new { ClientId = user.SchoolID, ClientStatus = "on" });
+            Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = user.PersonID, ClientId = user.SchoolID, Username = name, Password = "pw", AccountStatus = "on" });
+            Rows.Insert("Fenvobex_Student", new { StudentID = "s-" + name, ClientId = user.SchoolID, UserName = name, Password = "spw" });
+            UserInfoDAO dao = new UserInfoDAO(user);
+
+            Assert.Equal(user.PersonID, dao.CheckLogin(name, "pw", "0").Rows[0]["ContactPersonId"]);
+            Assert.Equal(0, dao.CheckLogin(name, "spw", "0").Rows.Count);
+            Assert.Equal("s-" + name, dao.CheckLogin(name, "spw", "1").Rows[0]["StudentID"]);
+        }
+
+        [Fact]
+        public void CheckIsPrincipalIsTrueOnlyForAPrincipalsOrganisation()
+        {
+            WSUserInfo user = Rows.User();
+            Guid org = Guid.NewGuid();
+            new SMS05_OrganizationDAO(user).Create(new DALMERO.Entity.SMS05_OrganizationInfo { TID = org, OrgName = "校长" });
+            Assert.False(new UserInfoDAO(user).CheckIsPrincipal());
+
+            Rows.Insert("SMS07_PersonOrg", new { SchoolID = user.SchoolID, PersonID = user.PersonID, OrgID = org.ToString(), IsDelete = 0 });
+            Assert.True(new UserInfoDAO(user).CheckIsPrincipal());
+        }
+    }
+}
