@@ -1,6 +1,7 @@
 // A stand-in for SQL Server, for running the DAL's tests and example on a machine without SQL Server; not part of
 // the product.
 using System;
+using System.Globalization;
 using Microsoft.Data.Sqlite;
 
 namespace SqlServerStandIn
@@ -15,6 +16,26 @@ namespace SqlServerStandIn
             pDb.CreateFunction("getdate", () => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), false);
             pDb.CreateFunction("newid", () => Guid.NewGuid().ToString(), false);
             pDb.CreateFunction("len", (string pText) => pText == null ? (int?)null : pText.TrimEnd(' ').Length, true);
+            pDb.CreateFunction("charindex", (string pFind, string pText) => pFind == null || pText == null ? (int?)null : pText.IndexOf(pFind, StringComparison.OrdinalIgnoreCase) + 1, true);
+            // convert(type, value) without a style: the type, written like a call, names itself
+            pDb.CreateFunction("varchar", (long pLength) => "varchar(" + pLength + ")", true);
+            pDb.CreateFunction("decimal", (long pPrecision, long pScale) => "decimal(" + pPrecision + "," + pScale + ")", true);
+            pDb.CreateFunction("convert", (string pType, object pValue) => Convert(pType, pValue), true);
+        }
+
+        private static object Convert(string pType, object pValue)
+        {
+            string[] parts = pType.Split('(', ',', ')');
+            if (pValue == null || pValue is DBNull)
+            {
+                return null;
+            }
+            if (parts[0] == "decimal")
+            {
+                return Math.Round(System.Convert.ToDouble(pValue, CultureInfo.InvariantCulture), int.Parse(parts[2]), MidpointRounding.AwayFromZero);
+            }
+            string text = System.Convert.ToString(pValue, CultureInfo.InvariantCulture);
+            return text.Length > int.Parse(parts[1]) ? text.Substring(0, int.Parse(parts[1])) : text;
         }
     }
 }

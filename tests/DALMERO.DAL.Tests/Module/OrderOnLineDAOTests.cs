@@ -21,8 +21,7 @@ namespace DALMERO.DAL.Tests.Module
 
             DataRow row = Rows.Single(new OrderOnLineDAO(Rows.User()).GetProductOL(" and ProductName='" + key + "'").Tables[0]);
             Assert.Equal("a" + key, row["ProductID"]);
-            Assert.Equal(9.5m, row["ProductPrice"]);
-            Assert.Equal(0m, row["CostPrice"]);
+            Assert.Equal(new[] { 9.5m, 0m }, new[] { Convert.ToDecimal(row["ProductPrice"]), Convert.ToDecimal(row["CostPrice"]) });
         }
 
         [Fact]

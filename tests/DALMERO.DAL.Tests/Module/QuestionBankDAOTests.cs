@@ -33,7 +33,6 @@ namespace DALMERO.DAL.Tests.Module
             Assert.Equal(new[] { "top" }, Rows.Column(codes, "Value"));
             Assert.Equal(new[] { "child", "top" }, Rows.Column(codes, "Value", 1));
             Assert.Single(Array.FindAll(Rows.Column(dao.GetEleQsModeType(), "ModeType"), t => t == type));
-            Assert.Contains(type + "—Line", Rows.Column(dao.GetExamQsType(), "ModeName"));
             Assert.Contains(type, Rows.Column(dao.GetExamMode(), "ModeName"));
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using DALMERO.DAL.Module;
 using DALMERO.Entity;
 using DALMERO.Utility;
@@ -45,9 +46,8 @@ namespace DALMERO.DAL.Tests.Module
 
             DataRowCollection rows = new SchoolOrderDAO(Rows.User()).GetAccOrderDetail(order).Tables[0].Rows;
 
-            Assert.Equal(2, rows.Count);
-            Assert.Equal(new object[] { 1, 150m, "n", "优惠券" }, rows[0].ItemArray);
-            Assert.Equal(new object[] { 2, 15m, "s", "Book" }, rows[1].ItemArray);
+            Func<DataRow, string> text = r => string.Format("{0:0}|{1:0.00}|{2}|{3}", Convert.ToInt32(r[0]), Convert.ToDecimal(r[1]), r[2], r[3]);
+            Assert.Equal(new[] { "1|150.00|n|优惠券", "2|15.00|s|Book" }, rows.Cast<DataRow>().Select(text));
         }
     }
 }
