@@ -16,26 +16,26 @@ namespace SqlServerStandIn
             pDb.CreateFunction("getdate", () => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), false);
             pDb.CreateFunction("newid", () => Guid.NewGuid().ToString(), false);
             pDb.CreateFunction("len", (string pText) => pText == null ? (int?)null : pText.TrimEnd(' ').Length, true);
-            pDb.CreateFunction("charindex", (string pFind, string pText) => pFind == null || pText == null ? (int?)null : pText.IndexOf(pFind, StringComparison.OrdinalIgnoreCase) + 1, true);
-            // convert(type, value) without a style: the type, written like a call, names itself
-            pDb.CreateFunction("varchar", (long pLength) => "varchar(" + pLength + ")", true);
-            pDb.CreateFunction("decimal", (long pPrecision, long pScale) => "decimal(" + pPrecision + "," + pScale + ")", true);
+            // convert(type, value) without a style; SQLite reads the type as a call of its own
+            pDb.CreateFunction("varchar", (long pSize) => "varchar," + pSize, true);
+            pDb.CreateFunction("decimal", (long pPrecision, long pScale) => "decimal," + pScale, true);
             pDb.CreateFunction("convert", (string pType, object pValue) => Convert(pType, pValue), true);
+            pDb.CreateFunction("charindex", (string pFind, string pText) => pFind == null || pText == null ? (int?)null : pText.IndexOf(pFind, StringComparison.OrdinalIgnoreCase) + 1, true);
         }
 
         private static object Convert(string pType, object pValue)
         {
-            string[] parts = pType.Split('(', ',', ')');
+            string[] type = pType.Split(',');
             if (pValue == null || pValue is DBNull)
             {
                 return null;
             }
-            if (parts[0] == "decimal")
+            if (type[0] == "decimal")
             {
-                return Math.Round(System.Convert.ToDouble(pValue, CultureInfo.InvariantCulture), int.Parse(parts[2]), MidpointRounding.AwayFromZero);
+                return Math.Round(System.Convert.ToDouble(pValue, CultureInfo.InvariantCulture), int.Parse(type[1]), MidpointRounding.AwayFromZero);
             }
             string text = System.Convert.ToString(pValue, CultureInfo.InvariantCulture);
-            return text.Length > int.Parse(parts[1]) ? text.Substring(0, int.Parse(parts[1])) : text;
+            return text.Length > int.Parse(type[1]) ? text.Substring(0, int.Parse(type[1])) : text;
         }
     }
 }
