@@ -20,6 +20,7 @@ namespace SqlServerStandIn
             pDb.CreateFunction("varchar", (long pSize) => "varchar," + pSize, true);
             pDb.CreateFunction("decimal", (long pPrecision, long pScale) => "decimal," + pScale, true);
             pDb.CreateFunction("convert", (string pType, object pValue) => Convert(pType, pValue), true);
+            pDb.CreateFunction("charindex", (string pFind, string pText) => pFind == null || pText == null ? (int?)null : pText.IndexOf(pFind, StringComparison.OrdinalIgnoreCase) + 1, true);
         }
 
         private static object Convert(string pType, object pValue)
