@@ -29,6 +29,7 @@ namespace DALMERO.DAL.Tests.Module
             Assert.Single(Array.FindAll(Rows.Column(dao.GetQuestionModeList(), "ModeType"), t => t == type));
             Assert.Contains(line.ToString(), Rows.Column(dao.GetQuestionModeList(), "TID", 1));
             Assert.Equal(new[] { "Line", "Word" }, Rows.Column(dao.GetQuestionModeByType(" and ModeType='" + type + "' order by LinkUrl desc"), "ModeName"));
+            Assert.Equal(new[] { type + "—Line", type + "—Word" }, Array.FindAll(Rows.Column(dao.GetExamQsType(), "ModeName"), n => n.StartsWith(type)));
             DataSet codes = dao.GetQsCommonType(type);
             Assert.Equal(new[] { "top" }, Rows.Column(codes, "Value"));
             Assert.Equal(new[] { "child", "top" }, Rows.Column(codes, "Value", 1));
