@@ -21,6 +21,7 @@ namespace SqlServerStandIn
             pDb.CreateFunction("decimal", (long pPrecision, long pScale) => "decimal," + pScale, true);
             pDb.CreateFunction("convert", (string pType, object pValue) => Convert(pType, pValue), true);
             pDb.CreateFunction("charindex", (string pFind, string pText) => pFind == null || pText == null ? (int?)null : pText.IndexOf(pFind, StringComparison.OrdinalIgnoreCase) + 1, true);
+            pDb.CreateFunction("right", (string pText, long? pCount) => pText == null || pCount == null ? null : pText.Substring(pText.Length - (int)Math.Min(pCount.Value, pText.Length)), true);
         }
 
         private static object Convert(string pType, object pValue)
