@@ -1,6 +1,8 @@
+using System;
 using System.Data;
 using System.Linq;
 using DALMERO.DAL.Module;
+using DALMERO.Entity;
 using DALMERO.Utility;
 using Xunit;
 
@@ -22,6 +24,23 @@ namespace DALMERO.DAL.Tests.Module
             Assert.Equal("2:英语", course["Key"] + ":" + course["Value"]);
             DataRow type = dao.GetClassType().Tables[0].Rows.Cast<DataRow>().Single();
             Assert.Equal("4:学期班", type["Key"] + ":" + type["Value"]);
+        }
+
+        [Fact]
+        public void PackageDeleteMarksEveryClassOfTheProductOnly()
+        {
+            WSUserInfo user = Part1Rows.NewUser();
+            string product = Guid.NewGuid().ToString();
+            MS06_ClassProductDAO products = new MS06_ClassProductDAO(user);
+            foreach (string id in new[] { product, product, Guid.NewGuid().ToString() })
+            {
+                products.Create(new MS06_ClassProductInfo { TID = Guid.NewGuid(), ProductID = id, IsPackage = 1 });
+            }
+
+            new ClassDAO(user).DeletePackageByProductID(product, null);
+
+            DataTable rows = Part1Rows.Select("select ProductID,IsDelete from MS06_ClassProduct where SchoolID=@SchoolID order by IsDelete", new { user.SchoolID });
+            Assert.Equal(new[] { "0:False", "1:True", "1:True" }, rows.Select().Select(r => r["IsDelete"] + ":" + (r["ProductID"].ToString() == product)));
         }
     }
 }

@@ -55,5 +55,83 @@ namespace DALMERO.DAL.Tests.Module
 
             Assert.Empty(dao.GetCwPannelDetail(newest.TID.ToString(), "").Tables[0].Rows);
         }
+
+        [Fact]
+        public void TreeInListIDSplitsRootsFromBranchesInSortOrder()
+        {
+            WSUserInfo user = Part1Rows.NewUser();
+            MS85_CwStepTreeInfo root = new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), FstName = "Level A", sort = 1 };
+            new MS85_CwStepTreeDAO(user).Create(root);
+            new MS85_CwStepTreeDAO(user).Create(new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), ParentID = root.TID.ToString(), FstName = "Unit 2", sort = 2 });
+            new MS85_CwStepTreeDAO(user).Create(new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), ParentID = root.TID.ToString(), FstName = "Unit 1", sort = 1 });
+            new MS85_CwStepTreeDAO(Part1Rows.NewUser()).Create(new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), FstName = "Other" });
+
+            DataSet tree = new CwCloudDAO(user).GetCwTreeInListID(" and SchoolID='" + user.SchoolID + "'");
+
+            Assert.Equal("Level A", tree.Tables[0].Rows.Cast<DataRow>().Single()["FstName"]);
+            Assert.Equal(new[] { "Unit 1", "Unit 2" }, tree.Tables[1].Select().Select(r => r["FstName"].ToString()));
+        }
+
+        [Fact]
+        public void ModelLessonsAreReadInOrderWithTheirScenes()
+        {
+            WSUserInfo user = Part1Rows.NewUser();
+            string model = Guid.NewGuid().ToString(), sceneType = Guid.NewGuid().ToString("N");
+            Guid mode = Guid.NewGuid(), type = Guid.NewGuid();
+            Part1Rows.Insert("MS88_CwGameScene", new { TID = mode, Title = "Forest", FileUrl = "forest.html", IsDelete = 0, SType = sceneType, Remark = "Y" });
+            Part1Rows.Insert("MS88_CwGameScene", new { TID = type, Title = "Words", FileUrl = "words.html", IsDelete = 0, SType = sceneType });
+            Part1Rows.Insert("MS88_CwGameScene", new { TID = Guid.NewGuid(), Title = "Gone", IsDelete = 1, SType = sceneType });
+            TS84_01_CwModelDetailDAO details = new TS84_01_CwModelDetailDAO(user);
+            details.Create(new TS84_01_CwModelDetailInfo { TID = Guid.NewGuid(), ModelID = model, Title = "Lesson 2", sort = 2 });
+            details.Create(new TS84_01_CwModelDetailInfo { TID = Guid.NewGuid(), ModelID = model, Title = "Lesson 1", sort = 1, PKMode = mode.ToString(), PKType = type.ToString(), RM2 = "cover.png" });
+            CwCloudDAO dao = new CwCloudDAO(user);
+
+            Assert.Equal(new[] { "Forest:1", "Words:0" }, dao.GetCwGameScene(sceneType).Tables[0].Select().Select(r => r["Title"] + ":" + r["HasGame"]).OrderBy(t => t));
+            Assert.Equal(2, dao.GetModeDetailForUpdate(model).Tables[0].Rows.Count);
+            Assert.Equal(new[] { "Lesson 1", "Lesson 2" }, dao.GetCwModelForSync(model).Tables[0].Select().Select(r => r["Title"].ToString()));
+            DataRow shown = dao.GetModelForShow(model).Tables[0].Rows[0];
+            Assert.Equal("Lesson 1:Forest:forest.html:Words:cover.png", string.Join(":", new[] { "Title", "SgName", "SgUrl", "PKTypeName", "ImgName" }.Select(c => shown[c])));
+        }
+
+        [Fact]
+        public void LabelsForUpdateAreTheOnesThePersonMade()
+        {
+            WSUserInfo user = Part1Rows.NewUser();
+            new MS83_CwLabelDAO(user).Create(new MS83_CwLabelInfo { TID = Guid.NewGuid(), LabelNo = "L001", LabelName = "Phonics" });
+            new MS83_CwLabelDAO(Part1Rows.NewUser()).Create(new MS83_CwLabelInfo { TID = Guid.NewGuid(), LabelNo = "L002", LabelName = "Maths" });
+
+            Assert.Equal("L001:Phonics", new CwCloudDAO(user).GetLabelForUpdate().Tables[0].Select().Select(r => r["LabelNo"] + ":" + r["LabelName"]).Single());
+        }
+
+        [Fact]
+        public void SmartClassShowsItsRoomLessonsAndStudentsWhoAreCreatedRenamedAndRemoved()
+        {
+            WSUserInfo user = Part1Rows.NewUser();
+            MS85_CwStepTreeInfo room = new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), FstName = "Room A" };
+            new MS85_CwStepTreeDAO(user).Create(room);
+            new MS85_CwStepTreeDAO(user).Create(new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), ParentID = room.TID.ToString(), FstName = "Step 1", IsLock = 0 });
+            new MS85_CwStepTreeDAO(user).Create(new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), ParentID = room.TID.ToString(), FstName = "Locked", IsLock = 1 });
+            MS95_CmsClassInfo cmsClass = new MS95_CmsClassInfo { TID = Guid.NewGuid(), ClassName = "Smart 1", CwRoomID = room.TID.ToString() };
+            new MS95_CmsClassDAO(user).Create(cmsClass);
+            string id = cmsClass.TID.ToString(), student = Guid.NewGuid().ToString();
+            CwCloudDAO dao = new CwCloudDAO(user);
+
+            dao.CreateStudentInfo(student, "Amy", "pad01", "amy.png", null);
+            new MS96_CmsClass_StudentDAO(user).Create(new MS96_CmsClass_StudentInfo { TID = Guid.NewGuid(), StudentID = student, CwClassID = id, IsBinding = 1 });
+
+            DataSet detail = dao.GetCmsClassDetail(id);
+            Assert.Equal("Smart 1:Room A", detail.Tables[0].Rows[0]["ClassName"] + ":" + detail.Tables[0].Rows[0]["CwName"]);
+            Assert.Equal("Amy:pad01:amy.png", detail.Tables[1].Select().Select(r => r["StudentName"] + ":" + r["UserName"] + ":" + r["ImgUrl"]).Single());
+            Assert.Equal("Amy家长:" + user.SchoolID, Part1Rows.Select("select Gardian_Name,ClientId from Fenvobex_Student where StudentID=@student", new { student }).Select().Select(r => r["Gardian_Name"] + ":" + r["ClientId"]).Single());
+            DataSet roomBase = dao.GetClassRoomBase(id);
+            Assert.Equal("Room A", roomBase.Tables[0].Rows[0]["CwName"]);
+            Assert.Equal("Step 1", roomBase.Tables[1].Rows.Cast<DataRow>().Single()["FstName"]);
+
+            dao.UpdateStudentInfo(student, "Amy Li", "amy2.png", null);
+            Assert.Equal("Amy Li:amy2.png", dao.GetCmsClassStudent(id).Tables[0].Select().Select(r => r["StudentName"] + ":" + r["ImgUrl"]).Single());
+
+            dao.RemoveStudentForCmsClass(student, id, null);
+            Assert.Empty(dao.GetCmsClassStudent(id).Tables[0].Rows);
+        }
     }
 }

@@ -49,5 +49,18 @@ namespace DALMERO.DAL.Tests.Module
             DataRow type = dao.GetHomeworkQsType(exam.ExamCode).Tables[0].Rows.Cast<DataRow>().Single();
             Assert.Equal("听音选图/Unit 1", type["ModeName"] + "/" + type["TestName"]);
         }
+
+        [Fact]
+        public void HomeworkPageListsTheCoursesModulesInSortOrder()
+        {
+            int course = new Random().Next(1000000, int.MaxValue);
+            Part1Rows.Insert("CMS_S_YOYO_Mode", new { Mode_Id = 2, Course_Id = course, Mode_Name = "Listen", Mode_Sort = 2 });
+            Part1Rows.Insert("CMS_S_YOYO_Mode", new { Mode_Id = 1, Course_Id = course, Mode_Name = "Read", Mode_Sort = 1 });
+            Part1Rows.Insert("CMS_S_YOYO_Mode", new { Mode_Id = 3, Course_Id = course - 1, Mode_Name = "Other", Mode_Sort = 0 });
+
+            DataSet page = new HomeworkInfoDAO(Part1Rows.NewUser()).GetHomeworkPage(course.ToString());
+
+            Assert.Equal(new[] { "Read", "Listen" }, page.Tables[0].Select().Select(r => r["Mode_Name"].ToString()));
+        }
     }
 }

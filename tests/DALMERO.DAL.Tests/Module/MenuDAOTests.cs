@@ -57,5 +57,14 @@ namespace DALMERO.DAL.Tests.Module
             Assert.Equal("教师", dao.GetOrgDetail(org.TID.ToString()).Tables[0].Rows.Cast<DataRow>().Single()["OrgName"]);
             Assert.Equal(menu.TID.ToString(), dao.GetOrgMenu(org.TID.ToString()).Tables[0].Rows.Cast<DataRow>().Single()["MenuID"]);
         }
+
+        [Fact]
+        public void SystemIsConfigGivesTheSchoolsSyncFlag()
+        {
+            string code = "S" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            Part1Rows.Insert("Fenvobex_Client", new { ClientId = Guid.NewGuid().ToString(), UserName = code, IsSync = "1" });
+
+            Assert.Equal("1", new MenuDAO(Part1Rows.NewUser()).GetSystemIsConfig(code).Tables[0].Rows.Cast<DataRow>().Single()["IsSync"]);
+        }
     }
 }

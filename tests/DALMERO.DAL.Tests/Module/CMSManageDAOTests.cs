@@ -1,0 +1,34 @@
+using System;
+using System.Data;
+using System.Linq;
+using DALMERO.DAL.Module;
+using Xunit;
+
+namespace DALMERO.DAL.Tests.Module
+{
+    [Collection("Database")]
+    public class CMSManageDAOTests
+    {
+        [Fact]
+        public void SpeakingContentStudyLogAndReportAreRead()
+        {
+            int course = new Random().Next(1000000, int.MaxValue), report = course;
+            string student = Guid.NewGuid().ToString(), user = "u" + course;
+            Part1Rows.Insert("SQ_Course_Content", new { Content_Id = course, Course_Id = course, Content_Mode = "speak" });
+            Part1Rows.Insert("SQ_Course_Content_Speaking", new { Speaking_Id = 1, Content_Id = course, Speaking_Sentence = "Good morning" });
+            Part1Rows.Insert("SQ_Course_Learning_Record", new { ReportId = report, StudentId = student, CourseId = course });
+            Part1Rows.Insert("SQ_Course_Learning_Report", new { ReportId = report, StudentID = student, Overall = 75m });
+            Part1Rows.Insert("SQ_Course_Learning_Record_Speaking", new { ReportId = report, Overall = 40m });
+            Part1Rows.Insert("SQ_Course_Learning_Record_Speaking", new { ReportId = report, Overall = 50m });
+            Part1Rows.Insert("Fenvobex_Student", new { StudentID = student, UserName = user });
+            CMSManageDAO dao = new CMSManageDAO(Part1Rows.NewUser());
+
+            Assert.Equal("Good morning", dao.GetByCourseID(course.ToString(), "speak").Rows.Cast<DataRow>().Single()["Speaking_Sentence"]);
+            Assert.Empty(dao.GetByCourseID(course.ToString(), "read").Rows);
+            DataSet log = dao.GetSpeckingLogInfo(report.ToString(), user);
+            Assert.Equal(student + "/75/" + student + "/90/2", log.Tables[0].Rows[0]["StudentId"] + "/" + Convert.ToInt32(log.Tables[1].Rows[0]["Overall"])
+                + "/" + log.Tables[2].Rows[0]["StudentID"] + "/" + Convert.ToInt32(log.Tables[3].Rows[0][0]) + "/" + log.Tables[4].Rows[0][0]);
+            Assert.Equal(75m, dao.GetScoreInfo(report.ToString()).Tables[0].Rows.Cast<DataRow>().Single()["Overall"]);
+        }
+    }
+}
