@@ -14,13 +14,13 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void TemplatesAreSharedAndOwnActivitiesStayWithTheSchool()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             MS30_ActivityTemplateDAO templates = new MS30_ActivityTemplateDAO(user);
             MS30_ActivityTemplateInfo temp = new MS30_ActivityTemplateInfo { TID = Guid.NewGuid(), Title = "Spring fair", TempType = "temp" };
             MS30_ActivityTemplateInfo mine = new MS30_ActivityTemplateInfo { TID = Guid.NewGuid(), Title = "Our fair", TempType = "my" };
             templates.Create(temp);
             templates.Create(mine);
-            new MS30_ActivityTemplateDAO(Part1Rows.NewUser()).Create(new MS30_ActivityTemplateInfo { TID = Guid.NewGuid(), TempType = "my" });
+            new MS30_ActivityTemplateDAO(Rows.User()).Create(new MS30_ActivityTemplateInfo { TID = Guid.NewGuid(), TempType = "my" });
             ActivityDAO dao = new ActivityDAO(user);
 
             DataRow[] shared = dao.GetTempInfo().Select();
@@ -35,10 +35,10 @@ namespace DALMERO.DAL.Tests.Module
         {
             string actType = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Guid id = Guid.NewGuid();
-            Part1Rows.Insert("MS33_Common_Activity_Testing", new { TID = id, ActType = actType });
-            Part1Rows.Insert("MS33_Common_Activity_Testing", new { TID = Guid.NewGuid(), ActType = actType + "x" });
+            Rows.Insert("MS33_Common_Activity_Testing", new { TID = id, ActType = actType });
+            Rows.Insert("MS33_Common_Activity_Testing", new { TID = Guid.NewGuid(), ActType = actType + "x" });
 
-            DataTable rows = new ActivityDAO(Part1Rows.NewUser()).GetCommonActivity(actType);
+            DataTable rows = new ActivityDAO(Rows.User()).GetCommonActivity(actType);
 
             Assert.Equal(id.ToString(), rows.Rows.Cast<DataRow>().Single()["TID"].ToString());
         }
@@ -46,7 +46,7 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void WinterActivityLevelsCountDistinctClassesAndEnergySumsPerImage()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             MS35_ActivityWinter_nianDAO levels = new MS35_ActivityWinter_nianDAO(user);
             foreach (int[] l in new[] { new[] { 1, 2, 1 }, new[] { 1, 2, 2 }, new[] { 1, 2, 2 }, new[] { 1, 3, 1 }, new[] { 2, 5, 1 } })
             {

@@ -14,14 +14,14 @@ namespace DALMERO.DAL.Tests.Module
         {
             int course = new Random().Next(1000000, int.MaxValue), report = course;
             string student = Guid.NewGuid().ToString(), user = "u" + course;
-            Part1Rows.Insert("SQ_Course_Content", new { Content_Id = course, Course_Id = course, Content_Mode = "speak" });
-            Part1Rows.Insert("SQ_Course_Content_Speaking", new { Speaking_Id = 1, Content_Id = course, Speaking_Sentence = "Good morning" });
-            Part1Rows.Insert("SQ_Course_Learning_Record", new { ReportId = report, StudentId = student, CourseId = course });
-            Part1Rows.Insert("SQ_Course_Learning_Report", new { ReportId = report, StudentID = student, Overall = 75m });
-            Part1Rows.Insert("SQ_Course_Learning_Record_Speaking", new { ReportId = report, Overall = 40m });
-            Part1Rows.Insert("SQ_Course_Learning_Record_Speaking", new { ReportId = report, Overall = 50m });
-            Part1Rows.Insert("Fenvobex_Student", new { StudentID = student, UserName = user });
-            CMSManageDAO dao = new CMSManageDAO(Part1Rows.NewUser());
+            Rows.Insert("SQ_Course_Content", new { Content_Id = course, Course_Id = course, Content_Mode = "speak" });
+            Rows.Insert("SQ_Course_Content_Speaking", new { Speaking_Id = 1, Content_Id = course, Speaking_Sentence = "Good morning" });
+            Rows.Insert("SQ_Course_Learning_Record", new { ReportId = report, StudentId = student, CourseId = course });
+            Rows.Insert("SQ_Course_Learning_Report", new { ReportId = report, StudentID = student, Overall = 75m });
+            Rows.Insert("SQ_Course_Learning_Record_Speaking", new { ReportId = report, Overall = 40m });
+            Rows.Insert("SQ_Course_Learning_Record_Speaking", new { ReportId = report, Overall = 50m });
+            Rows.Insert("Fenvobex_Student", new { StudentID = student, UserName = user });
+            CMSManageDAO dao = new CMSManageDAO(Rows.User());
 
             Assert.Equal("Good morning", dao.GetByCourseID(course.ToString(), "speak").Rows.Cast<DataRow>().Single()["Speaking_Sentence"]);
             Assert.Empty(dao.GetByCourseID(course.ToString(), "read").Rows);

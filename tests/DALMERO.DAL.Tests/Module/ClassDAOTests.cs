@@ -14,10 +14,10 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void CourseAndClassTypesAreTheSchoolsOwn()
         {
-            WSUserInfo user = Part1Rows.NewUser();
-            Part1Rows.Insert("School_Course_Type", new { SchoolID = user.SchoolID, TypeID = 2, TypeName = "英语" });
-            Part1Rows.Insert("School_Course_Type", new { SchoolID = Part1Rows.NewUser().SchoolID, TypeID = 3, TypeName = "思维" });
-            Part1Rows.Insert("School_Class_Profile_Type", new { TypeID = 4, SchoolID = user.SchoolID, TypeName = "学期班" });
+            WSUserInfo user = Rows.User();
+            Rows.Insert("School_Course_Type", new { SchoolID = user.SchoolID, TypeID = 2, TypeName = "英语" });
+            Rows.Insert("School_Course_Type", new { SchoolID = Rows.User().SchoolID, TypeID = 3, TypeName = "思维" });
+            Rows.Insert("School_Class_Profile_Type", new { TypeID = 4, SchoolID = user.SchoolID, TypeName = "学期班" });
             ClassDAO dao = new ClassDAO(user);
 
             DataRow course = dao.GetCourseType().Tables[0].Rows.Cast<DataRow>().Single();
@@ -29,7 +29,7 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void PackageDeleteMarksEveryClassOfTheProductOnly()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string product = Guid.NewGuid().ToString();
             MS06_ClassProductDAO products = new MS06_ClassProductDAO(user);
             foreach (string id in new[] { product, product, Guid.NewGuid().ToString() })
@@ -39,8 +39,8 @@ namespace DALMERO.DAL.Tests.Module
 
             new ClassDAO(user).DeletePackageByProductID(product, null);
 
-            DataTable rows = Part1Rows.Select("select ProductID,IsDelete from MS06_ClassProduct where SchoolID=@SchoolID order by IsDelete", new { user.SchoolID });
-            Assert.Equal(new[] { "0:False", "1:True", "1:True" }, rows.Select().Select(r => r["IsDelete"] + ":" + (r["ProductID"].ToString() == product)));
+            DataRowCollection rows = Rows.Get("select ProductID,IsDelete from MS06_ClassProduct where SchoolID=@p0 order by IsDelete", user.SchoolID);
+            Assert.Equal(new[] { "0:False", "1:True", "1:True" }, rows.Cast<DataRow>().Select(r => r["IsDelete"] + ":" + (r["ProductID"].ToString() == product)));
         }
     }
 }

@@ -14,7 +14,7 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void OrgNoteIDGivesThePostAndItsParent()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             MS31_SchoolCommunityInfo post = new MS31_SchoolCommunityInfo { TID = Guid.NewGuid(), Title = "post" };
             MS31_SchoolCommunityInfo reply = new MS31_SchoolCommunityInfo { TID = Guid.NewGuid(), ParentID = post.TID.ToString() };
             new MS31_SchoolCommunityDAO(user).Create(post);

@@ -14,7 +14,7 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void GroupManagerSeesTheMembersOfTheGroupsHeManages()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string member = Guid.NewGuid().ToString();
             MS42_DepartmentGroupInfo group = new MS42_DepartmentGroupInfo { TID = Guid.NewGuid(), ManagePersonID = user.PersonID };
             new MS42_DepartmentGroupDAO(user).Create(group);
@@ -22,13 +22,13 @@ namespace DALMERO.DAL.Tests.Module
 
             Assert.Equal(member, new ConsultManageDAO(user).GetLoginInfo().Tables[0].Rows.Cast<DataRow>().Single()["PersonID"]);
             Assert.Single(new ConsultManageDAO(user).CheckIsGroupManage().Tables[0].Rows);
-            Assert.Empty(new ConsultManageDAO(Part1Rows.NewUser()).CheckIsGroupManage().Tables[0].Rows);
+            Assert.Empty(new ConsultManageDAO(Rows.User()).CheckIsGroupManage().Tables[0].Rows);
         }
 
         [Fact]
         public void PickListsOfCreatorsAndConsultTypes()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string seller = Guid.NewGuid().ToString(), teacher = Guid.NewGuid().ToString(), gone = Guid.NewGuid().ToString();
             MS05_OrganizationInfo market = new MS05_OrganizationInfo { TID = Guid.NewGuid(), OrgName = "市场部" };
             MS05_OrganizationInfo teaching = new MS05_OrganizationInfo { TID = Guid.NewGuid(), OrgName = "教学部" };
@@ -40,9 +40,9 @@ namespace DALMERO.DAL.Tests.Module
                 new MS42_DepartmentGroupDAO(user).Create(group);
                 new TS42_01_GroupMemberDAO(user).Create(new TS42_01_GroupMemberInfo { TID = Guid.NewGuid(), GroupID = group.TID.ToString(), PersonID = m.Person });
             }
-            Part1Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = Guid.Parse(user.PersonID), ClientId = Guid.Parse(user.SchoolID), RealName = "王主管", AccountStatus = "on" });
-            Part1Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = Guid.Parse(seller), ClientId = Guid.Parse(user.SchoolID), RealName = "李销售", AccountStatus = "on" });
-            Part1Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = Guid.Parse(gone), ClientId = Guid.Parse(user.SchoolID), RealName = "离职", AccountStatus = "off" });
+            Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = Guid.Parse(user.PersonID), ClientId = Guid.Parse(user.SchoolID), RealName = "王主管", AccountStatus = "on" });
+            Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = Guid.Parse(seller), ClientId = Guid.Parse(user.SchoolID), RealName = "李销售", AccountStatus = "on" });
+            Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = Guid.Parse(gone), ClientId = Guid.Parse(user.SchoolID), RealName = "离职", AccountStatus = "off" });
             string key = Guid.NewGuid().ToString("N").Substring(0, 10);
             new SCM01_SystemKeyInfoDAO(user).Create(new SCM01_SystemKeyInfoInfo { TID = Guid.NewGuid(), CodeCategory = "S001", Key = key, Value = "电话", IsEnabled = 1, sort = 1 });
             new SCM01_SystemKeyInfoDAO(user).Create(new SCM01_SystemKeyInfoInfo { TID = Guid.NewGuid(), CodeCategory = "S001", Key = key + "x", Value = "停用", IsEnabled = 0, sort = 2 });
@@ -58,9 +58,9 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void PhoneNoCheckFindsTheSchoolsConsults()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             new MS46_SaleConsultDAO(user).Create(new MS46_SaleConsultInfo { TID = Guid.NewGuid(), StudentName = "小明", ParentTel = "13900000001" });
-            new MS46_SaleConsultDAO(Part1Rows.NewUser()).Create(new MS46_SaleConsultInfo { TID = Guid.NewGuid(), StudentName = "别校", ParentTel = "13900000001" });
+            new MS46_SaleConsultDAO(Rows.User()).Create(new MS46_SaleConsultInfo { TID = Guid.NewGuid(), StudentName = "别校", ParentTel = "13900000001" });
 
             DataRow found = new ConsultManageDAO(user).GetPhoneNoForCheck("13900000001").Tables[0].Rows.Cast<DataRow>().Single();
 

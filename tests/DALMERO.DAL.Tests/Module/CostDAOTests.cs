@@ -14,10 +14,10 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void CostTypesAndTemplatesOfTheSchool()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             new MS45_SchoolCostTypeDAO(user).Create(new MS45_SchoolCostTypeInfo { TID = Guid.NewGuid(), TypeID = 1, TypeName = "房租" });
             new MS45_SchoolCostTypeDAO(user).Create(new MS45_SchoolCostTypeInfo { TID = Guid.NewGuid(), TypeID = 3, TypeName = "水电" });
-            new MS45_SchoolCostTypeDAO(Part1Rows.NewUser()).Create(new MS45_SchoolCostTypeInfo { TID = Guid.NewGuid(), TypeID = 9, TypeName = "别校" });
+            new MS45_SchoolCostTypeDAO(Rows.User()).Create(new MS45_SchoolCostTypeInfo { TID = Guid.NewGuid(), TypeID = 9, TypeName = "别校" });
             new MS43_SchoolCostModelDAO(user).Create(new MS43_SchoolCostModelInfo { TID = Guid.NewGuid(), CostName = "电费", CostType = 3, CostMoney = 120.5m });
             CostDAO dao = new CostDAO(user);
 

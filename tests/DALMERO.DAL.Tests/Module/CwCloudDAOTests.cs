@@ -14,7 +14,7 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void KeyListsGiveTypesWithIconsAndTheLessonKinds()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string key = Guid.NewGuid().ToString("N").Substring(0, 10);
             SCM01_SystemKeyInfoDAO keys = new SCM01_SystemKeyInfoDAO(user);
             keys.Create(new SCM01_SystemKeyInfoInfo { TID = Guid.NewGuid(), CodeCategory = "S005", Key = key, Value = "绘本" + key, Remark = "book.png", IsEnabled = 1 });
@@ -31,7 +31,7 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void ClassroomsShowTheirTypeEditionAndLessonsUntilTheLessonsAreDropped()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string tree = Guid.NewGuid().ToString(), key = Guid.NewGuid().ToString("N").Substring(0, 10);
             new SCM01_SystemKeyInfoDAO(user).Create(new SCM01_SystemKeyInfoInfo { TID = Guid.NewGuid(), CodeCategory = "S005", Key = key, Value = "绘本", IsEnabled = 1 });
             MS84_CwModelInfo model = new MS84_CwModelInfo { TID = Guid.NewGuid(), EditionNo = "E2" };
@@ -41,7 +41,7 @@ namespace DALMERO.DAL.Tests.Module
             new MS86_DecClassroomDAO(user).Create(newest);
             new MS86_DecClassroomDAO(user).Create(older);
             Guid scene = Guid.NewGuid();
-            Part1Rows.Insert("MS88_CwGameScene", new { TID = scene, Title = "Forest", FileUrl = "forest.html" });
+            Rows.Insert("MS88_CwGameScene", new { TID = scene, Title = "Forest", FileUrl = "forest.html" });
             new TS86_01_ClassroomCwDetailDAO(user).Create(new TS86_01_ClassroomCwDetailInfo { TID = Guid.NewGuid(), RoomID = newest.TID.ToString(), Title = "Lesson 1", PKMode = scene.ToString(), sort = 1 });
             CwCloudDAO dao = new CwCloudDAO(user);
 
@@ -59,12 +59,12 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void TreeInListIDSplitsRootsFromBranchesInSortOrder()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             MS85_CwStepTreeInfo root = new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), FstName = "Level A", sort = 1 };
             new MS85_CwStepTreeDAO(user).Create(root);
             new MS85_CwStepTreeDAO(user).Create(new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), ParentID = root.TID.ToString(), FstName = "Unit 2", sort = 2 });
             new MS85_CwStepTreeDAO(user).Create(new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), ParentID = root.TID.ToString(), FstName = "Unit 1", sort = 1 });
-            new MS85_CwStepTreeDAO(Part1Rows.NewUser()).Create(new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), FstName = "Other" });
+            new MS85_CwStepTreeDAO(Rows.User()).Create(new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), FstName = "Other" });
 
             DataSet tree = new CwCloudDAO(user).GetCwTreeInListID(" and SchoolID='" + user.SchoolID + "'");
 
@@ -75,12 +75,12 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void ModelLessonsAreReadInOrderWithTheirScenes()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string model = Guid.NewGuid().ToString(), sceneType = Guid.NewGuid().ToString("N");
             Guid mode = Guid.NewGuid(), type = Guid.NewGuid();
-            Part1Rows.Insert("MS88_CwGameScene", new { TID = mode, Title = "Forest", FileUrl = "forest.html", IsDelete = 0, SType = sceneType, Remark = "Y" });
-            Part1Rows.Insert("MS88_CwGameScene", new { TID = type, Title = "Words", FileUrl = "words.html", IsDelete = 0, SType = sceneType });
-            Part1Rows.Insert("MS88_CwGameScene", new { TID = Guid.NewGuid(), Title = "Gone", IsDelete = 1, SType = sceneType });
+            Rows.Insert("MS88_CwGameScene", new { TID = mode, Title = "Forest", FileUrl = "forest.html", IsDelete = 0, SType = sceneType, Remark = "Y" });
+            Rows.Insert("MS88_CwGameScene", new { TID = type, Title = "Words", FileUrl = "words.html", IsDelete = 0, SType = sceneType });
+            Rows.Insert("MS88_CwGameScene", new { TID = Guid.NewGuid(), Title = "Gone", IsDelete = 1, SType = sceneType });
             TS84_01_CwModelDetailDAO details = new TS84_01_CwModelDetailDAO(user);
             details.Create(new TS84_01_CwModelDetailInfo { TID = Guid.NewGuid(), ModelID = model, Title = "Lesson 2", sort = 2 });
             details.Create(new TS84_01_CwModelDetailInfo { TID = Guid.NewGuid(), ModelID = model, Title = "Lesson 1", sort = 1, PKMode = mode.ToString(), PKType = type.ToString(), RM2 = "cover.png" });
@@ -96,9 +96,9 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void LabelsForUpdateAreTheOnesThePersonMade()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             new MS83_CwLabelDAO(user).Create(new MS83_CwLabelInfo { TID = Guid.NewGuid(), LabelNo = "L001", LabelName = "Phonics" });
-            new MS83_CwLabelDAO(Part1Rows.NewUser()).Create(new MS83_CwLabelInfo { TID = Guid.NewGuid(), LabelNo = "L002", LabelName = "Maths" });
+            new MS83_CwLabelDAO(Rows.User()).Create(new MS83_CwLabelInfo { TID = Guid.NewGuid(), LabelNo = "L002", LabelName = "Maths" });
 
             Assert.Equal("L001:Phonics", new CwCloudDAO(user).GetLabelForUpdate().Tables[0].Select().Select(r => r["LabelNo"] + ":" + r["LabelName"]).Single());
         }
@@ -106,7 +106,7 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void SmartClassShowsItsRoomLessonsAndStudentsWhoAreCreatedRenamedAndRemoved()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             MS85_CwStepTreeInfo room = new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), FstName = "Room A" };
             new MS85_CwStepTreeDAO(user).Create(room);
             new MS85_CwStepTreeDAO(user).Create(new MS85_CwStepTreeInfo { TID = Guid.NewGuid(), ParentID = room.TID.ToString(), FstName = "Step 1", IsLock = 0 });
@@ -122,7 +122,7 @@ namespace DALMERO.DAL.Tests.Module
             DataSet detail = dao.GetCmsClassDetail(id);
             Assert.Equal("Smart 1:Room A", detail.Tables[0].Rows[0]["ClassName"] + ":" + detail.Tables[0].Rows[0]["CwName"]);
             Assert.Equal("Amy:pad01:amy.png", detail.Tables[1].Select().Select(r => r["StudentName"] + ":" + r["UserName"] + ":" + r["ImgUrl"]).Single());
-            Assert.Equal("Amy家长:" + user.SchoolID, Part1Rows.Select("select Gardian_Name,ClientId from Fenvobex_Student where StudentID=@student", new { student }).Select().Select(r => r["Gardian_Name"] + ":" + r["ClientId"]).Single());
+            Assert.Equal("Amy家长:" + user.SchoolID, Rows.Get("select Gardian_Name,ClientId from Fenvobex_Student where StudentID=@p0", student).Cast<DataRow>().Select(r => r["Gardian_Name"] + ":" + r["ClientId"]).Single());
             DataSet roomBase = dao.GetClassRoomBase(id);
             Assert.Equal("Room A", roomBase.Tables[0].Rows[0]["CwName"]);
             Assert.Equal("Step 1", roomBase.Tables[1].Rows.Cast<DataRow>().Single()["FstName"]);

@@ -14,10 +14,10 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void SubmissionIsFoundByCodeWithItsClassAndScore()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string code = Guid.NewGuid().ToString("N"), student = Guid.NewGuid().ToString();
             int homework = new Random().Next(1000000, int.MaxValue);
-            Part1Rows.Insert("School_Homework", new { Homework_ID = homework, Class_ID = 31 });
+            Rows.Insert("School_Homework", new { Homework_ID = homework, Class_ID = 31 });
             MS75_StudentExamingLogInfo log = new MS75_StudentExamingLogInfo { TID = Guid.NewGuid(), StudentID = student, HomeworkID = homework.ToString(), SubmitCode = code };
             new MS75_StudentExamingLogDAO(user).Create(log);
             foreach (int integral in new[] { 5, 7 })
@@ -35,8 +35,8 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void IntegralRuleAndQuestionTypesOfAnExam()
         {
-            WSUserInfo user = Part1Rows.NewUser();
-            Part1Rows.Insert("School_Integral_Rule", new { SchoolId = user.SchoolID, FinishTest = 3 });
+            WSUserInfo user = Rows.User();
+            Rows.Insert("School_Integral_Rule", new { SchoolId = user.SchoolID, FinishTest = 3 });
             MS72_ExamPaperInfo exam = new MS72_ExamPaperInfo { TID = Guid.NewGuid(), TestName = "Unit 1", ExamCode = Guid.NewGuid().ToString("N") };
             MS69_QuestionModeInfo mode = new MS69_QuestionModeInfo { TID = Guid.NewGuid(), ModeName = "听音选图" };
             new MS72_ExamPaperDAO(user).Create(exam);
@@ -54,11 +54,11 @@ namespace DALMERO.DAL.Tests.Module
         public void HomeworkPageListsTheCoursesModulesInSortOrder()
         {
             int course = new Random().Next(1000000, int.MaxValue);
-            Part1Rows.Insert("CMS_S_YOYO_Mode", new { Mode_Id = 2, Course_Id = course, Mode_Name = "Listen", Mode_Sort = 2 });
-            Part1Rows.Insert("CMS_S_YOYO_Mode", new { Mode_Id = 1, Course_Id = course, Mode_Name = "Read", Mode_Sort = 1 });
-            Part1Rows.Insert("CMS_S_YOYO_Mode", new { Mode_Id = 3, Course_Id = course - 1, Mode_Name = "Other", Mode_Sort = 0 });
+            Rows.Insert("CMS_S_YOYO_Mode", new { Mode_Id = 2, Course_Id = course, Mode_Name = "Listen", Mode_Sort = 2 });
+            Rows.Insert("CMS_S_YOYO_Mode", new { Mode_Id = 1, Course_Id = course, Mode_Name = "Read", Mode_Sort = 1 });
+            Rows.Insert("CMS_S_YOYO_Mode", new { Mode_Id = 3, Course_Id = course - 1, Mode_Name = "Other", Mode_Sort = 0 });
 
-            DataSet page = new HomeworkInfoDAO(Part1Rows.NewUser()).GetHomeworkPage(course.ToString());
+            DataSet page = new HomeworkInfoDAO(Rows.User()).GetHomeworkPage(course.ToString());
 
             Assert.Equal(new[] { "Read", "Listen" }, page.Tables[0].Select().Select(r => r["Mode_Name"].ToString()));
         }

@@ -14,18 +14,18 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void RecordOwnerClassAndScoreRuleForLikesAndShares()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             const string logTable = "WSchool.dbo.MS75_StudentExamingLog";
             int homework = new Random().Next(1000000, int.MaxValue), report = homework;
             string student = Guid.NewGuid().ToString();
-            Part1Rows.Insert("School_Homework", new { Homework_ID = homework, Class_ID = 41 });
+            Rows.Insert("School_Homework", new { Homework_ID = homework, Class_ID = 41 });
             MS75_StudentExamingLogInfo log = new MS75_StudentExamingLogInfo { TID = Guid.NewGuid(), StudentID = student, HomeworkID = homework.ToString() };
             new MS75_StudentExamingLogDAO(user).Create(log);
             new MS11_SchoolScoreDAO(user).Create(new MS11_SchoolScoreInfo { TID = Guid.NewGuid(), ScoreName = "作业点赞", type = "common", Score = 2 });
             new MS11_SchoolScoreDAO(user).Create(new MS11_SchoolScoreInfo { TID = Guid.NewGuid(), ScoreName = "作业分享", type = "common", Score = 3 });
             new MS33_DoLaudDAO(user).Create(new MS33_DoLaudInfo { TID = Guid.NewGuid(), RecordID = log.TID.ToString(), RType = logTable, RCount = 1 });
-            Part1Rows.Insert("Fenvobex_Student", new { StudentID = Guid.Parse(student), ClientId = Guid.Parse(user.SchoolID) });
-            Part1Rows.Insert("SQ_Course_Learning_Report", new { ReportId = report, ClassID = 42, StudentID = student });
+            Rows.Insert("Fenvobex_Student", new { StudentID = Guid.Parse(student), ClientId = Guid.Parse(user.SchoolID) });
+            Rows.Insert("SQ_Course_Learning_Report", new { ReportId = report, ClassID = 42, StudentID = student });
             new MS36_DoShareDAO(user).Create(new MS36_DoShareInfo { TID = Guid.NewGuid(), RecordID = report.ToString(), RType = "SQ_Course_Learning_Report" });
             LaudDAO dao = new LaudDAO(user);
 
@@ -43,19 +43,19 @@ namespace DALMERO.DAL.Tests.Module
         public void OldScoreIsLoggedWithTheDefaultOrGivenTitle()
         {
             string parent = Guid.NewGuid().ToString();
-            LaudDAO dao = new LaudDAO(Part1Rows.NewUser());
+            LaudDAO dao = new LaudDAO(Rows.User());
 
             dao.SaveOldScore(parent, 2, "51", null);
             dao.SaveOldScore(parent, 3, "51", "作业分享", null);
 
-            DataTable log = Part1Rows.Select("select operate,integral,ClassID from Fenvobex_Student_Credits_Log where userId=@userId order by integral", new { userId = parent });
-            Assert.Equal(new[] { "作业点赞/2/51", "作业分享/3/51" }, log.Select().Select(r => r["operate"] + "/" + r["integral"] + "/" + r["ClassID"]));
+            DataRowCollection log = Rows.Get("select operate,integral,ClassID from Fenvobex_Student_Credits_Log where userId=@p0 order by integral", parent);
+            Assert.Equal(new[] { "作业点赞/2/51", "作业分享/3/51" }, log.Cast<DataRow>().Select(r => r["operate"] + "/" + r["integral"] + "/" + r["ClassID"]));
         }
 
         [Fact]
         public void OrgNoteIDGivesThePostAndItsParent()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             MS31_SchoolCommunityInfo post = new MS31_SchoolCommunityInfo { TID = Guid.NewGuid() };
             MS31_SchoolCommunityInfo reply = new MS31_SchoolCommunityInfo { TID = Guid.NewGuid(), ParentID = post.TID.ToString() };
             new MS31_SchoolCommunityDAO(user).Create(post);

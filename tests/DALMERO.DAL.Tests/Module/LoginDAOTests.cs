@@ -14,7 +14,7 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void LoginInfoIsThePersonWithThatLoginName()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string login = "t" + Guid.NewGuid().ToString("N");
             new MS02_SchoolInfoDAO(user).Create(new MS02_SchoolInfoInfo { TID = Guid.Parse(user.SchoolID), UserName = "C" + login, ClientName = "Sunny School" });
             MS07_CMSPersonInfoInfo person = new MS07_CMSPersonInfoInfo { TID = Guid.NewGuid(), LoginName = login, RealName = "Lily", Telephone = "139" };

@@ -14,13 +14,13 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void PersonalMenusAreSavedListedWithRightsAndCleared()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             SMS01_SystemMenuInfo granted = new SMS01_SystemMenuInfo { TID = Guid.NewGuid(), MenuName = "Classes", Level = 1, sort = 1 };
             SMS01_SystemMenuInfo other = new SMS01_SystemMenuInfo { TID = Guid.NewGuid(), MenuName = "Costs", Level = 1, sort = 2 };
             new SMS01_SystemMenuDAO(user).Create(granted);
             new SMS01_SystemMenuDAO(user).Create(other);
             string org = Guid.NewGuid().ToString();
-            Part1Rows.Insert("SMS07_PersonOrg", new { TID = Guid.NewGuid(), SchoolID = user.SchoolID, IsDelete = 0, OrgID = org, PersonID = user.PersonID });
+            Rows.Insert("SMS07_PersonOrg", new { TID = Guid.NewGuid(), SchoolID = user.SchoolID, IsDelete = 0, OrgID = org, PersonID = user.PersonID });
             new SMS06_Org_MenuDAO(user).Create(new SMS06_Org_MenuInfo { TID = Guid.NewGuid(), OrgID = org, MenuID = granted.TID.ToString() });
             MenuDAO dao = new MenuDAO(user);
 
@@ -43,7 +43,7 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void NavigationListsGiveMenusOrganisationsAndTheirMenus()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             SMS01_SystemMenuInfo menu = new SMS01_SystemMenuInfo { TID = Guid.NewGuid(), MenuName = "Reports", MenuUrl = "/reports", Level = 1, sort = 5 };
             new SMS01_SystemMenuDAO(user).Create(menu);
             SMS05_OrganizationInfo org = new SMS05_OrganizationInfo { TID = Guid.NewGuid(), OrgName = "教师", Level = "1" };
@@ -62,9 +62,9 @@ namespace DALMERO.DAL.Tests.Module
         public void SystemIsConfigGivesTheSchoolsSyncFlag()
         {
             string code = "S" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            Part1Rows.Insert("Fenvobex_Client", new { ClientId = Guid.NewGuid().ToString(), UserName = code, IsSync = "1" });
+            Rows.Insert("Fenvobex_Client", new { ClientId = Guid.NewGuid().ToString(), UserName = code, IsSync = "1" });
 
-            Assert.Equal("1", new MenuDAO(Part1Rows.NewUser()).GetSystemIsConfig(code).Tables[0].Rows.Cast<DataRow>().Single()["IsSync"]);
+            Assert.Equal("1", new MenuDAO(Rows.User()).GetSystemIsConfig(code).Tables[0].Rows.Cast<DataRow>().Single()["IsSync"]);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void SunQrCodeSetByActivityCodeIsReadByShareNo()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string code = Guid.NewGuid().ToString("N"), shareNo = Guid.NewGuid().ToString("N");
             MS13_WeChart_ActivityInfo activity = new MS13_WeChart_ActivityInfo { TID = Guid.NewGuid(), ActCode = code };
             new MS13_WeChart_ActivityDAO(user).Create(activity);
@@ -29,11 +29,11 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void FrontPageIsCopiedFromTheModelAndShowsItsBannersVideosAndCourses()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string mic = "M" + Guid.NewGuid().ToString("N").Substring(0, 12);
             new MS02_SchoolInfoDAO(user).Create(new MS02_SchoolInfoInfo { TID = Guid.NewGuid(), UserName = mic, ClientName = "Sunny School" });
             new MS15_MicSchoolWebDAO(user).Create(new MS15_MicSchoolWebInfo { TID = Guid.NewGuid(), MicCode = mic, SchoolName = "Sunny Web" });
-            new MS17_WeChatFrontPageDAO(Part1Rows.NewUser()).Create(new MS17_WeChatFrontPageInfo { TID = Guid.NewGuid(), MicCode = "Model", BannerTitle = "Model banner" });
+            new MS17_WeChatFrontPageDAO(Rows.User()).Create(new MS17_WeChatFrontPageInfo { TID = Guid.NewGuid(), MicCode = "Model", BannerTitle = "Model banner" });
             MS17_WeChatFrontPageInfo page = new MS17_WeChatFrontPageInfo { TID = Guid.NewGuid(), MicCode = mic };
             new MS17_WeChatFrontPageDAO(user).Create(page);
             new TS17_02_FrontPageBannerDAO(user).Create(new TS17_02_FrontPageBannerInfo { TID = Guid.NewGuid(), WePageID = page.TID.ToString(), BannerTitle = "Welcome" });
@@ -58,12 +58,12 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void PublicInfoGivesQrCodeSchoolAndIssuedCities()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string mic = "M" + Guid.NewGuid().ToString("N").Substring(0, 12);
             int city = new Random().Next(1000000, int.MaxValue);
             new MS15_MicSchoolWebDAO(user).Create(new MS15_MicSchoolWebInfo { TID = Guid.NewGuid(), MicCode = mic, SchoolName = "Sunny", QrCodeUrl = "../Qr/a.png" });
-            Part1Rows.Insert("Fenvobex_City", new { cityId = city, cityName = "Hangzhou", cityIsIssue = 1 });
-            Part1Rows.Insert("Fenvobex_City", new { cityId = city - 1, cityName = "Hidden", cityIsIssue = 0 });
+            Rows.Insert("Fenvobex_City", new { cityId = city, cityName = "Hangzhou", cityIsIssue = 1 });
+            Rows.Insert("Fenvobex_City", new { cityId = city - 1, cityName = "Hidden", cityIsIssue = 0 });
             MicSchoolDAO dao = new MicSchoolDAO(user);
 
             DataRow qr = dao.GetSchoolQrInfo(mic).Tables[0].Rows.Cast<DataRow>().Single();
@@ -79,14 +79,14 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void AdminDetailsOfTheSiteTeachersCoursesAndStudents()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string mic = "M" + Guid.NewGuid().ToString("N").Substring(0, 12), shown = Guid.NewGuid().ToString(), staff = Guid.NewGuid().ToString();
             int city = new Random().Next(1000000, int.MaxValue);
-            Part1Rows.Insert("Fenvobex_City", new { cityId = city, cityName = "Ningbo" });
+            Rows.Insert("Fenvobex_City", new { cityId = city, cityName = "Ningbo" });
             new MS15_MicSchoolWebDAO(user).Create(new MS15_MicSchoolWebInfo { TID = Guid.NewGuid(), MicCode = mic, SchoolName = "Sunny", City = city.ToString() });
-            Part1Rows.Insert("Fenvobex_Client", new { ClientId = user.SchoolID, UserName = mic, ClientStatus = "on", ClientName = "Sunny Ltd", Address_City = city.ToString() });
-            Part1Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = shown, RealName = "Ms Wang", Major = "English" });
-            Part1Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = staff, RealName = "Mr Zhao", Major = "Maths" });
+            Rows.Insert("Fenvobex_Client", new { ClientId = user.SchoolID, UserName = mic, ClientStatus = "on", ClientName = "Sunny Ltd", Address_City = city.ToString() });
+            Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = shown, RealName = "Ms Wang", Major = "English" });
+            Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = staff, RealName = "Mr Zhao", Major = "Maths" });
             new TS15_03_MicWeb_TeacherDAO(user).Create(new TS15_03_MicWeb_TeacherInfo { TID = Guid.NewGuid(), TeacherID = shown, RealName = "Wang Li", Major = "Phonics" });
             TS15_02_MicWeb_CourseInfo course = new TS15_02_MicWeb_CourseInfo { TID = Guid.NewGuid(), CourseName = "Phonics", VideoTitle = "Lesson one" };
             new TS15_02_MicWeb_CourseDAO(user).Create(course);
@@ -107,10 +107,10 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void ActivityTemplateBackgroundAndShareAreRead()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             int template = new Random().Next(1000000, int.MaxValue);
             string title = "Fair " + template, shareNo = Guid.NewGuid().ToString("N");
-            Part1Rows.Insert("Activity_Template", new { TemplateID = template, TemplateTitle = title, TemplateComment = "From the template", ActBackImgUrl = "back.png" });
+            Rows.Insert("Activity_Template", new { TemplateID = template, TemplateTitle = title, TemplateComment = "From the template", ActBackImgUrl = "back.png" });
             new MS12_WeChart_Activity_TempDAO(user).Create(new MS12_WeChart_Activity_TempInfo { TID = Guid.NewGuid(), Title = title, Content = "", Link = "fair.html" });
             MS13_WeChart_ActivityInfo activity = new MS13_WeChart_ActivityInfo { TID = Guid.NewGuid(), OrgActivityID = template.ToString() };
             new MS13_WeChart_ActivityDAO(user).Create(activity);
@@ -127,11 +127,11 @@ namespace DALMERO.DAL.Tests.Module
         [Fact]
         public void BindingFindsTheWeChatPersonAndTheAccountsOfTheUsername()
         {
-            WSUserInfo user = Part1Rows.NewUser();
+            WSUserInfo user = Rows.User();
             string name = "u" + Guid.NewGuid().ToString("N").Substring(0, 10), openId = Guid.NewGuid().ToString("N"), teacher = Guid.NewGuid().ToString();
             new MS10_WeChart_PersonDAO(user).Create(new MS10_WeChart_PersonInfo { TID = Guid.NewGuid(), OpenID = openId, UserName = name, Remark = "wx", WeName = "Wx Wang" });
-            Part1Rows.Insert("Fenvobex_Client", new { ClientId = user.SchoolID, UserName = "C" + name });
-            Part1Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = teacher, ClientId = user.SchoolID, RealName = "Ms Wang", AccountStatus = "on", Username = name });
+            Rows.Insert("Fenvobex_Client", new { ClientId = user.SchoolID, UserName = "C" + name });
+            Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = teacher, ClientId = user.SchoolID, RealName = "Ms Wang", AccountStatus = "on", Username = name });
 
             DataSet bind = new MicSchoolDAO(user).GetUserInfoForBind(openId, name);
 
