@@ -22,8 +22,6 @@ namespace SqlServerStandIn
             {
                 case 0x24: // GUID
                 case 0x26: // INTN
-                case 0x68: // BITN
-                case 0x6D: // FLTN
                 case 0x6E: // MONEYN
                 case 0x6F: // DATETIMN
                     pReader.ReadByte();
@@ -44,7 +42,6 @@ namespace SqlServerStandIn
                     Buffer.BlockCopy(magnitude, 0, data, 0, magnitude.Length);
                     return new SqlDecimal(precision, scale, positive, data).Value;
                 case 0xA7: // BIGVARCHAR
-                case 0xAF: // BIGCHAR
                 case 0xE7: // NVARCHAR
                 case 0xEF: // NCHAR
                     int maxLength = pReader.ReadUInt16();
@@ -72,17 +69,12 @@ namespace SqlServerStandIn
             {
                 case 0x24:
                     return new Guid(pReader.ReadBytes(16));
-                case 0x68:
-                    return pReader.ReadByte() != 0;
-                case 0x6D:
-                    return pLength == 4 ? pReader.ReadSingle() : pReader.ReadDouble();
                 case 0x6E:
-                    return pLength == 4 ? pReader.ReadInt32() / 10000m : (((long)pReader.ReadInt32() << 32) | pReader.ReadUInt32()) / 10000m;
+                    return (((long)pReader.ReadInt32() << 32) | pReader.ReadUInt32()) / 10000m;
                 case 0x6F:
-                    return pLength == 4 ? new DateTime(1900, 1, 1).AddDays(pReader.ReadUInt16()).AddMinutes(pReader.ReadUInt16())
-                        : new SqlDateTime(pReader.ReadInt32(), pReader.ReadInt32()).Value;
+                    return new SqlDateTime(pReader.ReadInt32(), pReader.ReadInt32()).Value;
                 default:
-                    return pLength == 1 ? pReader.ReadByte() : pLength == 2 ? pReader.ReadInt16() : pLength == 4 ? pReader.ReadInt32() : (object)pReader.ReadInt64();
+                    return pLength == 4 ? pReader.ReadInt32() : (object)pReader.ReadInt64();
             }
         }
 

@@ -18,13 +18,11 @@ namespace SqlServerStandIn
         /// <summary>
         /// The TDS types of the results, in the order of WriteTypeInfo's table
         /// </summary>
-        private enum Kind { Int, BigInt, Bit, Float, Decimal, Guid, DateTime, Text }
+        private enum Kind { Int, BigInt, Float, Decimal, Guid, DateTime, Text }
 
         private static readonly Dictionary<string, Kind> DeclaredKinds = new Dictionary<string, Kind>
         {
-            { "uniqueidentifier", Kind.Guid }, { "datetime", Kind.DateTime }, { "smalldatetime", Kind.DateTime }, { "date", Kind.DateTime },
-            { "datetime2", Kind.DateTime }, { "int", Kind.Int }, { "smallint", Kind.Int }, { "tinyint", Kind.Int }, { "bigint", Kind.BigInt },
-            { "bit", Kind.Bit }, { "float", Kind.Float }, { "real", Kind.Float }
+            { "uniqueidentifier", Kind.Guid }, { "datetime", Kind.DateTime }, { "int", Kind.Int }, { "bigint", Kind.BigInt }
         };
 
         /// <summary>
@@ -104,7 +102,7 @@ namespace SqlServerStandIn
 
         private static void WriteTypeInfo(TdsWriter pTokens, Kind pKind, int pScale)
         {
-            byte[][] typeInfos = { new byte[] { 0x26, 4 }, new byte[] { 0x26, 8 }, new byte[] { 0x68, 1 }, new byte[] { 0x6D, 8 },
+            byte[][] typeInfos = { new byte[] { 0x26, 4 }, new byte[] { 0x26, 8 }, new byte[] { 0x6D, 8 },
                 new byte[] { 0x6A, 17, 38, (byte)pScale }, new byte[] { 0x24, 16 }, new byte[] { 0x2A, 7 }, new byte[] { 0xE7, 0xFF, 0xFF } };
             pTokens.Bytes(typeInfos[(int)pKind]);
             if (pKind == Kind.Text)
@@ -137,10 +135,6 @@ namespace SqlServerStandIn
                 case Kind.BigInt:
                     pTokens.Byte(8);
                     pTokens.Long(Convert.ToInt64(pValue, invariant));
-                    break;
-                case Kind.Bit:
-                    pTokens.Byte(1);
-                    pTokens.Byte(Convert.ToInt64(pValue, invariant) != 0 ? 1 : 0);
                     break;
                 case Kind.Float:
                     pTokens.Byte(8);

@@ -168,9 +168,6 @@ namespace SqlServerStandIn
                                 case 0x0E:
                                     session.Transaction(message, response);
                                     break;
-                                case 0x06:
-                                    response.DoneToken(TdsWriter.Done, TdsWriter.DoneAttention, 0, 0);
-                                    break;
                                 default:
                                     throw new NotSupportedException("The stand-in does not serve TDS packet type " + type + ".");
                             }

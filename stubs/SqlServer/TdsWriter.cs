@@ -17,7 +17,6 @@ namespace SqlServerStandIn
         public const int DoneMore = 0x01;
         public const int DoneError = 0x02;
         public const int DoneCount = 0x10;
-        public const int DoneAttention = 0x20;
 
         /// <summary>
         /// LCID 0x0409 with the UTF-8 flag: VARCHAR parameters arrive as UTF-8

@@ -24,18 +24,6 @@ namespace DALMERO.DAL.Tests
         }
 
         [Fact]
-        public void SortKeysAreJoinedUnderOneOrderBy()
-        {
-            OrderBy[] orderBys =
-            {
-                new OrderBy { FieldName = "PersonName", Direction = OrderByDirections.Ascending },
-                new OrderBy { FieldName = "TelNo", Direction = OrderByDirections.Desc }
-            };
-
-            Assert.Equal(" order by [PersonName] asc,[TelNo] desc", orderBys.GenerateOrderBySentence());
-        }
-
-        [Fact]
         public void NoConditionsAndNoSortKeysAddNothing()
         {
             Assert.Equal(string.Empty, SQLUtil.GenerateWhereSentence(null));

@@ -173,7 +173,7 @@ namespace DALMERO.Infrastructure.Utility.DataAccess
             EventHandler<DBCommandExecutionEventArgs> handler = this.OnExecuted;
             if (handler != null)
             {
-                handler(this, new DBCommandExecutionEventArgs { UserInfo = this.userInfo, Command = pCommand, ExecutionTime = pTime });
+                handler(this, new DBCommandExecutionEventArgs { UserInfo = this.userInfo, Command = pCommand });
             }
         }
     }

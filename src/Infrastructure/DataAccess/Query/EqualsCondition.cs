@@ -22,7 +22,7 @@ namespace DALMERO.Infrastructure.Utility.DataAccess.Query
             {
                 return string.Format("{0}='{1:yyyy-MM-dd HH:mm:ss.fff}'", field, this.Value);
             }
-            if (this.Value is int || this.Value is long || this.Value is short || this.Value is decimal || this.Value is double || this.Value is float)
+            if (this.Value is int || this.Value is decimal)
             {
                 return field + "=" + Convert.ToString(this.Value, CultureInfo.InvariantCulture);
             }
