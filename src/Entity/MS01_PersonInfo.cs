@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 职员
+    /// 表[MS01_Person]的实体
     /// </summary>
     public class MS01_PersonInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS02_SchoolInfoDAO
+    /// 表[MS02_SchoolInfo]的实体
     /// </summary>
     public class MS02_SchoolInfoInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 创建一个新的实体
+    /// 表[MS03_Role]的实体
     /// </summary>
     public class MS03_RoleInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS04_Student数据访问对象类
+    /// 表[MS04_Student]的实体
     /// </summary>
     public class MS04_StudentInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 这是类MS05_OrganizationDAO 的数据存取类
+    /// 表[MS05_Organization]的实体
     /// </summary>
     public class MS05_OrganizationInfo : IEntity
     {

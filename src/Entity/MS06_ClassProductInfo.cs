@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 新添
+    /// 表[MS06_ClassProduct]的实体
     /// </summary>
     public class MS06_ClassProductInfo : IEntity
     {

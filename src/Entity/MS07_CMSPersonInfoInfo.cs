@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// /// </summary>
+    /// 表[MS07_CMSPersonInfo]的实体
     /// </summary>
     public class MS07_CMSPersonInfoInfo : IEntity
     {

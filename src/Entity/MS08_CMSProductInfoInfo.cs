@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS08_CMSProductInfo
+    /// 表[MS08_CMSProductInfo]的实体
     /// </summary>
     public class MS08_CMSProductInfoInfo : IEntity
     {

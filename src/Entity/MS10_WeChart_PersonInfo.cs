@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS10_WeChart_Person的数据访问类
+    /// 表[MS10_WeChart_Person]的实体
     /// </summary>
     public class MS10_WeChart_PersonInfo : IEntity
     {

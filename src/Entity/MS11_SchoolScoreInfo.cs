@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 类  名：MS11_SchoolScoreDAO
+    /// 表[MS11_SchoolScore]的实体
     /// </summary>
     public class MS11_SchoolScoreInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据库访问对象:微营销-微活动-活动模版
+    /// 表[MS12_WeChart_Activity_Temp]的实体
     /// </summary>
     public class MS12_WeChart_Activity_TempInfo : IEntity
     {

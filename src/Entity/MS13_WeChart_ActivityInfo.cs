@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS13_WeChart_Activity
+    /// 表[MS13_WeChart_Activity]的实体
     /// </summary>
     public class MS13_WeChart_ActivityInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS14_WeChat_InActivity_LogInfoDAO
+    /// 表[MS14_WeChat_InActivity_Log]的实体
     /// </summary>
     public class MS14_WeChat_InActivity_LogInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS15_MicSchoolWebDAO: 微校网站的DAO
+    /// 表[MS15_MicSchoolWeb]的实体
     /// </summary>
     public class MS15_MicSchoolWebInfo : IEntity
     {

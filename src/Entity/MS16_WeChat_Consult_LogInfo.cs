@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS16_WeChat_Consult_Log
+    /// 表[MS16_WeChat_Consult_Log]的实体
     /// </summary>
     public class MS16_WeChat_Consult_LogInfo : IEntity
     {

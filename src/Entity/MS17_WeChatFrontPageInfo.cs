@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 他袄薄撤嵌悠涤熏荧峡捞磅靖拱捞绰 Data Access Object 努贰胶 胶歹甫 唱鸥郴绰 努贰胶涝聪促.
+    /// 表[MS17_WeChatFrontPage]的实体
     /// </summary>
     public class MS17_WeChatFrontPageInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS18_WeChat_InActivity_Help
+    /// 表[MS18_WeChat_InActivity_Help]的实体
     /// </summary>
     public class MS18_WeChat_InActivity_HelpInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS19_SchoolActivityRight
+    /// 表[MS19_SchoolActivityRight]的实体
     /// </summary>
     public class MS19_SchoolActivityRightInfo : IEntity
     {

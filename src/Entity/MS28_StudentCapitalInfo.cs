@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS28_StudentCapital
+    /// 表[MS28_StudentCapital]的实体
     /// </summary>
     public class MS28_StudentCapitalInfo : IEntity
     {

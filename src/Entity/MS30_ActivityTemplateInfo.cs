@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 活动模板的数据库访问类
+    /// 表[MS30_ActivityTemplate]的实体
     /// </summary>
     public class MS30_ActivityTemplateInfo : IEntity
     {

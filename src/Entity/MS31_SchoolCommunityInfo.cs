@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 构造函数
+    /// 表[MS31_SchoolCommunity]的实体
     /// </summary>
     public class MS31_SchoolCommunityInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS32_SchoolNotice的数据访问实现
+    /// 表[MS32_SchoolNotice]的实体
     /// </summary>
     public class MS32_SchoolNoticeInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 表MS33_DoLaud的数据访问类
+    /// 表[MS33_DoLaud]的实体
     /// </summary>
     public class MS33_DoLaudInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 创建一个新的实体实例
+    /// 表[MS34_Lauds]的实体
     /// </summary>
     public class MS34_LaudsInfo : IEntity
     {

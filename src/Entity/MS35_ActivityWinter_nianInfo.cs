@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS35_ActivityWinter_nian
+    /// 表[MS35_ActivityWinter_nian]的实体
     /// </summary>
     public class MS35_ActivityWinter_nianInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS36_DoShareDAO 的摘要说明
+    /// 表[MS36_DoShare]的实体
     /// </summary>
     public class MS36_DoShareInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 根据指定的主键值，获取数据库中相应的记录对象
+    /// 表[MS37_SchoolStage]的实体
     /// </summary>
     public class MS37_SchoolStageInfo : IEntity
     {

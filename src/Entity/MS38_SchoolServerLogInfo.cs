@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 创建一个MS38_SchoolServerLogInfo类的实例
+    /// 表[MS38_SchoolServerLog]的实体
     /// </summary>
     public class MS38_SchoolServerLogInfo : IEntity
     {

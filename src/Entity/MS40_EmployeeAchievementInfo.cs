@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 构造器
+    /// 表[MS40_EmployeeAchievement]的实体
     /// </summary>
     public class MS40_EmployeeAchievementInfo : IEntity
     {

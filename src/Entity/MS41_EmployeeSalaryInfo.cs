@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 工资表数据访问类
+    /// 表[MS41_EmployeeSalary]的实体
     /// </summary>
     public class MS41_EmployeeSalaryInfo : IEntity
     {

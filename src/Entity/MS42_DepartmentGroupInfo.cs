@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS42_DepartmentGroup 数据访问对象
+    /// 表[MS42_DepartmentGroup]的实体
     /// </summary>
     public class MS42_DepartmentGroupInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问对象:MS43_SchoolCostModelDAO
+    /// 表[MS43_SchoolCostModel]的实体
     /// </summary>
     public class MS43_SchoolCostModelInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 在事务中执行添加一个实体
+    /// 表[MS44_SchoolCostDetail]的实体
     /// </summary>
     public class MS44_SchoolCostDetailInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 构造函数
+    /// 表[MS45_SchoolCostType]的实体
     /// </summary>
     public class MS45_SchoolCostTypeInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 此类由代码自动生成器生成
+    /// 表[MS46_SaleConsult]的实体
     /// </summary>
     public class MS46_SaleConsultInfo : IEntity
     {

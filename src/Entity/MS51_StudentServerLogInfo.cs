@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问类:MS51_StudentServerLog
+    /// 表[MS51_StudentServerLog]的实体
     /// </summary>
     public class MS51_StudentServerLogInfo : IEntity
     {

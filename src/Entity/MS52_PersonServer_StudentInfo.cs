@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 创建一条记录,并自动赋值pEntity的TID(如供此方法的调用者使用)。
+    /// 表[MS52_PersonServer_Student]的实体
     /// </summary>
     public class MS52_PersonServer_StudentInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 根据实体中不为空的属性值，生成 IWhereCondition数组。
+    /// 表[MS53_StudentCourseRight]的实体
     /// </summary>
     public class MS53_StudentCourseRightInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS61_OrderOnlineDAO
+    /// 表[MS61_OrderOnline]的实体
     /// </summary>
     public class MS61_OrderOnlineInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 构造器
+    /// 表[MS62_Person_Resources]的实体
     /// </summary>
     public class MS62_Person_ResourcesInfo : IEntity
     {

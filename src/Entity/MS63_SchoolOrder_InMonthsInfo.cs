@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS63_SchoolOrder_InMonths数据访问对象实现
+    /// 表[MS63_SchoolOrder_InMonths]的实体
     /// </summary>
     public class MS63_SchoolOrder_InMonthsInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 试题模式数据访问对象类
+    /// 表[MS69_QuestionMode]的实体
     /// </summary>
     public class MS69_QuestionModeInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问:MS70_Questions_Element
+    /// 表[MS70_Questions_Element]的实体
     /// </summary>
     public class MS70_Questions_ElementInfo : IEntity
     {

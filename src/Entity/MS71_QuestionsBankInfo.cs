@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS71_QuestionsBank(题库) 数据处理类
+    /// 表[MS71_QuestionsBank]的实体
     /// </summary>
     public class MS71_QuestionsBankInfo : IEntity
     {

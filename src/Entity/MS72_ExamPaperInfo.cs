@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 根据查询模型集合取得记录集
+    /// 表[MS72_ExamPaper]的实体
     /// </summary>
     public class MS72_ExamPaperInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 添加版本
+    /// 表[MS73_ExamPaper_Edition]的实体
     /// </summary>
     public class MS73_ExamPaper_EditionInfo : IEntity
     {

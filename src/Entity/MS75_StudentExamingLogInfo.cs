@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问类:MS75_StudentExamingLogDAO
+    /// 表[MS75_StudentExamingLog]的实体
     /// </summary>
     public class MS75_StudentExamingLogInfo : IEntity
     {

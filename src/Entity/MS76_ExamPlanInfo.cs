@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS76_ExamPlan数据访问对象。
+    /// 表[MS76_ExamPlan]的实体
     /// </summary>
     public class MS76_ExamPlanInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS83_CwLabel数据访问层类
+    /// 表[MS83_CwLabel]的实体
     /// </summary>
     public class MS83_CwLabelInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 课程资源模型数据访问
+    /// 表[MS84_CwModel]的实体
     /// </summary>
     public class MS84_CwModelInfo : IEntity
     {

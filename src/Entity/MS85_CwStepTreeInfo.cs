@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// Returns null when no ID is given or when no live row exists for it in the current user's
+    /// 表[MS85_CwStepTree]的实体
     /// </summary>
     public class MS85_CwStepTreeInfo : IEntity
     {

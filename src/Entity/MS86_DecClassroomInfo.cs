@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS86_DecClassroom数据访问类。
+    /// 表[MS86_DecClassroom]的实体
     /// </summary>
     public class MS86_DecClassroomInfo : IEntity
     {

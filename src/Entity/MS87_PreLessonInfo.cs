@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS87_PreLesson
+    /// 表[MS87_PreLesson]的实体
     /// </summary>
     public class MS87_PreLessonInfo : IEntity
     {

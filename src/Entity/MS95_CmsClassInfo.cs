@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// MS95_CmsClass
+    /// 表[MS95_CmsClass]的实体
     /// </summary>
     public class MS95_CmsClassInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 表MS96_CmsClass_Student的数据访问操作类。
+    /// 表[MS96_CmsClass_Student]的实体
     /// </summary>
     public class MS96_CmsClass_StudentInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// RS01_Person_Role
+    /// 表[RS01_Person_Role]的实体
     /// </summary>
     public class RS01_Person_RoleInfo : IEntity
     {

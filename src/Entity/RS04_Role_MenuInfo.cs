@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 创建一条数据
+    /// 表[RS04_Role_Menu]的实体
     /// </summary>
     public class RS04_Role_MenuInfo : IEntity
     {

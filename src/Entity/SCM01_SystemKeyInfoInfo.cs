@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 删除记录，[Entity]的主键不能为空
+    /// 表[SCM01_SystemKeyInfo]的实体
     /// </summary>
     public class SCM01_SystemKeyInfoInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// SCM02_UserKeyInfo用户标识信息表的DAO
+    /// 表[SCM02_UserKeyInfo]的实体
     /// </summary>
     public class SCM02_UserKeyInfoInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问SMS01_SystemMenu,提供对数据库表SMS01_SystemMenu的增、删、改、查操作.
+    /// 表[SMS01_SystemMenu]的实体
     /// </summary>
     public class SMS01_SystemMenuInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 更新单条记录.
+    /// 表[SMS05_Organization]的实体
     /// </summary>
     public class SMS05_OrganizationInfo : IEntity
     {

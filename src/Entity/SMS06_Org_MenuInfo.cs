@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 表[SMS06_Org_Menu]的DAO类。
+    /// 表[SMS06_Org_Menu]的实体
     /// </summary>
     public class SMS06_Org_MenuInfo : IEntity
     {

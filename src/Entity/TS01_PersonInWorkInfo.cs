@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 基础数据人职信息数据访问类
+    /// 表[TS01_PersonInWork]的实体
     /// </summary>
     public class TS01_PersonInWorkInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS02_PersonPhoto数据库访问类
+    /// 表[TS02_PersonPhoto]的实体
     /// </summary>
     public class TS02_PersonPhotoInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS05_01_Menu_OrgDAO:实体类(TS05_01_Menu_Org)数据访问类
+    /// 表[TS05_01_Menu_Org]的实体
     /// </summary>
     public class TS05_01_Menu_OrgInfo : IEntity
     {

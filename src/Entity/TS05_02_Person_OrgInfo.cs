@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问类:TS05_02_Person_OrgDAO
+    /// 表[TS05_02_Person_Org]的实体
     /// </summary>
     public class TS05_02_Person_OrgInfo : IEntity
     {

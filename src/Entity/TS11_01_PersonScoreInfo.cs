@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 创建一个实体对象到数据库中。
+    /// 表[TS11_01_PersonScore]的实体
     /// </summary>
     public class TS11_01_PersonScoreInfo : IEntity
     {

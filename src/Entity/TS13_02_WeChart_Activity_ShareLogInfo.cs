@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS13_02_WeChart_Activity_ShareLogDAO: TS13_02_WeChart_Activity_ShareLog表数据访问实现.
+    /// 表[TS13_02_WeChart_Activity_ShareLog]的实体
     /// </summary>
     public class TS13_02_WeChart_Activity_ShareLogInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS13_03_WeChart_Activity_ContentDAO:实体类(TS13_03_WeChart_Activity_Content)访问类
+    /// 表[TS13_03_WeChart_Activity_Content]的实体
     /// </summary>
     public class TS13_03_WeChart_Activity_ContentInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 根据实体删除数据
+    /// 表[TS13_04_WeChart_Activity_Cards]的实体
     /// </summary>
     public class TS13_04_WeChart_Activity_CardsInfo : IEntity
     {

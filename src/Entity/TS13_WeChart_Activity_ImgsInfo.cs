@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS13_Activity_ImgsDAO
+    /// 表[TS13_WeChart_Activity_Imgs]的实体
     /// </summary>
     public class TS13_WeChart_Activity_ImgsInfo : IEntity
     {

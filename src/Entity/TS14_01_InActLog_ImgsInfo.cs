@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS14_01_InActLog_ImgsDAO数据访问层
+    /// 表[TS14_01_InActLog_Imgs]的实体
     /// </summary>
     public class TS14_01_InActLog_ImgsInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 构造方法
+    /// 表[TS14_02_InActLog_Lauds]的实体
     /// </summary>
     public class TS14_02_InActLog_LaudsInfo : IEntity
     {

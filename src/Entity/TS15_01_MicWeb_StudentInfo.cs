@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS15_01_MicWeb_StudentDAO
+    /// 表[TS15_01_MicWeb_Student]的实体
     /// </summary>
     public class TS15_01_MicWeb_StudentInfo : IEntity
     {

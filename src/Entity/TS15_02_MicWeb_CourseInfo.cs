@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// Initializes a new instance of the <see cref="TS15_02_MicWeb_CourseDAO" /> class.
+    /// 表[TS15_02_MicWeb_Course]的实体
     /// </summary>
     public class TS15_02_MicWeb_CourseInfo : IEntity
     {

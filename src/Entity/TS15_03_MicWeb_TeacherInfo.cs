@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问层
+    /// 表[TS15_03_MicWeb_Teacher]的实体
     /// </summary>
     public class TS15_03_MicWeb_TeacherInfo : IEntity
     {

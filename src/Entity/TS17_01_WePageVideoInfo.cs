@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS17_01_WePageVideoDAO:实体类(TS17_01_WePageVideo)数据访问操作类,底层数据库访问依赖于SQLHelper(完成与SQL Server的交互。外部调用者在特殊情形下，可能也会用到)
+    /// 表[TS17_01_WePageVideo]的实体
     /// </summary>
     public class TS17_01_WePageVideoInfo : IEntity
     {

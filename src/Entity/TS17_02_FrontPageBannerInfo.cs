@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// Data access for TS17_02_FrontPageBanner rows. Every read, update and soft delete is limited
+    /// 表[TS17_02_FrontPageBanner]的实体
     /// </summary>
     public class TS17_02_FrontPageBannerInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 构造函数
+    /// 表[TS18_01_Person_Help]的实体
     /// </summary>
     public class TS18_01_Person_HelpInfo : IEntity
     {

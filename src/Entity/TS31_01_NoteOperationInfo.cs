@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS31_01_NoteOperation数据访问类
+    /// 表[TS31_01_NoteOperation]的实体
     /// </summary>
     public class TS31_01_NoteOperationInfo : IEntity
     {

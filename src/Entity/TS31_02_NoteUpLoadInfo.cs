@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问实现:系统附件
+    /// 表[TS31_02_NoteUpLoad]的实体
     /// </summary>
     public class TS31_02_NoteUpLoadInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 通告阅读(TS32_01_NoticeReadInfo)的数据访问实现。
+    /// 表[TS32_01_NoticeRead]的实体
     /// </summary>
     public class TS32_01_NoticeReadInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问类:TS35_ActivityWinter_nian_imgDAO
+    /// 表[TS35_ActivityWinter_nian_img]的实体
     /// </summary>
     public class TS35_ActivityWinter_nian_imgInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS38_01_SchoolServerLog_Img data access object implementation.
+    /// 表[TS38_01_SchoolServerLog_Img]的实体
     /// </summary>
     public class TS38_01_SchoolServerLog_ImgInfo : IEntity
     {

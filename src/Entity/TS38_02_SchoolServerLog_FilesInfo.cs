@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS38_02_SchoolServerLog_Files数据访问对象类。
+    /// 表[TS38_02_SchoolServerLog_Files]的实体
     /// </summary>
     public class TS38_02_SchoolServerLog_FilesInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 创建一个新的实体
+    /// 表[TS42_01_GroupMember]的实体
     /// </summary>
     public class TS42_01_GroupMemberInfo : IEntity
     {

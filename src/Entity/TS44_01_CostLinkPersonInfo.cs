@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 创建
+    /// 表[TS44_01_CostLinkPerson]的实体
     /// </summary>
     public class TS44_01_CostLinkPersonInfo : IEntity
     {

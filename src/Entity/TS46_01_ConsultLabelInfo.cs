@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS46_01_ConsultLabelDAO 的摘要说明。
+    /// 表[TS46_01_ConsultLabel]的实体
     /// </summary>
     public class TS46_01_ConsultLabelInfo : IEntity
     {

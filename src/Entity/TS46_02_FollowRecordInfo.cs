@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 根据实体主键删除 TS46_02_FollowRecord 中的一条数据
+    /// 表[TS46_02_FollowRecord]的实体
     /// </summary>
     public class TS46_02_FollowRecordInfo : IEntity
     {

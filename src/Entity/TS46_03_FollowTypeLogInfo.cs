@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 获取[TS46_03_FollowTypeLog]的所有对象。
+    /// 表[TS46_03_FollowTypeLog]的实体
     /// </summary>
     public class TS46_03_FollowTypeLogInfo : IEntity
     {

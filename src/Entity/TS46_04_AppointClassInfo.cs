@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问类:TS46_04_AppointClassDAO。
+    /// 表[TS46_04_AppointClass]的实体
     /// </summary>
     public class TS46_04_AppointClassInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS46_05_AppointClass_CallBack数据操作类。
+    /// 表[TS46_05_AppointClass_CallBack]的实体
     /// </summary>
     public class TS46_05_AppointClass_CallBackInfo : IEntity
     {

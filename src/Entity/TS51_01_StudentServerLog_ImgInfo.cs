@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 该类提供了对表 [TS51_01_StudentServerLog_Img] 数据访问的基本操作。
+    /// 表[TS51_01_StudentServerLog_Img]的实体
     /// </summary>
     public class TS51_01_StudentServerLog_ImgInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS51_02_StudentServerLog_FilesDAO
+    /// 表[TS51_02_StudentServerLog_Files]的实体
     /// </summary>
     public class TS51_02_StudentServerLog_FilesInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS61_01_OrderDetail数据存取
+    /// 表[TS61_01_OrderDetail]的实体
     /// </summary>
     public class TS61_01_OrderDetailInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS61_02_OrderFollowDAO:数据访问类
+    /// 表[TS61_02_OrderFollow]的实体
     /// </summary>
     public class TS61_02_OrderFollowInfo : IEntity
     {

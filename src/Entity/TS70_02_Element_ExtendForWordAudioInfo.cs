@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS70_02_Element_ExtendForWordAudio数据访问对象基类
+    /// 表[TS70_02_Element_ExtendForWordAudio]的实体
     /// </summary>
     public class TS70_02_Element_ExtendForWordAudioInfo : IEntity
     {

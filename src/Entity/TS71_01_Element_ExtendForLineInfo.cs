@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS71_01_Element_ExtendForLine
+    /// 表[TS71_01_Element_ExtendForLine]的实体
     /// </summary>
     public class TS71_01_Element_ExtendForLineInfo : IEntity
     {

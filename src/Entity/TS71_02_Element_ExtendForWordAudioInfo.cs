@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问对象：TS71_02_Element_ExtendForWordAudio
+    /// 表[TS71_02_Element_ExtendForWordAudio]的实体
     /// </summary>
     public class TS71_02_Element_ExtendForWordAudioInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS72_01_ExamDetail
+    /// 表[TS72_01_ExamDetail]的实体
     /// </summary>
     public class TS72_01_ExamDetailInfo : IEntity
     {

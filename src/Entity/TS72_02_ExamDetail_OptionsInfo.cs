@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS72_02_ExamDetail_OptionsDAO
+    /// 表[TS72_02_ExamDetail_Options]的实体
     /// </summary>
     public class TS72_02_ExamDetail_OptionsInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 数据访问TS72_03_ExamDetail_LineImgsInfo实体类。
+    /// 表[TS72_03_ExamDetail_LineImgs]的实体
     /// </summary>
     public class TS72_03_ExamDetail_LineImgsInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// Object:TS72_04_ExamDetail_WordAudioDAO.
+    /// 表[TS72_04_ExamDetail_WordAudio]的实体
     /// </summary>
     public class TS72_04_ExamDetail_WordAudioInfo : IEntity
     {

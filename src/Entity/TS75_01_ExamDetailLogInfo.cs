@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS75_01_ExamDetailLogDAO数据访问。
+    /// 表[TS75_01_ExamDetailLog]的实体
     /// </summary>
     public class TS75_01_ExamDetailLogInfo : IEntity
     {

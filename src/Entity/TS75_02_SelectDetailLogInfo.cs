@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 表[TS75_02_SelectDetailLog]DAO
+    /// 表[TS75_02_SelectDetailLog]的实体
     /// </summary>
     public class TS75_02_SelectDetailLogInfo : IEntity
     {

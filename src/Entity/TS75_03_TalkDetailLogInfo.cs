@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 表[TS75_03_TalkDetailLog] 的数据访问类。
+    /// 表[TS75_03_TalkDetailLog]的实体
     /// </summary>
     public class TS75_03_TalkDetailLogInfo : IEntity
     {

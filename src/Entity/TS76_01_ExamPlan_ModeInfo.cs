@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// URP -> 行政政务管理 -> 选考方案模式(TS76_01_ExamPlan_Mode)数据访问对象基类
+    /// 表[TS76_01_ExamPlan_Mode]的实体
     /// </summary>
     public class TS76_01_ExamPlan_ModeInfo : IEntity
     {

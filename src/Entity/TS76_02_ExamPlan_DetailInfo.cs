@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// TS76_02_ExamPlan_Detail DAO.
+    /// 表[TS76_02_ExamPlan_Detail]的实体
     /// </summary>
     public class TS76_02_ExamPlan_DetailInfo : IEntity
     {

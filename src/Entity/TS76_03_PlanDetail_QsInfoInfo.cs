@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 在指定的数据库上下文信息的情况下构造TS76_03_PlanDetail_QsInfo数据访问对象实例
+    /// 表[TS76_03_PlanDetail_QsInfo]的实体
     /// </summary>
     public class TS76_03_PlanDetail_QsInfoInfo : IEntity
     {

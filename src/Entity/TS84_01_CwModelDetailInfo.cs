@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 0 数据访问类:TS84_01_CwModelDetailDAO
+    /// 表[TS84_01_CwModelDetail]的实体
     /// </summary>
     public class TS84_01_CwModelDetailInfo : IEntity
     {

@@ -4,7 +4,7 @@ using DALMERO.Infrastructure.Utility.Entity;
 namespace DALMERO.Entity
 {
     /// <summary>
-    /// 构造方法
+    /// 表[TS86_01_ClassroomCwDetail]的实体
     /// </summary>
     public class TS86_01_ClassroomCwDetailInfo : IEntity
     {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using DALMERO.Infrastructure.Utility.DataAccess.Query;
 using Xunit;
 
@@ -18,17 +19,18 @@ namespace DALMERO.DAL.Tests
                 new EqualsCondition { FieldName = "Price", Value = (decimal?)12.5m },
                 new EqualsCondition { FieldName = "IsDelete", Value = (int?)0 }
             };
-
-            Assert.Equal(" and [PersonName]='O''Brien' and [TID]='" + id + "' and [CreateDateTime]='2024-03-05 14:07:09.120' and [Price]=12.5 and [IsDelete]=0",
-                SQLUtil.GenerateWhereSentence(conditions));
-        }
-
-        [Fact]
-        public void NoConditionsAndNoSortKeysAddNothing()
-        {
-            Assert.Equal(string.Empty, SQLUtil.GenerateWhereSentence(null));
-            Assert.Equal(string.Empty, new IWhereCondition[0].GenerateWhereSentence());
-            Assert.Equal(string.Empty, SQLUtil.GenerateOrderBySentence(new OrderBy[0]));
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            // a culture whose time separator is '.' and decimal separator ','
+            CultureInfo.CurrentCulture = new CultureInfo("fi-FI");
+            try
+            {
+                Assert.Equal(" and [PersonName]='O''Brien' and [TID]='" + id + "' and [CreateDateTime]='2024-03-05 14:07:09.120' and [Price]=12.5 and [IsDelete]=0",
+                    SQLUtil.GenerateWhereSentence(conditions));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

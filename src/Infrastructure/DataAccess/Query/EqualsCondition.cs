@@ -20,7 +20,7 @@ namespace DALMERO.Infrastructure.Utility.DataAccess.Query
             string field = "[" + this.FieldName.Replace("]", "]]") + "]";
             if (this.Value is DateTime)
             {
-                return string.Format("{0}='{1:yyyy-MM-dd HH:mm:ss.fff}'", field, this.Value);
+                return string.Format(CultureInfo.InvariantCulture, "{0}='{1:yyyy-MM-dd HH:mm:ss.fff}'", field, this.Value);
             }
             if (this.Value is int || this.Value is decimal)
             {
