@@ -20,6 +20,9 @@ namespace SqlServerStandIn
             pDb.CreateFunction("varchar", (long pSize) => "varchar," + pSize, true);
             pDb.CreateFunction("decimal", (long pPrecision, long pScale) => "decimal," + pScale, true);
             pDb.CreateFunction("convert", (string pType, object pValue) => Convert(pType, pValue), true);
+            pDb.CreateFunction("convert", (string pType, object pValue, long pStyle) => Convert(pType, pValue, pStyle), true);
+            // datediff(day, a, b), its unit dropped by SqlText: the midnights crossed from a to b
+            pDb.CreateFunction("datediff", (object pFrom, object pTo) => Date(pFrom) == null || Date(pTo) == null ? (int?)null : (int)(Date(pTo).Value.Date - Date(pFrom).Value.Date).TotalDays, true);
             pDb.CreateFunction("charindex", (string pFind, string pText) => pFind == null || pText == null ? (int?)null : pText.IndexOf(pFind, StringComparison.OrdinalIgnoreCase) + 1, true);
             pDb.CreateFunction("right", (string pText, long? pCount) => pText == null || pCount == null ? null : pText.Substring(pText.Length - (int)Math.Min(pCount.Value, pText.Length)), true);
         }
@@ -37,6 +40,24 @@ namespace SqlServerStandIn
             }
             string text = System.Convert.ToString(pValue, CultureInfo.InvariantCulture);
             return text.Length > int.Parse(type[1]) ? text.Substring(0, int.Parse(type[1])) : text;
+        }
+
+        /// <summary>
+        /// convert(varchar(n), date, 120): the date as yyyy-MM-dd HH:mm:ss, cut to n characters
+        /// </summary>
+        private static object Convert(string pType, object pValue, long pStyle)
+        {
+            if (pStyle != 120)
+            {
+                throw new NotSupportedException("convert style " + pStyle);
+            }
+            DateTime? date = Date(pValue);
+            return Convert(pType, date == null ? null : date.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+        }
+
+        private static DateTime? Date(object pValue)
+        {
+            return pValue == null || pValue is DBNull ? (DateTime?)null : DateTime.Parse(System.Convert.ToString(pValue, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }
     }
 }

@@ -16,6 +16,8 @@ namespace SqlServerStandIn
 
         private static readonly Regex IsNull = new Regex(@"\bisnull\s*\(", RegexOptions.IgnoreCase);
 
+        private static readonly Regex DateDiffDay = new Regex(@"\bdatediff\s*\(\s*(day|dy)\s*,", RegexOptions.IgnoreCase);
+
         private static readonly Regex Top = new Regex(@"\btop\s*\(?\s*(\d+|@\w+)\s*\)?", RegexOptions.IgnoreCase);
 
         private static readonly Regex UnicodePrefix = new Regex(@"(?<![\w@#$])[Nn]$");
@@ -84,6 +86,7 @@ namespace SqlServerStandIn
 
         /// <summary>
         /// The adaptations: database and dbo prefixes dropped (all tables live in one file), isnull( → ifnull(,
+        /// datediff(day, → datediff(,
         /// top N → limit N at the end of the statement, N'…' → '…', + next to a text literal → ||
         /// </summary>
         private static string Adapt(string pStatement)
@@ -98,6 +101,7 @@ namespace SqlServerStandIn
                 {
                     text = Prefix.Replace(text, string.Empty);
                     text = IsNull.Replace(text, "ifnull(");
+                    text = DateDiffDay.Replace(text, "datediff(");
                     text = Top.Replace(text, m =>
                     {
                         limit = m.Groups[1].Value;

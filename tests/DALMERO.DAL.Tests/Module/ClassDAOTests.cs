@@ -42,5 +42,25 @@ namespace DALMERO.DAL.Tests.Module
             DataRowCollection rows = Rows.Get("select ProductID,IsDelete from MS06_ClassProduct where SchoolID=@p0 order by IsDelete", user.SchoolID);
             Assert.Equal(new[] { "0:False", "1:True", "1:True" }, rows.Cast<DataRow>().Select(r => r["IsDelete"] + ":" + (r["ProductID"].ToString() == product)));
         }
+
+        [Fact]
+        public void GetPackageByProductIDGivesTheLiveClassesOfTheProductWithTheirDates()
+        {
+            WSUserInfo user = Rows.User();
+            string product = Guid.NewGuid().ToString();
+            MS06_ClassProductDAO products = new MS06_ClassProductDAO(user);
+            foreach (int classID in new[] { 1, 2 })
+            {
+                products.Create(new MS06_ClassProductInfo { TID = Guid.NewGuid(), ProductID = product, ClassID = classID, BeginDate = new DateTime(2026, 9, 1, 8, 0, 0), EndDate = new DateTime(2027, 1, 15, 23, 59, 59) });
+            }
+            MS06_ClassProductInfo deleted = new MS06_ClassProductInfo { TID = Guid.NewGuid(), ProductID = product, ClassID = 3 };
+            products.Create(deleted);
+            products.Delete(deleted);
+
+            DataSet data = new ClassDAO(user).GetPackageByProductID(product);
+
+            Assert.Equal(new[] { "1 2026-09-01 2027-01-15", "2 2026-09-01 2027-01-15" },
+                data.Tables[0].Select().Select(r => r["ClassID"] + " " + r["BeginDate"] + " " + r["EndDate"]).OrderBy(s => s));
+        }
     }
 }

@@ -67,5 +67,28 @@ namespace DALMERO.DAL.Tests.Module
             Assert.Equal("小明", found["StudentName"]);
             Assert.Equal("13900000001", found["PhoneNo"]);
         }
+
+        [Fact]
+        public void GetFollowRecordListGivesTheLiveRecordsOfTheConsultWithTheirDatesAndWriter()
+        {
+            WSUserInfo user = Rows.User();
+            Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = user.PersonID, RealName = "李顾问" });
+            string consult = Guid.NewGuid().ToString();
+            TS46_02_FollowRecordDAO records = new TS46_02_FollowRecordDAO(user);
+            TS46_02_FollowRecordInfo first = new TS46_02_FollowRecordInfo { TID = Guid.NewGuid(), ConsultID = consult, Content = "电话", NextConsultDate = new DateTime(2026, 12, 20, 9, 30, 45, 500) };
+            TS46_02_FollowRecordInfo second = new TS46_02_FollowRecordInfo { TID = Guid.NewGuid(), ConsultID = consult, Content = "到访" };
+            TS46_02_FollowRecordInfo deleted = new TS46_02_FollowRecordInfo { TID = Guid.NewGuid(), ConsultID = consult, Content = "删除" };
+            foreach (TS46_02_FollowRecordInfo record in new[] { first, second, deleted })
+            {
+                records.Create(record);
+            }
+            records.Delete(deleted);
+            Func<TS46_02_FollowRecordInfo, string> created = r => records.GetByID(r.TID).CreateDateTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+
+            DataSet data = new ConsultManageDAO(user).GetFollowRecordList(consult);
+
+            Assert.Equal(new[] { created(first) + " 电话 李顾问 2026-12-20 09:30", created(second) + " 到访 李顾问 " }.OrderBy(s => s),
+                data.Tables[0].Select().Select(r => string.Join(" ", r["CreateDateTime"], r["Content"], r["PersonName"], r["NextConsultDate"])).OrderBy(s => s));
+        }
     }
 }

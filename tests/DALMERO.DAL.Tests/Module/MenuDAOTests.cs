@@ -66,5 +66,67 @@ namespace DALMERO.DAL.Tests.Module
 
             Assert.Equal("1", new MenuDAO(Rows.User()).GetSystemIsConfig(code).Tables[0].Rows.Cast<DataRow>().Single()["IsSync"]);
         }
+
+        [Fact]
+        public void GetResAndNewsGivesActivationValidResourcesNewestNoticesQuestionsAndResourcesNearTheirEnd()
+        {
+            string person = Guid.NewGuid().ToString();
+            Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = person, ActivateEndDate = new DateTime(2027, 1, 2, 3, 4, 5) });
+            foreach (int days in new[] { 10, 60, -1 })
+            {
+                Rows.Insert("CMS_T_Directory", new { ProductID = person + days, ChineseName = "资源" + days, EnglishName = "Res" + days });
+                Rows.Insert("School_Order_Right", new { UseContactPersonID = person, ProductID = person + days, UseValidDate = DateTime.Today.AddDays(days).AddHours(18) });
+            }
+            for (int i = 1; i <= 6; i++)
+            {
+                Rows.Insert("System_Notice", new { NoticeId = "n" + i, NoticeTitle = "通知" + i, NoticeDate = new DateTime(2026, 1, i, 8, 30, 15, 500) });
+            }
+            Rows.Insert("School_CommonQuestion", new { TID = "q1", IsDelete = 0, QsTitle = "Q1", sort = 1 });
+            Rows.Insert("School_CommonQuestion", new { TID = "q2", IsDelete = 0, QsTitle = "Q2", sort = 2 });
+            Rows.Insert("School_CommonQuestion", new { TID = "q3", IsDelete = 1, QsTitle = "Q3", sort = 3 });
+
+            DataSet data = new MenuDAO(Rows.User()).GetResAndNews(person);
+
+            Assert.Equal("2027-01-02", Rows.Single(data.Tables[0])["ActivateEndDate"]);
+            string soon = DateTime.Today.AddDays(10).ToString("yyyy-MM-dd");
+            Assert.Equal(new[] { soon + " 资源10", DateTime.Today.AddDays(60).ToString("yyyy-MM-dd") + " 资源60" },
+                data.Tables[1].Select().Select(r => r["EndDate"] + " " + r["ChineseName"]).OrderBy(s => s));
+            Assert.Equal(new[] { "n6 2026-01-06 08:30", "n5 2026-01-05 08:30", "n4 2026-01-04 08:30", "n3 2026-01-03 08:30", "n2 2026-01-02 08:30" },
+                data.Tables[2].Select().Select(r => r["NoticeId"] + " " + r["NoticeDate"]));
+            Assert.Equal(new[] { "Q2", "Q1" }, Rows.Column(data, "QsTitle", 3));
+            DataRow near = Rows.Single(data.Tables[4]);
+            Assert.Equal(soon + " Res10 10", near["EndDate"] + " " + near["EnglishName"] + " " + near["diffdays"]);
+        }
+
+        [Fact]
+        public void GetAccountResInfoGivesThePersonTheOrganisationsAndResourcesByStatus()
+        {
+            WSUserInfo user = Rows.User();
+            string person = user.PersonID;
+            Rows.Insert("Fenvobex_ContactPerson", new { ContactPersonId = person, Username = "t1", RealName = "王老师", Sex = "female", Telephone = "", Mobile = "13800000003", IsActivation = 1, ActivateEndDate = new DateTime(2027, 1, 2, 3, 4, 5) });
+            new MS62_Person_ResourcesDAO(user).Create(new MS62_Person_ResourcesInfo { TID = Guid.NewGuid(), PersonID = person, IsRenew = 1 });
+            SMS05_OrganizationInfo department = new SMS05_OrganizationInfo { TID = Guid.NewGuid(), OrgName = "教学部" };
+            SMS05_OrganizationInfo org = new SMS05_OrganizationInfo { TID = Guid.NewGuid(), OrgName = "教师", ParentID = department.TID.ToString() };
+            new SMS05_OrganizationDAO(user).Create(department);
+            new SMS05_OrganizationDAO(user).Create(org);
+            Rows.Insert("SMS07_PersonOrg", new { SchoolID = user.SchoolID, PersonID = person, OrgID = org.TID.ToString(), IsDelete = 0 });
+            foreach (int days in new[] { -3, 5, 100 })
+            {
+                Rows.Insert("CMS_T_Directory", new { ProductID = person + days, ChineseName = "资源" + days });
+                Rows.Insert("School_Order_Right", new { UseContactPersonID = person, ProductID = person + days, UseDate = new DateTime(2026, 2, 3, 4, 5, 6), UseValidDate = DateTime.Today.AddDays(days).AddHours(9) });
+            }
+            Rows.Insert("School_Order_Right", new { UseContactPersonID = Guid.NewGuid().ToString(), ProductID = person + 5, UseValidDate = DateTime.Today });
+
+            DataSet data = new MenuDAO(user).GetAccountResInfo(person);
+
+            DataRow account = Rows.Single(data.Tables[0]);
+            Assert.Equal("女 13800000003 是 2027-01-02 ../TeacherUpLoadImages/defaltPhoto.png 是",
+                string.Join(" ", new[] { "Sex", "PhoneNo", "IsActivation", "ActivateEndDate", "ImgUrl", "IsRenew" }.Select(c => account[c])));
+            DataRow orgRow = Rows.Single(data.Tables[1]);
+            Assert.Equal("教师/教学部", orgRow["OrgName"] + "/" + orgRow["BumenName"]);
+            Func<int, string> day = d => DateTime.Today.AddDays(d).ToString("yyyy-MM-dd");
+            Assert.Equal(new[] { "资源5 2026-02-03 " + day(5) + " 5 临期", "资源100 2026-02-03 " + day(100) + " 100 正常", "资源-3 2026-02-03 " + day(-3) + " 0 已过期" },
+                data.Tables[2].Select().Select(r => string.Join(" ", r["ChineseName"], r["BeginDate"], r["EndDate"], r["DiffDay"], r["ResStatus"])));
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Data.SqlClient;
 using DALMERO.DAL.Module;
 using DALMERO.Entity;
@@ -57,6 +58,29 @@ namespace DALMERO.DAL.Tests.Module
             Assert.Empty(dao.CheckStudentSeries(student, "c2").Tables[0].Rows);
             Assert.Equal(student, dao.CheckStudentUsername(student + "u").Tables[0].Rows[0]["StudentID"]);
             Assert.Empty(new OrderOnLineDAO(Rows.User()).CheckStudentUsername(student + "u").Tables[0].Rows);
+        }
+
+        [Fact]
+        public void GetOrderByIDGivesTheOrderWithItsDatesAndItsDetailsWithTheirProducts()
+        {
+            WSUserInfo user = Rows.User();
+            MS61_OrderOnlineDAO orders = new MS61_OrderOnlineDAO(user);
+            MS61_OrderOnlineInfo order = new MS61_OrderOnlineInfo { TID = Guid.NewGuid(), OrderNo = "No1", IsPay = 1, OrderAmount = 99.5m, OrderDate = new DateTime(2026, 11, 2, 10, 20, 30, 500), PayDate = new DateTime(2026, 11, 2, 10, 25, 0, 250) };
+            orders.Create(order);
+            orders.Create(new MS61_OrderOnlineInfo { TID = Guid.NewGuid(), OrderNo = "No2" });
+            TS61_01_OrderDetailDAO details = new TS61_01_OrderDetailDAO(user);
+            string product = Guid.NewGuid().ToString();
+            Rows.Insert("Fenvobex_Product", new { ProductID = product, ProductName = "课程", ProductDuration = 12 });
+            details.Create(new TS61_01_OrderDetailInfo { TID = Guid.NewGuid(), OrderID = order.TID.ToString(), ProductID = product, ProductName = "课程", BuyNum = 2, BuyPrice = 30m });
+            details.Create(new TS61_01_OrderDetailInfo { TID = Guid.NewGuid(), OrderID = order.TID.ToString(), ProductName = "教材", BuyNum = 1, BuyPrice = 39.5m });
+            details.Create(new TS61_01_OrderDetailInfo { TID = Guid.NewGuid(), OrderID = Guid.NewGuid().ToString(), ProductName = "其他" });
+
+            DataSet data = new OrderOnLineDAO(user).GetOrderByID(order.TID.ToString());
+
+            DataRow head = Rows.Single(data.Tables[0]);
+            Assert.Equal("No1 1 99.50 2026-11-02 10:20:30 2026-11-02 10:25:00", string.Join(" ", head["OrderNo"], head["IsPay"], Convert.ToDecimal(head["OrderAmount"]).ToString("0.00"), head["OrderDate"], head["PayDate"]));
+            Assert.Equal(new[] { "教材 1 39.5 ", "课程 2 30 12" },
+                data.Tables[1].Select().Select(r => string.Join(" ", r["ProductName"], r["BuyNum"], Convert.ToDecimal(r["BuyPrice"]), r["ProductDuration"])).OrderBy(s => s));
         }
     }
 }

@@ -34,5 +34,27 @@ namespace DALMERO.DAL.Tests.Module
             Rows.Insert("SMS07_PersonOrg", new { SchoolID = user.SchoolID, PersonID = user.PersonID, OrgID = org.ToString(), IsDelete = 0 });
             Assert.True(new UserInfoDAO(user).CheckIsPrincipal());
         }
+
+        [Fact]
+        public void CheckLoginTokenTakesTodaysLastWebLoginOrAnyOfTodayForASharedAccount()
+        {
+            WSUserInfo user = Rows.User();
+            string person = user.PersonID;
+            string yesterdayOnly = Guid.NewGuid().ToString();
+            string shared = "596d5b37-5200-45e9-a94d-b1798dcf318d";
+            foreach (object[] login in new[]
+            {
+                new object[] { person, 8, "old", "web" }, new object[] { person, 9, "new", "web" }, new object[] { person, 10, "app", "app" },
+                new object[] { yesterdayOnly, -1, "yest", "web" },
+                new object[] { shared, 8, "a", "web" }, new object[] { shared, 9, "b", "web" }, new object[] { shared, -1, "c", "web" }
+            })
+            {
+                Rows.Insert("SMS02_UserLogin_Log", new { PersonID = login[0], SchoolID = user.SchoolID, LogDate = DateTime.Today.AddHours((int)login[1]), TokenID = login[2], Platform = login[3], IsDelete = 0 });
+            }
+            UserInfoDAO dao = new UserInfoDAO(user);
+
+            Assert.Equal(new[] { true, false, false, false }, new[] { dao.CheckLoginToken(person, "NEW"), dao.CheckLoginToken(person, "old"), dao.CheckLoginToken(person, "app"), dao.CheckLoginToken(yesterdayOnly, "yest") });
+            Assert.Equal(new[] { true, true, false }, new[] { dao.CheckLoginToken(shared, "a"), dao.CheckLoginToken(shared, "b"), dao.CheckLoginToken(shared, "c") });
+        }
     }
 }

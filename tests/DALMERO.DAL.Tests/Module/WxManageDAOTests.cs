@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using DALMERO.DAL.Module;
 using DALMERO.Entity;
 using DALMERO.Utility;
@@ -116,6 +117,28 @@ namespace DALMERO.DAL.Tests.Module
             Assert.Equal("Temp", data.Tables[0].Rows[0]["ActName"]);
             Assert.Equal("o3" + temp, Rows.Single(data.Tables[1])["OrderID"]);
             Assert.Equal("Act", Rows.Single(data.Tables[2])["ProductName"]);
+        }
+
+        [Fact]
+        public void GetActTempListGivesTheTemplatesWithTheSchoolsValidRightAndProductPrice()
+        {
+            WSUserInfo user = Rows.User();
+            MS13_WeChart_ActivityDAO activities = new MS13_WeChart_ActivityDAO(new WSUserInfo { SchoolID = "a7c2e178-fb18-40c8-9e16-e118a6a796bf", PersonID = user.PersonID });
+            string type = Guid.NewGuid().ToString();
+            MS13_WeChart_ActivityInfo paid = new MS13_WeChart_ActivityInfo { TID = Guid.NewGuid(), ActName = "Paid", ActType = type, IsTemp = 1, LinkProductID = "p" + type };
+            MS13_WeChart_ActivityInfo expired = new MS13_WeChart_ActivityInfo { TID = Guid.NewGuid(), ActName = "Expired", ActType = type, IsTemp = 1 };
+            foreach (MS13_WeChart_ActivityInfo activity in new[] { paid, expired, new MS13_WeChart_ActivityInfo { TID = Guid.NewGuid(), ActName = "NoTemp", ActType = type, IsTemp = 0 } })
+            {
+                activities.Create(activity);
+            }
+            Rows.Insert("Fenvobex_Product", new { ProductID = "p" + type, ProductPrice = 19.9m });
+            new MS19_SchoolActivityRightDAO(user).Create(new MS19_SchoolActivityRightInfo { TID = Guid.NewGuid(), ActID = paid.TID.ToString(), EndDate = DateTime.Today.AddDays(30) });
+            new MS19_SchoolActivityRightDAO(user).Create(new MS19_SchoolActivityRightInfo { TID = Guid.NewGuid(), ActID = expired.TID.ToString(), EndDate = DateTime.Today.AddDays(-1) });
+
+            DataSet data = new WxManageDAO(user).GetActTempList(" and t.ActType='" + type + "'");
+
+            Assert.Equal(new[] { "Expired 0 ", "Paid 1 19.90" },
+                data.Tables[0].Select().Select(r => r["ActName"] + " " + r["IsHasRight"] + " " + (r["ProductPrice"] is DBNull ? "" : Convert.ToDecimal(r["ProductPrice"]).ToString())).OrderBy(s => s));
         }
     }
 }
