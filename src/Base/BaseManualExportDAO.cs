@@ -63,7 +63,7 @@ namespace DALMERO.DAL.Base
 
                 // Compares against DBExecThresold, 200 ms unless "dbExecThreshold" sets another
                 // integer.
-                if (dbLogInfo.SQL.ExecutionTime.Milliseconds > ConfigInfo.DBExecThresold)
+                if (dbLogInfo.SQL != null && dbLogInfo.SQL.ExecutionTime.Milliseconds > ConfigInfo.DBExecThresold)
                 {
                     BasicUserInfo userID = new BasicUserInfo();
 
