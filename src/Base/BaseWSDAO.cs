@@ -59,7 +59,7 @@ namespace DALMERO.DAL.Base
 
                 // Threshold defaults to 200 ms and can be overridden by the "dbExecThreshold"
                 // setting.
-                if (dbLogInfo.SQL.ExecutionTime.Milliseconds > ConfigInfo.DBExecThresold)
+                if (dbLogInfo.SQL != null && dbLogInfo.SQL.ExecutionTime.Milliseconds > ConfigInfo.DBExecThresold)
                 {
                     BasicUserInfo userID = new BasicUserInfo();
 
