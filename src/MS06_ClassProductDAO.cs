@@ -181,7 +181,7 @@ namespace DALMERO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update [MS06_ClassProduct] set ");
 			strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ProductName]=@ProductName,[ClassID]=@ClassID,[ClassPrice]=@ClassPrice,[ClassNum]=@ClassNum,[BeginDate]=@BeginDate,[EndDate]=@EndDate,[IsPackage]=@IsPackage,[ProductID]=@ProductID");          			
-            strSql.Append(" where [TID]=@TID ;");			
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");			
             SqlParameter[] sqlparams = new SqlParameter[]{
 				new SqlParameter( "@LastUpdateDateTime",  SqlDbType.DateTime,8),
 				new SqlParameter( "@LastUpdatePersonID",  SqlDbType.VarChar,50),
@@ -193,7 +193,8 @@ namespace DALMERO.DAL
 				new SqlParameter( "@EndDate",  SqlDbType.DateTime,8),
 				new SqlParameter( "@IsPackage",  SqlDbType.Int,4),
 				new SqlParameter( "@ProductID",  SqlDbType.VarChar,50),
-				new SqlParameter( "@TID",   SqlDbType.UniqueIdentifier,16)};			
+				new SqlParameter( "@TID",   SqlDbType.UniqueIdentifier,16),
+				new SqlParameter( "@SchoolID",  SqlDbType.VarChar,50){Value=CurrentUserInfo.SchoolID}};			
             sqlparams[0].Value = pEntity.LastUpdateDateTime;
             sqlparams[1].Value = pEntity.LastUpdatePersonID;
             sqlparams[2].Value = pEntity.ProductName;
