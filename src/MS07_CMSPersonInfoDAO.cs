@@ -284,7 +284,7 @@ namespace DALMERO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update [MS07_CMSPersonInfo] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[LoginName]=@LoginName,[Password]=@Password,[RealName]=@RealName,[Sex]=@Sex,[Origin]=@Origin,[MaritalStatus]=@MaritalStatus,[Birthday]=@Birthday,[Address]=@Address,[Telephone]=@Telephone,[Mobile]=@Mobile,[ContactMan]=@ContactMan,[ContactManTele]=@ContactManTele,[IDCardNo]=@IDCardNo,[Education]=@Education,[Position]=@Position,[OnboardTime]=@OnboardTime,[AccountStatus]=@AccountStatus,[Email]=@Email,[QQ]=@QQ,[MSN]=@MSN,[SalaryAccount]=@SalaryAccount,[EntryDate]=@EntryDate,[PhotoUrl]=@PhotoUrl");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = new SqlParameter[] {					
 					
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime), 
@@ -337,7 +337,9 @@ namespace DALMERO.DAL
 					
 					new SqlParameter("@PhotoUrl", SqlDbType.NVarChar,510), 
 					
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16), 
+					
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.LoginName;
@@ -364,6 +366,7 @@ namespace DALMERO.DAL
             parameters[23].Value = pEntity.EntryDate;
             parameters[24].Value = pEntity.PhotoUrl;
             parameters[25].Value = pEntity.TID;
+            parameters[26].Value = this.CurrentUserInfo.SchoolID ?? string.Empty;
             if (pTran != null)
             {
                 this.SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, strSql.ToString(), parameters);
