@@ -193,7 +193,7 @@ namespace DALMERO.DAL
 	        var sql = new StringBuilder();
             sql.Append("update [MS14_WeChat_InActivity_Log] set ");
             sql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ActivityID]=@ActivityID,[PersonID]=@PersonID,[OpenID]=@OpenID,[WeName]=@WeName,[WeImgUrl]=@WeImgUrl,[MicCode]=@MicCode,[UploadImgUrl]=@UploadImgUrl,[UpLoadName]=@UpLoadName,[InTitle]=@InTitle,[AudioUrl]=@AudioUrl,[VideoUrl]=@VideoUrl,[AudioTime]=@AudioTime,[PhoneNo]=@PhoneNo");
-		    sql.Append(" where [TID]=@TID ;");
+		    sql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = {
 						new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8) ,            
 						new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50) ,            
@@ -210,7 +210,8 @@ namespace DALMERO.DAL
 						new SqlParameter("@VideoUrl", SqlDbType.VarChar,500) ,            
 						new SqlParameter("@AudioTime", SqlDbType.VarChar,50) ,            
 						new SqlParameter("@PhoneNo", SqlDbType.VarChar,50) ,            
-						new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16) 
+						new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16) ,
+						new SqlParameter("@SchoolID", SqlDbType.VarChar,50)
               
             };
 
@@ -231,6 +232,7 @@ namespace DALMERO.DAL
 			parameters[13].Value = pEntity.AudioTime;
 			parameters[14].Value = pEntity.PhoneNo;
 			parameters[15].Value = pEntity.TID;
+			parameters[16].Value = pEntity.SchoolID;
      
             if(pTran != null)
             {
