@@ -267,7 +267,7 @@ namespace DALMERO.DAL
 			StringBuilder sb = new StringBuilder();
 			sb.Append("update [MS15_MicSchoolWeb] set ");			
             sb.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[BannerTitle]=@BannerTitle,[BannerSubtitle]=@BannerSubtitle,[SchoolName]=@SchoolName,[LogoUrl]=@LogoUrl,[QrCodeUrl]=@QrCodeUrl,[ContactPerson]=@ContactPerson,[ContactNumber]=@ContactNumber,[ShowContactPerson]=@ShowContactPerson,[Province]=@Province,[City]=@City,[District]=@District,[DetailAddress]=@DetailAddress,[Pic1]=@Pic1,[Pic2]=@Pic2,[Pic3]=@Pic3,[Pic4]=@Pic4,[SchoolIntroduce]=@SchoolIntroduce,[TeacherIntroduce]=@TeacherIntroduce,[CourseIntroduce]=@CourseIntroduce,[StudentIntroduce]=@StudentIntroduce,[Feature]=@Feature,[SchoolCode]=@SchoolCode,[MicCode]=@MicCode,[HeadBImg]=@HeadBImg,[BottomBImg]=@BottomBImg,[RM1]=@RM1,[RM2]=@RM2,[RM3]=@RM3,[RM4]=@RM4");			
-			sb.Append(" where [TID]=@TID ;");
+			sb.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			
 			
 			SqlParameter[] parms = new SqlParameter[]{
@@ -308,6 +308,10 @@ namespace DALMERO.DAL
         parms[30].Value=pEntity.RM4;                
         parms[31].Value=pEntity.TID;                								
 			
+			Array.Resize(ref parms, parms.Length + 1);
+			parms[parms.Length - 1] = new SqlParameter("@SchoolID", SqlDbType.VarChar, 50);
+			parms[parms.Length - 1].Value = (object)this.CurrentUserInfo.SchoolID ?? string.Empty;
+
 			// 4-1.判断是否有预置的数据库事务
 			if(pTran != null)
 			{
