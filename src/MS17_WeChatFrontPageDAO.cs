@@ -200,7 +200,7 @@ namespace DALMERO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update [MS17_WeChatFrontPage] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[BannerTitle]=@BannerTitle,[BannerSubtitle]=@BannerSubtitle,[BannerImgUrl]=@BannerImgUrl,[SchoolCode]=@SchoolCode,[MicCode]=@MicCode,[Remark]=@Remark");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
@@ -211,7 +211,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@SchoolCode", SqlDbType.VarChar,50),
 					new SqlParameter("@MicCode", SqlDbType.VarChar,50),
 					new SqlParameter("@Remark", SqlDbType.VarChar,500),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.BannerTitle;
@@ -221,6 +222,7 @@ namespace DALMERO.DAL
             parameters[6].Value = pEntity.MicCode;
             parameters[7].Value = pEntity.Remark;
             parameters[8].Value = pEntity.TID;
+            parameters[9].Value = this.CurrentUserInfo.SchoolID;
 
             if (pTran != null)
             {
