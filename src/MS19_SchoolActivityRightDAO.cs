@@ -200,7 +200,7 @@ namespace DALMERO.DAL
 			
 			tSBSQL.Append("update [MS19_SchoolActivityRight] set ");
 			tSBSQL.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ActID]=@ActID,[ProductID]=@ProductID,[EndDate]=@EndDate,[ModuleID]=@ModuleID,[Remark]=@Remark");
-			tSBSQL.Append(" where [TID]=@TID ;");
+			tSBSQL.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			
 			SqlParameter[] tParams = new SqlParameter[]{
 			    new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
@@ -210,7 +210,8 @@ namespace DALMERO.DAL
 				new SqlParameter("@EndDate", SqlDbType.DateTime,8),
 				new SqlParameter("@ModuleID", SqlDbType.VarChar,50),
 				new SqlParameter("@Remark", SqlDbType.VarChar,500),
-				new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+				new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+				new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			tParams[0].Value = pEntity.LastUpdateDateTime;
 			tParams[1].Value = pEntity.LastUpdatePersonID;
 			tParams[2].Value = pEntity.ActID;
@@ -219,6 +220,7 @@ namespace DALMERO.DAL
 			tParams[5].Value = pEntity.ModuleID;
 			tParams[6].Value = pEntity.Remark;
 			tParams[7].Value = pEntity.TID;
+			tParams[8].Value = CurrentUserInfo.SchoolID;
 			if(pTran != null)
 			{
 				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran,CommandType.Text, tSBSQL.ToString(),tParams);
