@@ -187,7 +187,7 @@ namespace DALMERO.DAL
 
             stb.Append("update [MS33_DoLaud] set ");
             stb.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[RecordID]=@RecordID,[RType]=@RType,[RCount]=@RCount");
-            stb.Append(" where [TID]=@TID ;");
+            stb.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             
             SqlParameter[] parameters = {
@@ -197,7 +197,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@RecordID", SqlDbType.VarChar,50),
 					new SqlParameter("@RType", SqlDbType.VarChar,50),
 					new SqlParameter("@RCount", SqlDbType.Int,4),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.PersonID;
@@ -205,6 +206,7 @@ namespace DALMERO.DAL
             parameters[4].Value = pEntity.RType;
             parameters[5].Value = pEntity.RCount;
             parameters[6].Value = pEntity.TID;
+            parameters[7].Value = this.CurrentUserInfo.SchoolID ?? string.Empty;
 
             if (pTran != null)
             {
