@@ -197,8 +197,8 @@ namespace DALMERO.DAL
 				throw new ArgumentNullException("pEntity");
 			}
 			
-			// SchoolID is overwritten with the current user's school but is not in the SET list,
-			// and the where clause here matches TID only.
+			// SchoolID is overwritten with the current user's school but is not in the SET list;
+			// the where clause matches TID and the current user's school.
 			pEntity.SchoolID = this.CurrentUserInfo.SchoolID;
 			pEntity.LastUpdateDateTime = DateTime.Now;
 			pEntity.LastUpdatePersonID = this.CurrentUserInfo.PersonID;
@@ -209,7 +209,7 @@ namespace DALMERO.DAL
 			sb.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[RecordID]=@RecordID,[LaudNum]=@LaudNum,[RType]=@RType");
 			// Only audit fields and the three data columns are written; SchoolID, creation stamps
 			// and IsDelete keep their stored values.
-			sb.Append(" where [TID]=@TID ;");
+			sb.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 			SqlParameter[] Parameters = {
 				new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime, 8),
@@ -217,7 +217,8 @@ namespace DALMERO.DAL
 				new SqlParameter("@RecordID", SqlDbType.VarChar, 50),
 				new SqlParameter("@LaudNum", SqlDbType.Int, 4),
 				new SqlParameter("@RType", SqlDbType.VarChar, 50),
-				new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16)
+				new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16),
+				new SqlParameter("@SchoolID", SqlDbType.VarChar, 50)
 			};
 			
 			Parameters[0].Value = pEntity.LastUpdateDateTime;
@@ -226,6 +227,7 @@ namespace DALMERO.DAL
 			Parameters[3].Value = pEntity.LaudNum;
 			Parameters[4].Value = pEntity.RType;
 			Parameters[5].Value = pEntity.TID;
+			Parameters[6].Value = (object)this.CurrentUserInfo.SchoolID ?? DBNull.Value;
 
 			if (pTran != null)
 			{
@@ -327,7 +329,7 @@ namespace DALMERO.DAL
 
 			// Removes the trailing comma after the last "col=@col," pair before the where clause.
 			sb.Remove(sb.Length - 1, 1);
-			// Unlike Update, this update also matches SchoolID, so a row from another school is
+			// Like Update, this update also matches SchoolID, so a row from another school is
 			// left unchanged.
 			sb.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
