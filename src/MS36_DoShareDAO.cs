@@ -173,14 +173,15 @@ namespace DALMERO.DAL
             StringBuilder sql_1= new StringBuilder();
             sql_1.Append("update [MS36_DoShare] set ");
             sql_1.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[RecordID]=@RecordID,[RType]=@RType");
-            sql_1.Append(" where [TID]=@TID ;");
+            sql_1.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters_2 = { 
 					new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
                     new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50),
                     new SqlParameter("@PersonID",SqlDbType.VarChar,50),
                     new SqlParameter("@RecordID",SqlDbType.VarChar,50),
                     new SqlParameter("@RType",SqlDbType.VarChar,50),
-                    new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)
+                    new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+                    new SqlParameter("@SchoolID",SqlDbType.VarChar,50)
             }; 
             	
             parameters_2[0].Value = pEntity.LastUpdateDateTime;
@@ -189,6 +190,7 @@ namespace DALMERO.DAL
             parameters_2[3].Value = pEntity.RecordID;
             parameters_2[4].Value = pEntity.RType;
             parameters_2[5].Value = pEntity.TID;
+            parameters_2[6].Value = CurrentUserInfo.SchoolID;
             if (pTran != null)
             {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran,CommandType.Text, sql_1.ToString(), parameters_2);
