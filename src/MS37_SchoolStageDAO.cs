@@ -153,7 +153,7 @@ namespace DALMERO.DAL
             StringBuilder sbSql = new StringBuilder();
             sbSql.Append("update [MS37_SchoolStage] set ");
             sbSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[Stage]=@Stage,[BeginDate]=@BeginDate,[EndDate]=@EndDate");
-            sbSql.Append(" where [TID]=@TID ;");
+            sbSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] pars = new SqlParameter[]{
 					 new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8)
@@ -162,6 +162,7 @@ namespace DALMERO.DAL
 					,new SqlParameter("@BeginDate", SqlDbType.DateTime,8)
 					,new SqlParameter("@EndDate", SqlDbType.DateTime,8)
 					,new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)
+					,new SqlParameter("@SchoolID", SqlDbType.VarChar,50)
                     };
             pars[0].Value = pEntity.LastUpdateDateTime;
             pars[1].Value = pEntity.LastUpdatePersonID;
@@ -169,6 +170,7 @@ namespace DALMERO.DAL
             pars[3].Value = pEntity.BeginDate;
             pars[4].Value = pEntity.EndDate;
             pars[5].Value = pEntity.TID;
+            pars[6].Value = (object)CurrentUserInfo.SchoolID ?? DBNull.Value;
 
             if (pTran != null)
             {
