@@ -111,7 +111,7 @@ public class MS38_SchoolServerLogDAO:BaseWSDAO,
             }
 
             StringBuilder vStr =new StringBuilder();
-            vStr.AppendFormat("select * from [MS38_SchoolServerLog] where [TID]='{0}' and IsDelete=0 ", pID, CurrentUserInfo.SchoolID);
+            vStr.AppendFormat("select * from [MS38_SchoolServerLog] where [TID]='{0}' and IsDelete=0 and SchoolID='{1}' ", pID, CurrentUserInfo.SchoolID);
 
             MS38_SchoolServerLogInfo vInstance=null;
             using(SqlDataReader vReader=this.SQLHelper.ExecuteReader(vStr.ToString()))
@@ -182,7 +182,7 @@ public class MS38_SchoolServerLogDAO:BaseWSDAO,
         StringBuilder vStr=new StringBuilder();
         vStr.Append("update [MS38_SchoolServerLog] set ");
         vStr.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[Title]=@Title,[Content]=@Content,[Link]=@Link,[IsImportant]=@IsImportant,[Stage]=@Stage");
-            vStr.Append(" where [TID]=@TID ;");
+            vStr.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
         
         SqlParameter[] vParameters={         new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8)
                   ,new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50)
@@ -192,6 +192,7 @@ public class MS38_SchoolServerLogDAO:BaseWSDAO,
                   ,new SqlParameter("@IsImportant",SqlDbType.Int,4)
                   ,new SqlParameter("@Stage",SqlDbType.VarChar,50)
                   ,new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)
+                  ,new SqlParameter("@SchoolID",SqlDbType.VarChar,50)
                                      };
           
                   vParameters[0].Value = pEntity.LastUpdateDateTime;
@@ -202,6 +203,7 @@ public class MS38_SchoolServerLogDAO:BaseWSDAO,
                   vParameters[5].Value = pEntity.IsImportant;
                   vParameters[6].Value = pEntity.Stage;
                   vParameters[7].Value = pEntity.TID;
+                  vParameters[8].Value = CurrentUserInfo.SchoolID;
             if(pTran!=null)
             {
                 this.SQLHelper.ExecuteNonQuery((SqlTransaction)pTran,CommandType.Text,vStr.ToString(),vParameters);
@@ -377,12 +379,13 @@ public class MS38_SchoolServerLogDAO:BaseWSDAO,
                 return;
             }
             StringBuilder vStr =new StringBuilder();
-            vStr.AppendFormat("update [MS38_SchoolServerLog] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 where [TID]=@TID;");
+            vStr.AppendFormat("update [MS38_SchoolServerLog] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] vParameters=new SqlParameter[]
             {
                  new SqlParameter(){ParameterName="@LastUpdatePersonID",SqlDbType=System.Data.SqlDbType.NVarChar,Size=50,Value=CurrentUserInfo.PersonID}
                  ,new SqlParameter(){ParameterName="@TID",SqlDbType=System.Data.SqlDbType.UniqueIdentifier,Size=16,Value=pID}
+                 ,new SqlParameter(){ParameterName="@SchoolID",SqlDbType=System.Data.SqlDbType.VarChar,Size=50,Value=CurrentUserInfo.SchoolID}
             };
             if(pTran!=null)
             {
