@@ -180,7 +180,7 @@ namespace DALMERO.DAL
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
             strSql.Append("update [MS51_StudentServerLog] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[Title]=@Title,[Content]=@Content,[IsImportant]=@IsImportant,[StudentID]=@StudentID,[PersonID]=@PersonID");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] paras = {
 				    new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
 				    new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
@@ -189,7 +189,8 @@ namespace DALMERO.DAL
 				    new SqlParameter("@IsImportant", SqlDbType.Int,4),
 				    new SqlParameter("@StudentID", SqlDbType.VarChar,50),
 				    new SqlParameter("@PersonID", SqlDbType.VarChar,50),
-				    new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+				    new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+				    new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             paras[0].Value = pEntity.LastUpdateDateTime;
             paras[1].Value = pEntity.LastUpdatePersonID;
             paras[2].Value = pEntity.Title;
@@ -198,6 +199,7 @@ namespace DALMERO.DAL
             paras[5].Value = pEntity.StudentID;
             paras[6].Value = pEntity.PersonID;
             paras[7].Value = pEntity.TID;
+            paras[8].Value = (object)this.CurrentUserInfo.SchoolID ?? string.Empty;
             if (pTran != null)
             {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, System.Data.CommandType.Text, strSql.ToString(), paras);
