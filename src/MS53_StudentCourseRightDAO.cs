@@ -118,7 +118,7 @@ SqlParameter[] parameters = {
             StringBuilder strb = new StringBuilder();
             strb.Append("update [MS53_StudentCourseRight] set ");
 			strb.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[StudentID]=@StudentID,[SeriesID]=@SeriesID,[EndDate]=@EndDate,[ModuleID]=@ModuleID,[Remark]=@Remark");
-			strb.Append(" where [TID]=@TID ;");
+			strb.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 SqlParameter[] parameters = {
 				            new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
 				            new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50),
@@ -127,7 +127,8 @@ SqlParameter[] parameters = {
 				            new SqlParameter("@EndDate",SqlDbType.DateTime,8),
 				            new SqlParameter("@ModuleID",SqlDbType.VarChar,50),
 				            new SqlParameter("@Remark",SqlDbType.VarChar,500),
-				            new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
+				            new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+				            new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.StudentID;
@@ -136,6 +137,7 @@ SqlParameter[] parameters = {
             parameters[5].Value = pEntity.ModuleID;
             parameters[6].Value = pEntity.Remark;
             parameters[7].Value = pEntity.TID;
+            parameters[8].Value = this.CurrentUserInfo.SchoolID;
             if (pTran != null)
             {this.SQLHelper.ExecuteNonQuery(pTran as System.Data.SqlClient.SqlTransaction, CommandType.Text, strb.ToString(), parameters); }
             else
