@@ -230,7 +230,7 @@ namespace DALMERO.DAL
             StringBuilder sbSql = new StringBuilder();
             sbSql.Append("update [MS61_OrderOnline] set ");
             sbSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[StudentID]=@StudentID,[OpenID]=@OpenID,[OrderType]=@OrderType,[OrderNo]=@OrderNo,[OrderDate]=@OrderDate,[TransactionID]=@TransactionID,[OrderAmount]=@OrderAmount,[IsPay]=@IsPay,[PayDate]=@PayDate,[OpenName]=@OpenName,[PhoneNo]=@PhoneNo,[MicCode]=@MicCode,[IsRebate]=@IsRebate,[Address]=@Address");
-            sbSql.Append(" where [TID]=@TID ;");
+            sbSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parameters ={
 			     new SqlParameter("@LastUpdateDateTime",System.Data.SqlDbType.DateTime,8),
@@ -249,7 +249,8 @@ namespace DALMERO.DAL
 			     new SqlParameter("@MicCode",System.Data.SqlDbType.VarChar,50),
 			     new SqlParameter("@IsRebate",System.Data.SqlDbType.Int,4),
 			     new SqlParameter("@Address",System.Data.SqlDbType.VarChar,1500),			     			     
-			     new SqlParameter("@TID",System.Data.SqlDbType.UniqueIdentifier,16)};
+			     new SqlParameter("@TID",System.Data.SqlDbType.UniqueIdentifier,16),
+			     new SqlParameter("@SchoolID",System.Data.SqlDbType.VarChar,50)};
 
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -267,8 +268,9 @@ namespace DALMERO.DAL
             parameters[13].Value = pEntity.MicCode;
             parameters[14].Value = pEntity.IsRebate;
             parameters[15].Value = pEntity.Address;
-            // TID is the last parameter, matching the WHERE clause position in the array above.
+            // TID and SchoolID are the last parameters, matching the WHERE clause position in the array above.
             parameters[16].Value = pEntity.TID;
+            parameters[17].Value = this.CurrentUserInfo.SchoolID;
 
             if (pTran != null)
             {
