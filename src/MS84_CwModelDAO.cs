@@ -174,7 +174,7 @@ namespace DALMERO.DAL {/// <summary>
  
             sql.Append("update [MS84_CwModel] set ");
             sql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[CwNo]=@CwNo,[CwTitle]=@CwTitle,[CwType]=@CwType,[Label]=@Label,[IsRes]=@IsRes,[CwStatus]=@CwStatus,[EditionNo]=@EditionNo,[Describe]=@Describe,[RM1]=@RM1,[RM2]=@RM2,[RM3]=@RM3,[RM4]=@RM4");
-            sql.Append(" where [TID]=@TID ;");
+            sql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parameters = {new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
 				new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50),
@@ -190,7 +190,8 @@ namespace DALMERO.DAL {/// <summary>
 				new SqlParameter("@RM2",SqlDbType.VarChar,500),
 				new SqlParameter("@RM3",SqlDbType.VarChar,500),
 				new SqlParameter("@RM4",SqlDbType.VarChar,500),
-				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
+				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+				new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
 			parameters[2].Value = pEntity.CwNo;
@@ -206,6 +207,7 @@ namespace DALMERO.DAL {/// <summary>
 			parameters[12].Value = pEntity.RM3;
 			parameters[13].Value = pEntity.RM4;
 			parameters[14].Value = pEntity.TID;
+			parameters[15].Value = ((BasicUserInfo)this.CurrentUserInfo).SchoolID ?? string.Empty;
             if (pTran != null) {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, sql.ToString(), parameters);
             }
