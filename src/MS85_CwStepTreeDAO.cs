@@ -186,9 +186,9 @@ namespace DALMERO.DAL
             // SchoolID, the creation stamps and IsDelete are not in the set list, so a full update
             // never moves a row to another school or revives a deleted one.
             sql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ParentID]=@ParentID,[ImgUrl]=@ImgUrl,[FstName]=@FstName,[SecName]=@SecName,[Remark]=@Remark,[sort]=@sort,[IsLock]=@IsLock,[Describe]=@Describe,[IsCreateRoom]=@IsCreateRoom,[IsSetRes]=@IsSetRes");
-            // Unlike UpdateNotNull and Delete, this filter matches on TID alone, without the
+            // Like UpdateNotNull and Delete, this filter matches on TID and the current user's
             // school.
-            sql.Append(" where [TID]=@TID ;");
+            sql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] sps = new SqlParameter[] 
             {
 		new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
@@ -203,9 +203,10 @@ namespace DALMERO.DAL
 		new SqlParameter("@Describe",SqlDbType.VarChar,500),
 		new SqlParameter("@IsCreateRoom",SqlDbType.Int,4),
 		new SqlParameter("@IsSetRes",SqlDbType.Int,4),
-		new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
-            // Index order must match the parameter array above; TID is last because it is used in
-            // the where clause.
+		new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+		new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
+            // Index order must match the parameter array above; TID and SchoolID are last because
+            // they are used in the where clause.
             sps[0].Value = pEntity.LastUpdateDateTime;
             sps[1].Value = pEntity.LastUpdatePersonID;
             sps[2].Value = pEntity.ParentID;
@@ -219,6 +220,7 @@ namespace DALMERO.DAL
             sps[10].Value = pEntity.IsCreateRoom;
             sps[11].Value = pEntity.IsSetRes;
             sps[12].Value = pEntity.TID;
+            sps[13].Value = pEntity.SchoolID;
             if (pTran != null)
             {
                 this.SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, sql.ToString(), sps);
