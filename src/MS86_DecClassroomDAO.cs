@@ -213,7 +213,7 @@ namespace DALMERO.DAL
 			pStrSql.Append("update [MS86_DecClassroom] set ");
 
 			pStrSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[TreeID]=@TreeID,[Title]=@Title,[CwType]=@CwType,[CwModelID]=@CwModelID,[CwModelEdNo]=@CwModelEdNo,[Remark]=@Remark,[sort]=@sort,[IsLock]=@IsLock,[PannelType]=@PannelType");
-			pStrSql.Append(" where [TID]=@TID ;");            
+			pStrSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID ;");            
 
 
 
@@ -229,7 +229,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@sort", System.Data.SqlDbType.Int), 
 					new SqlParameter("@IsLock", System.Data.SqlDbType.Int), 
 					new SqlParameter("@PannelType", System.Data.SqlDbType.VarChar,50),					
-					new SqlParameter("@TID", System.Data.SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", System.Data.SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", System.Data.SqlDbType.VarChar,50)};
 			
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -243,6 +244,7 @@ namespace DALMERO.DAL
 			parameters[9].Value = pEntity.IsLock;
 			parameters[10].Value = pEntity.PannelType;
 			parameters[11].Value = pEntity.TID;
+			parameters[12].Value = CurrentUserInfo.SchoolID;
 		if(pTran!=null)
 		{
 		    this.SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, pStrSql.ToString(),parameters);
