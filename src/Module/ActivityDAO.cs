@@ -58,7 +58,7 @@ namespace DALMERO.DAL.Module
 	                ,ms30.ZipContent,ms30.TempType,ms30.ActivityDate,ms30.ActiveAddress,ms30.Remark
 	                from MS30_ActivityTemplate as ms30 
                     where ms30.TID='{0}'
-            ",TID);
+            ",TID.Replace("'", "''"));
             return SQLHelper.ExecuteDataset(str.ToString()).Tables[0];
         }
 
@@ -71,7 +71,7 @@ namespace DALMERO.DAL.Module
             str.AppendFormat(@"  
                 select * from  MS33_Common_Activity_Testing as ms30 
                     where ms30.ActType='{0}'
-            ", ActType);
+            ", ActType.Replace("'", "''"));
             return SQLHelper.ExecuteDataset(str.ToString()).Tables[0];
         }
 
@@ -89,7 +89,7 @@ namespace DALMERO.DAL.Module
 	                and AType={1}  ) as t
                 group by PersonID,[Level] 
                 order by [Level] desc 
-            ", PersonID, AType);
+            ", PersonID.Replace("'", "''"), AType);
             return SQLHelper.ExecuteDataset(str.ToString()).Tables[0];
         }
 
@@ -105,7 +105,7 @@ namespace DALMERO.DAL.Module
                     where IsDelete=0 and PersonID='{0}'  
                     group by ImgID
                     order by ImgID
-            ", PersonID);
+            ", PersonID.Replace("'", "''"));
             return SQLHelper.ExecuteDataset(str.ToString()).Tables[0];
         }
         /// <summary>
@@ -117,7 +117,7 @@ namespace DALMERO.DAL.Module
             str.AppendFormat(@"  
                 select TID,SchoolID,PersonID,AType,[Level],ClassNo from MS35_ActivityWinter_nian 
                 where IsDelete=0 and PersonID='{0}' and AType={1} and [Level]={2} and ClassNo={3}
-            ", PersonID, AType,Level,ClassNo);
+            ", PersonID.Replace("'", "''"), AType,Level,ClassNo);
             return SQLHelper.ExecuteDataset(str.ToString()).Tables[0];
         }
     }
