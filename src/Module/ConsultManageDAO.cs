@@ -870,7 +870,7 @@ namespace DALMERO.DAL.Module
 	                ,cp.RealName as TeacherName
 	                ,Convert(varchar(20),ts46.AppointDate,120) as AppointDate
 	                ,(case when ts46.AppointDate>GETDATE() and ts46.IsAttend=0 then '未开始'
-		                  when ts46.AppointDate<=GETDATE() and ts46.IsAttend=0 then '进行中'
+		                  when ts46.AppointDate<=GETDATE() and ts46.IsAttend=0 and Convert(varchar(10),ts46.AppointDate,120)=Convert(varchar(10),GETDATE(),120) then '进行中'
 		                  when ts46.AppointDate<=GETDATE() and ts46.IsAttend=0 then '已过期'
                           when ts46.IsAttend=1 then '已到课'
 		                  else '已过期' end) as AStatus
@@ -959,7 +959,7 @@ namespace DALMERO.DAL.Module
 	                ,cp.RealName as TeacherName
 	                ,Convert(varchar(20),ts46.AppointDate,120) as AppointDate
 	                ,(case when ts46.AppointDate>GETDATE() and ts46.IsAttend=0 then '未开始'
-		                  when ts46.AppointDate<=GETDATE() and ts46.IsAttend=0 then '进行中'
+		                  when ts46.AppointDate<=GETDATE() and ts46.IsAttend=0 and Convert(varchar(10),ts46.AppointDate,120)=Convert(varchar(10),GETDATE(),120) then '进行中'
 		                  when ts46.AppointDate<=GETDATE() and ts46.IsAttend=0 then '已过期'
                           when ts46.IsAttend=1 then '已到课'
 		                  else '已过期' end) as AStatus
@@ -1064,7 +1064,7 @@ namespace DALMERO.DAL.Module
 	                ,ROW_Number() over (order by a.FollowDate desc) as __rn
                 into #temp
                 from MS46_SaleConsult as a
-                left join SCM01_SystemKeyInfo as sm3 on a.FollowType=sm3.[Key] and sm3.CodeCategory='S003'
+                left join SCM01_SystemKeyInfo as sm3 on a.LastFollowType=sm3.[Key] and sm3.CodeCategory='S003'
 		                and sm3.IsDelete=0 and sm3.IsEnabled=1 
                 left join SCM01_SystemKeyInfo as sm2 on a.IntentionLevel=sm2.[Key] and sm2.CodeCategory='S002'
 		                and sm2.IsDelete=0 and sm2.IsEnabled=1 
