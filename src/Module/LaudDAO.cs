@@ -18,6 +18,16 @@ namespace DALMERO.DAL.Module
         {
 
         }   
+        private static string Esc(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
+        }
+
+        private static string SqlName(string name)
+        {
+            return string.Join(".", name.Split('.').Select(p => "[" + p.Replace("]", "]]") + "]").ToArray());
+        }
+
         #region 点赞
         public DataSet GetRecordLaudNum(string RecordID,string RType,string PersonID)
         {
@@ -41,7 +51,7 @@ namespace DALMERO.DAL.Module
                 select isnull(SUM(RCount),0) from dbo.MS33_DoLaud
                 where IsDelete=0 and RecordID=@RecordID and PersonID=@PersonID
                 and RType=@RType
-            ", RecordID,RType,PersonID);
+            ", Esc(RecordID), Esc(RType), Esc(PersonID));
             return SQLHelper.ExecuteDataset(str.ToString());
         }
         public DataSet GetClassAndScoreByRecord(string RecordID,string RecordTableName)
@@ -52,13 +62,13 @@ namespace DALMERO.DAL.Module
                str.AppendFormat(@"   
                      select a.TID as RecordID,a.StudentID,a.SchoolID,s.TID as ScoreID,isnull(s.Score,0) as Score,s.ScoreName
 						,h.Homework_ID,isnull(h.Class_ID,-1) as ClassID
-                    from {1} as a 
+                    from {2} as a 
                     left join WX.dbo.School_Homework as h on a.HomeworkID=h.Homework_ID
                     left join MS11_SchoolScore as s on a.SchoolID=s.SchoolID and s.ScoreName='作业点赞' and s.[type]='common'
                     where a.TID='{0}'
 
                     select COUNT(1) from MS33_DoLaud where RecordID='{0}' and RType='{1}'
-                ", RecordID, RecordTableName);  
+                ", Esc(RecordID), Esc(RecordTableName), SqlName(RecordTableName));  
             }
             else if (RecordTableName=="SQ_Course_Learning_Report")
             {
@@ -67,22 +77,22 @@ namespace DALMERO.DAL.Module
                     from WX.dbo.{1} as a
                     left join WX.dbo.School_Class_Profile as p on a.ClassID=p.Class_ID
                     left join MS11_SchoolScore as s on p.School_ID=s.SchoolID and s.ScoreName='作业点赞' and s.[type]='common'
-                    where a.ReportId={0}
+                    where a.ReportId='{0}'
 
                     select COUNT(1) from MS33_DoLaud where RecordID='{0}' and RType='{1}'
-                ", RecordID, RecordTableName);  
+                ", Esc(RecordID), RecordTableName);  
             }
             else
             {
                 str.AppendFormat(@"   
                     select a.RecordID,a.ClassID,a.StudentID,p.School_ID as SchoolID,s.TID as ScoreID,isnull(s.Score,0) as Score,s.ScoreName
-                    from WX.dbo.{1} as a
+                    from WX.dbo.{2} as a
                     left join WX.dbo.School_Class_Profile as p on a.ClassID=p.Class_ID
                     left join MS11_SchoolScore as s on p.School_ID=s.SchoolID and s.ScoreName='作业点赞' and s.[type]='common'
-                    where RecordID={0}
+                    where RecordID='{0}'
 
                     select COUNT(1) from MS33_DoLaud where RecordID='{0}' and RType='{1}'
-                ", RecordID,RecordTableName);  
+                ", Esc(RecordID), Esc(RecordTableName), SqlName(RecordTableName));  
             }
             return SQLHelper.ExecuteDataset(str.ToString());
         }
@@ -104,8 +114,8 @@ namespace DALMERO.DAL.Module
 
                     select a.ReportId as RecordID,a.ClassID 
                     from WX.dbo.{2} as a 
-                    where a.ReportId={1}
-                ", PersonID, RecordID, RecordTableName);
+                    where a.ReportId='{1}'
+                ", Esc(PersonID), Esc(RecordID), RecordTableName);
             }
             else
             {
@@ -121,9 +131,9 @@ namespace DALMERO.DAL.Module
                     and RType='{2}'
 
                     select a.RecordID as RecordID,a.ClassID 
-                    from WX.dbo.{2} as a 
-                    where a.RecordID={1} 
-                ", PersonID, RecordID, RecordTableName);
+                    from WX.dbo.{3} as a 
+                    where a.RecordID='{1}' 
+                ", Esc(PersonID), Esc(RecordID), Esc(RecordTableName), SqlName(RecordTableName));
             }
      
             return SQLHelper.ExecuteDataset(str.ToString());
@@ -134,7 +144,7 @@ namespace DALMERO.DAL.Module
             str.AppendFormat(@"
                 insert into WX.dbo.Colago_Student_Credits_Log(userId,operate,integral,createDate,ClassID)
                 select '{0}','作业点赞',{1},getdate(),'{2}'
-            ", ParentID, score, ClassID);
+            ", Esc(ParentID), score, Esc(ClassID));
             SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, str.ToString());
         }
         public void SaveOldScore(string ParentID, int score, string ClassID,string Title, IDbTransaction pTran)
@@ -143,7 +153,7 @@ namespace DALMERO.DAL.Module
             str.AppendFormat(@"
                 insert into WX.dbo.Colago_Student_Credits_Log(userId,operate,integral,createDate,ClassID)
                 select '{0}','{3}',{1},getdate(),'{2}'
-            ", ParentID, score, ClassID, Title);
+            ", Esc(ParentID), score, Esc(ClassID), Esc(Title));
             SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, str.ToString());
         }
         public DataTable GetOrgNoteID(string ParentID)
@@ -157,7 +167,7 @@ namespace DALMERO.DAL.Module
                     select ParentID as TID
                     from MS31_SchoolCommunity where TID='{0}'
                 ) as t where t.TID is not null
-            ", ParentID);
+            ", Esc(ParentID));
             return SQLHelper.ExecuteDataset(str.ToString()).Tables[0];
         }
         #endregion
