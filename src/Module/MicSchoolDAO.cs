@@ -268,8 +268,8 @@ namespace DALMERO.DAL.Module
                     ,Convert(varchar(10),a.BeginDate,120) as BeginDate
                     ,Convert(varchar(10),a.EndDate ,120) as EndDate
                     ,case when a.BeginDate>GETDATE() then '未开始'
-                          when a.EndDate<GETDATE() then '已结束' 
-                          when a.BeginDate<=GETDATE() or a.EndDate>=GETDATE() then '进行中' end as ActStatus
+                          when Dateadd(day,1,a.EndDate)<GETDATE() then '已结束' 
+                          when a.BeginDate<=GETDATE() or Dateadd(day,1,a.EndDate)>=GETDATE() then '进行中' end as ActStatus
                     ,t.TemplatePhoto as FirstImg,t.TemplateCategory as Category,t.LargeCategory
                     ,ISNULL(c.InNum,0) as InNum
                     ,isnull(a.AudioTime,0) as AudioTime
@@ -378,7 +378,7 @@ namespace DALMERO.DAL.Module
                 select * from #temp where rn>{1} and rn<={2}
 
                 select LogID,ImgUrl from TS14_01_InActLog_Imgs 
-                where IsDelete=0 and LogID in (select LogID from #temp where rn>{1} and rn<={2})
+                where IsDelete=0 and LogID in (select TID from #temp where rn>{1} and rn<={2})
  
                 select count(1) from #temp
                 
