@@ -82,7 +82,7 @@ namespace DALMERO.DAL.Module
                  declare @BeginDate varchar(50)='{0}'
                  declare @EndDate varchar(50)=DateAdd(day,1,'{1}')
 
-                 select a.TID,a.OrderNo,Convert(varchar(19),a.OrderDate,120) as OrderDate,a.OrderAmount
+                 select distinct a.TID,a.OrderNo,Convert(varchar(19),a.OrderDate,120) as OrderDate,a.OrderAmount
 	                ,a.IsPay,Convert(varchar(19),a.PayDate,120) as PayDate
 	                ,a.StudentID,s.StudentName,s.Gardian_Tel as PhoneNo 
 	                ,m.ClientName
@@ -139,7 +139,7 @@ namespace DALMERO.DAL.Module
 					,LastFollowContent  
 				 into #temp
 				 from (
-					 select a.TID,a.OrderNo,Convert(varchar(19),a.OrderDate,120) as OrderDate,a.OrderAmount
+					 select distinct a.TID,a.OrderNo,Convert(varchar(19),a.OrderDate,120) as OrderDate,a.OrderAmount
 						,a.IsPay,Convert(varchar(19),a.PayDate,120) as PayDate
 						,a.OpenName,a.PhoneNo,a.[Address],a.TransactionID
 						,(select count(1) from TS61_02_OrderFollow as f where f.IsDelete=0 and f.OrderID=a.TID) as IsFollow
