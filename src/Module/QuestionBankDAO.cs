@@ -1410,11 +1410,11 @@ namespace DALMERO.DAL.Module
                 from TS76_02_ExamPlan_Detail as d
                 left join MS69_QuestionMode as m on d.QsTypeID=m.TID
                 left join (
-						select ModeID,COUNT(1) as QsNum from TS76_03_PlanDetail_QsInfo 
+						select ModeID,QsMode,COUNT(1) as QsNum from TS76_03_PlanDetail_QsInfo 
 						where IsDelete=0 
 							and ModeID in (select TID from TS76_01_ExamPlan_Mode where PlanID=@TID)
-                    group by ModeID
-				) as q on d.ModeID=q.ModeID
+                    group by ModeID,QsMode
+				) as q on d.ModeID=q.ModeID and d.QsTypeID=q.QsMode
                 where d.ModeID in (select TID from TS76_01_ExamPlan_Mode where PlanID=@TID)
                  and d.IsDelete=0
  
