@@ -123,10 +123,14 @@ namespace DALMERO.DAL.Module
         {
             StringBuilder strSql = new StringBuilder();
             strSql.AppendFormat(@"   
+                declare @SchoolID varchar(50)='{0}'
+                declare @BeginDate varchar(50)='{1}'
+                declare @EndDate varchar(50)=DATEADD(day,1,'{2}') 
+
                 select OrderID, OriginalOrderID 
 	            into #return
 	            from Student_Order as a 
-	            where a.SchoolID='a7c2e178-fb18-40c8-9e16-e118a6a796bf' and a.OrderStatus=2
+	            where a.SchoolID=@SchoolID and a.OrderStatus=2
 	            and a.OrderType in ('退费') 
    
 	            select s.StudentName,s.ParentTel as PhoneNo,s.ParentName,s.ChannelID,s.FollowMan
@@ -135,16 +139,18 @@ namespace DALMERO.DAL.Module
 	            from Student_Consult as s
 	            left join Student_Channel as c on s.ChannelID=c.ChannelID and s.SchoolID=c.SchoolID
 	            left join IAS.dbo.Fenvobex_ContactPerson as p on s.FollowMan=p.ContactPersonId
-	            where s.SchoolID='a7c2e178-fb18-40c8-9e16-e118a6a796bf' and s.FollowMan<>'-1' and s.FollowStatus<>'已失效'
+	            where s.SchoolID=@SchoolID and s.FollowMan<>'-1' and s.FollowStatus<>'已失效'
+	            and s.CreateDate>=@BeginDate and s.CreateDate<@EndDate
 	 
 	            select o.ChannelID,o.StudentID,o.OrderID,s.UserName,o.RecommendPersonID as SalePersonID
 	            into #order
 	            from Student_Order as o
 	            left join Fenvobex_Student as s on o.StudentID=s.StudentID
-	            where o.SchoolID='a7c2e178-fb18-40c8-9e16-e118a6a796bf' and o.OrderStatus=2
+	            where o.SchoolID=@SchoolID and o.OrderStatus=2
 	            and o.OrderType in ('报名','拓课','升班','续班')  
 	            and o.OrderID not in (select OriginalOrderID from #return)
 	            and o.RecommendPersonID<>'-1'
+	            and o.OrderDate>=@BeginDate and o.OrderDate<@EndDate
 	
 	            select t.*
 		            ,CONVERT(varchar(20),CONVERT(decimal(18,2),
@@ -161,7 +167,7 @@ namespace DALMERO.DAL.Module
 		            left join (
 			            select t.SalePersonID,COUNT(1) as SaleNum from #order as t group by t.SalePersonID
 		            ) as s on p.ContactPersonId=s.SalePersonID
-		            where p.ClientId='a7c2e178-fb18-40c8-9e16-e118a6a796bf' 
+		            where p.ClientId=@SchoolID 
 	            ) as t 
 	
 	            select t.ChannelID,isnull(c.ChannelName,'其他') as ChannelName  
@@ -171,13 +177,13 @@ namespace DALMERO.DAL.Module
 		            union
 		            select ChannelID from #order
 	            ) as t
-	            left join Student_Channel as c on t.ChannelID=c.ChannelID and c.SchoolID='a7c2e178-fb18-40c8-9e16-e118a6a796bf' 
+	            left join Student_Channel as c on t.ChannelID=c.ChannelID and c.SchoolID=@SchoolID 
 	
 	            select p.ContactPersonId as PersonID,c.ChannelID
 	            into #cross 
 	            from IAS.dbo.Fenvobex_ContactPerson as p 
 	            cross join #channel as c 
-	            where p.ClientId='a7c2e178-fb18-40c8-9e16-e118a6a796bf' 
+	            where p.ClientId=@SchoolID 
 
 	            select c.*,ISNULL(t.conNum,0) as conNum,ISNULL(k.orNum,0) as orNum  
 	            from #cross as c
@@ -195,7 +201,7 @@ namespace DALMERO.DAL.Module
                 drop table #return
 	            drop table #channel
 	            drop table #cross 
-            ", BeginDate, EndDate);
+            ", ((BasicUserInfo)this.CurrentUserInfo).SchoolID, ToSqlText(BeginDate), ToSqlText(EndDate));
             return SQLHelper.ExecuteDataset(strSql.ToString());
         }
         #endregion
