@@ -301,7 +301,7 @@ namespace DALMERO.DAL.Module
 				,@AddRate as AddRate,@ContinueRate as ContinueRate,@AvgNamingMoney as AvgOrderMoney
 				,@ReturnRate as ReturnRate
                 ,Convert(decimal(18,2),(case when @ClassNum=0 then 0 else (Convert(decimal(18,2),@StudentNum)/@ClassNum) end)) as AvgSNumInClass
-                ,Convert(decimal(18,2),(case when @StudentCount=0 then 0 else (Convert(decimal(18,2),@ReturnCount)/@StudentCount)*100 end)) as ReturnFeeRate
+                ,Convert(decimal(18,2),(case when @OrderNum=0 then 0 else (Convert(decimal(18,2),@ReturnCount)/@OrderNum)*100 end)) as ReturnFeeRate
 			     
 			drop table #class
 			drop table #order
