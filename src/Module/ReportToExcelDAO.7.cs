@@ -63,7 +63,7 @@ namespace DALMERO.DAL.Module
             --班级数量	
             select Teacher_ID,COUNT(1) as ClassNum into #ClassNum from #class group by Teacher_ID
             --学生数量
-            select t.Teacher_ID,COUNT(1) as StudentNum
+            select t.Teacher_ID,COUNT(t.StudentID) as StudentNum
             into #StudentNum
             from (
                 select c.*,s.StudentID 
@@ -125,8 +125,13 @@ namespace DALMERO.DAL.Module
                 ,Convert(varchar(10),Convert(decimal(18,2),case when isnull(ms41.TotalSalary,0)=0 then 0
                     else isnull(ms41.NamingCommission,0)/Convert(decimal(18,2),ms41.TotalSalary)*100 end))+'%' as ccRate
                 from #teacher as t
-                left join WSchool.dbo.MS41_EmployeeSalary as ms41 on t.PersonID=ms41.PersonID 
-				    and ms41.PayDate>=@BeginDate and ms41.PayDate<@EndDate
+                left join (
+                    select PersonID,SUM(Salary) as Salary,SUM(NamingCommission) as NamingCommission
+                        ,SUM(BonusMoney) as BonusMoney,SUM(TotalSalary) as TotalSalary
+                    from WSchool.dbo.MS41_EmployeeSalary
+                    where IsDelete=0 and PayDate>=@BeginDate and PayDate<@EndDate
+                    group by PersonID
+                ) as ms41 on t.PersonID=ms41.PersonID
                 left join #ClassNum as c on t.PersonID=c.Teacher_ID
                 left join #StudentNum as s on t.PersonID=s.Teacher_ID
                 left join #contuneNum as a on t.PersonID=a.Teacher_ID
@@ -326,8 +331,13 @@ namespace DALMERO.DAL.Module
              left join #InNum as i on t.PersonID=i.RecommendPersonID
              left join #OrderMoney as m on t.PersonID=m.RecommendPersonID 
              left join #appoint as a on t.PersonID=a.FollowMan
-             left join WSchool.dbo.MS41_EmployeeSalary as ms41 on t.PersonID=ms41.PersonID 
-				and ms41.PayDate>=@BeginDate and ms41.PayDate<@EndDate
+             left join (
+                select PersonID,SUM(SaleCommission) as SaleCommission,SUM(BonusMoney) as BonusMoney
+                    ,SUM(TotalSalary) as TotalSalary,SUM(SaleAchievement) as SaleAchievement
+                from WSchool.dbo.MS41_EmployeeSalary
+                where IsDelete=0 and PayDate>=@BeginDate and PayDate<@EndDate
+                group by PersonID
+             ) as ms41 on t.PersonID=ms41.PersonID
             ) as t where 1=1  {5}
 
             select * from #All where __rn>{3} and __rn<={4}
