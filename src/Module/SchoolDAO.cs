@@ -159,7 +159,7 @@ namespace DALMERO.DAL.Module
                 select a.TID,a.Title,a.Content,a.Link,a.IsImportant,a.Stage  
 	                ,p.RealName as PersonName
                 from MS38_SchoolServerLog as a
-                left join IAS.dbo.Fenvobex_ContactPerson as p on a.LastUpdatePersonID=p.ContactPersonId
+                left join IAS.dbo.Fenvobex_Employee as p on a.LastUpdatePersonID=p.EmployeeId
                 where a.IsDelete=0 and a.TID=@LogID
                 order by a.LastUpdateDateTime desc
  
