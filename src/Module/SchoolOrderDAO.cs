@@ -63,7 +63,6 @@ namespace DALMERO.DAL.Module
 	                where s.ClientID=@SchoolID
 		                and s.OrderType='扣款'  
                 ) as t
-                group by RechargeType
 
                 select isnull(@SumChongZhi,0) as SumChongZhi,isnull(@SumGouWu,0) as SumGouWu
 	                ,isnull(@SumYouhui,0) as SumYouhui,isnull(@SumJiameng,0) as SumJiameng 
