@@ -12,6 +12,11 @@ namespace DALMERO.DAL.Module
 {
    public class ScoreDAO : BaseWSDAO
     {
+       private static string SqlEscape(string value)
+       {
+           return value == null ? null : value.Replace("'", "''");
+       }
+
        public ScoreDAO(WSUserInfo pUserInfo)
            : base(pUserInfo)
         {
@@ -43,7 +48,7 @@ namespace DALMERO.DAL.Module
 				select TID,ScoreName,Score,[type] as ScoreType from MS11_SchoolScore
                 where SchoolID=@SchoolID and IsDelete=0 and IsSystem=1 and [type]='{1}'
                 order by ScoreName
-                 ", this.CurrentUserInfo.SchoolID,Typee);
+                 ", this.CurrentUserInfo.SchoolID,SqlEscape(Typee));
            return SQLHelper.ExecuteDataset(str.ToString()).Tables[0];
        }
 
@@ -57,8 +62,8 @@ namespace DALMERO.DAL.Module
                select s.Speaking_Id,s.Content_Id,s.Speaking_Sentence,s.Speaking_Audio_Url,s.Speaking_Pic_Url
 	                from SQ_Course_Content as b
 	                left join SQ_Course_Content_Speaking as s on s.Content_Id=b.Content_Id
-	                where b.Course_Id={0} and b.Content_Mode='{1}'
-                ", CourseID, CourseMode);
+	                where b.Course_Id='{0}' and b.Content_Mode='{1}'
+                ", SqlEscape(CourseID), SqlEscape(CourseMode));
             return SQLHelper.ExecuteDataset(str.ToString()).Tables[0];
         }
 
@@ -73,9 +78,9 @@ namespace DALMERO.DAL.Module
 				
 			   select @studentID=a.StudentID from Colago_Student as a where a.UserName='{0}' 
                select top 1 * from SQ_Course_Learning_Record where StudentId=@studentID
-                and CourseId={1} 
+                and CourseId='{1}' 
                 order by CreateDate desc
-                ", StudentID, CourseID);
+                ", SqlEscape(StudentID), SqlEscape(CourseID));
             return SQLHelper.ExecuteDataset(str.ToString()).Tables[0];
         }
 
@@ -88,7 +93,7 @@ namespace DALMERO.DAL.Module
            string str = string.Format(@" 
                Insert into SQ_Course_Learning_Record values('{0}','{1}',getdate())
                 select @@IDENTITY as ReportId;
-                ", StudentID, CourseID);
+                ", SqlEscape(StudentID), SqlEscape(CourseID));
            return SQLHelper.ExecuteDataset((SqlTransaction)pTran, CommandType.Text, str.ToString()).Tables[0].Rows[0][0].ToString();
        }
 
@@ -99,12 +104,12 @@ namespace DALMERO.DAL.Module
         public DataSet GetSpeckingLogInfo(string StudyLogID, string UserName)
         {
             string str = string.Format(@" 
-              select * from  SQ_Course_Learning_Record where ReportId={0}
-              select * from  SQ_Course_Learning_Report where ReportId={0}
+              select * from  SQ_Course_Learning_Record where ReportId='{0}'
+              select * from  SQ_Course_Learning_Report where ReportId='{0}'
               select * from Colago_Student where  UserName='{1}'
-              select isnull(SUM(Overall),0) as a from SQ_Course_Learning_Record_Speaking where ReportId={0}
-              select count(1) from SQ_Course_Learning_Record_Speaking where ReportId={0}
-                ", StudyLogID, UserName);
+              select isnull(SUM(Overall),0) as a from SQ_Course_Learning_Record_Speaking where ReportId='{0}'
+              select count(1) from SQ_Course_Learning_Record_Speaking where ReportId='{0}'
+                ", SqlEscape(StudyLogID), SqlEscape(UserName));
             return SQLHelper.ExecuteDataset(str.ToString());
         }
        /// <summary>
@@ -113,8 +118,8 @@ namespace DALMERO.DAL.Module
        public DataSet GetScoreInfo(string StudyLogID)
         {
             string str = string.Format(@"  
-              select * from  SQ_Course_Learning_Report where ReportId={0} 
-                ", StudyLogID);
+              select * from  SQ_Course_Learning_Report where ReportId='{0}' 
+                ", SqlEscape(StudyLogID));
             return SQLHelper.ExecuteDataset(str.ToString());
         }
 
@@ -181,7 +186,7 @@ namespace DALMERO.DAL.Module
                 ) as t
                 left join WX.dbo.School_Prize as p on t.prizeId=p.Prize_Id
                 where t.prizeId is not null 
-                ", StudentID);
+                ", SqlEscape(StudentID));
            return SQLHelper.ExecuteDataset(str.ToString());
        }
        #endregion
