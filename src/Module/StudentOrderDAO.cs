@@ -69,7 +69,7 @@ namespace DALMERO.DAL.Module
                 select * from #temp where rn>{2} and rn<={3}
 
                 select COUNT(1) from #temp
-                select top 1 * from #temp
+                select top 1 * from #temp order by rn
                 drop table #temp
             ", CurrentUserInfo.SchoolID, EscapeSql(StudentID), start, end);
 
@@ -89,7 +89,7 @@ namespace DALMERO.DAL.Module
                 left join IAS.dbo.Fenvobex_ContactPerson as p on a.CreatePersonID=p.ContactPersonId
                 where a.IsDelete=0 and a.SchoolID='{0}' and a.StudentID='{1}'
  
-                select top 1 * from #temp
+                select top 1 * from #temp order by rn
                 drop table #temp
             ", CurrentUserInfo.SchoolID, EscapeSql(StudentID));
 
