@@ -118,7 +118,7 @@ namespace DALMERO.DAL.Module
                 DataTable objDS = this.SQLHelper.ExecuteDataset(CommandType.Text, sb.ToString(), paramters).Tables[0];
                 if (!isSharedAccount)
                 {
-                    if (objDS.Rows.Count > 0 && objDS.Rows[0]["TokenID"].ToString().ToUpper() == tokenid.ToUpper())
+                    if (tokenid != null && objDS.Rows.Count > 0 && objDS.Rows[0]["TokenID"].ToString().ToUpper() == tokenid.ToUpper())
                     {
                         result = true;
                     }
