@@ -571,7 +571,7 @@ namespace DALMERO.DAL.Module
             strSql.AppendFormat(@"
 
                 declare @ProductID varchar(50)=''
-                select @ProductID='P'+RIGHT(('0000'+Convert(int,RIGHT(MAX(ProductID),3))+1),3) from WX.dbo.Fenvobex_Product
+                select @ProductID='P'+RIGHT(('0000'+Convert(varchar(10),Convert(int,RIGHT(MAX(ProductID),3))+1)),3) from WX.dbo.Fenvobex_Product
 
                  insert into WX.dbo.Fenvobex_Product(ProductID,ProductName,ProductType,ProductClass
 	                ,ProductApply,PurchasePrice,ProductPrice,ProductDuration,ProductNotes,ProductStatus,CreateTime,SeriesID,ProductMode)
