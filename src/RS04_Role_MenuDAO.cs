@@ -196,7 +196,7 @@ paras[10].Value = pEntity.Remark;
 			StringBuilder dSql = new StringBuilder();
 			dSql.Append("update [RS04_Role_Menu] set ");
 			dSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[RoleID]=@RoleID,[MenuID]=@MenuID,[sort]=@sort,[Remark]=@Remark");
-			dSql.Append(" where [TID]=@TID ;");
+			dSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			
 			SqlParameter[] paras = new SqlParameter[] {
 				new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
@@ -205,7 +205,8 @@ new SqlParameter("@RoleID", SqlDbType.VarChar,50),
 new SqlParameter("@MenuID", SqlDbType.VarChar,50),
 new SqlParameter("@sort", SqlDbType.Int,4),
 new SqlParameter("@Remark", SqlDbType.VarChar,50),
-new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)
+new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+new SqlParameter("@SchoolID", SqlDbType.VarChar,50)
 			};
 			
 			paras[0].Value = pEntity.LastUpdateDateTime;
@@ -215,6 +216,7 @@ paras[3].Value = pEntity.MenuID;
 paras[4].Value = pEntity.sort;
 paras[5].Value = pEntity.Remark;
 paras[6].Value = pEntity.TID;
+paras[7].Value = CurrentUserInfo.SchoolID;
 
             if (pTran != null)
             {
