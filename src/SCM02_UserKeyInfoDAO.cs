@@ -202,7 +202,7 @@ namespace DALMERO.DAL
             StringBuilder sbSql=new StringBuilder();
 			sbSql.Append("update [SCM02_UserKeyInfo] set ");
 			sbSql.Append("[CreateAccountID]=@CreateAccountID,[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[LastUpdateAccountID]=@LastUpdateAccountID,[CodeCategory]=@CodeCategory,[Key]=@Key,[Value]=@Value,[sort]=@sort,[Language]=@Language,[Remark]=@Remark,[IsEnabled]=@IsEnabled");
-			sbSql.Append(" where [TID]=@TID ;");
+			sbSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			SqlParameter[] sqlParams = new SqlParameter[]{
                                           new SqlParameter("@CreateAccountID",SqlDbType.VarChar,50),
                                           new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
@@ -215,7 +215,8 @@ namespace DALMERO.DAL
                                           new SqlParameter("@Language",SqlDbType.VarChar,50),
                                           new SqlParameter("@Remark",SqlDbType.VarChar,250),
                                           new SqlParameter("@IsEnabled",SqlDbType.Int,4),
-                                          new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
+                                          new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+                                          new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
 
 			sqlParams[0].Value = pEntity.CreateAccountID;
 			sqlParams[1].Value = pEntity.LastUpdateDateTime;
@@ -229,6 +230,7 @@ namespace DALMERO.DAL
 			sqlParams[9].Value = pEntity.Remark;
 			sqlParams[10].Value = pEntity.IsEnabled;
 			sqlParams[11].Value = pEntity.TID;
+			sqlParams[12].Value = base.CurrentUserInfo.SchoolID;
             #endregion
 			if(pTran!=null)
 			{
