@@ -220,7 +220,7 @@ namespace DALMERO.DAL
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("update [TS01_PersonInWork] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[EntryDate]=@EntryDate,[QuitDate]=@QuitDate,[wType]=@wType,[Salary]=@Salary,[DepartmentID]=@DepartmentID,[OrgID]=@OrgID,[PositionID]=@PositionID,[Speciality]=@Speciality,[Hobby]=@Hobby,[Sex]=@Sex,[Birthday]=@Birthday,[Education]=@Education");
-			strSql.Append(" where [TID]=@TID ;");
+			strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
@@ -237,7 +237,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@Sex", SqlDbType.Int,4),
 					new SqlParameter("@Birthday", SqlDbType.DateTime,8),
 					new SqlParameter("@Education", SqlDbType.VarChar,50),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
 			parameters[2].Value = pEntity.PersonID;
@@ -254,6 +255,7 @@ namespace DALMERO.DAL
 			parameters[13].Value = pEntity.Birthday;
 			parameters[14].Value = pEntity.Education;
 			parameters[15].Value = pEntity.TID;
+			parameters[16].Value = this.CurrentUserInfo.SchoolID;
 
 		    if(pTran!=null)
 		    {
