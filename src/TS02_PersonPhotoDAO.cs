@@ -80,6 +80,10 @@ namespace DALMERO.DAL
 					new SqlParameter("@IsDelete",SqlDbType.Int, 4),
 					new SqlParameter("@PersonID",SqlDbType.VarChar, 50),
 					new SqlParameter("@PhotoUrl",SqlDbType.VarChar, 250)};
+            if (pEntity.TID == null)
+            {
+                pEntity.TID = Guid.NewGuid();
+            }
             insertParams[0].Value = pEntity.TID;
             insertParams[1].Value = pEntity.SchoolID;
             insertParams[2].Value = pEntity.CreateDateTime;
@@ -194,19 +198,21 @@ namespace DALMERO.DAL
             StringBuilder updateSql = new StringBuilder();
             updateSql.Append("update [TS02_PersonPhoto] set ");
             updateSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[PhotoUrl]=@PhotoUrl");
-            updateSql.Append(" where [TID]=@TID ;");
+            updateSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] updateParams = new SqlParameter[]{  
 					new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime, 8),
 					new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar, 50),
 					new SqlParameter("@PersonID",SqlDbType.VarChar, 50),
 					new SqlParameter("@PhotoUrl",SqlDbType.VarChar, 250),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar, 50)};
             updateParams[0].Value = pEntity.LastUpdateDateTime;
             updateParams[1].Value = pEntity.LastUpdatePersonID;
             updateParams[2].Value = pEntity.PersonID;
             updateParams[3].Value = pEntity.PhotoUrl;
             updateParams[4].Value = pEntity.TID;
+            updateParams[5].Value = pEntity.SchoolID;
            
             if (pTran != null)
             {
