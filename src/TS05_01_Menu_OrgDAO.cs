@@ -184,7 +184,7 @@ namespace DALMERO.DAL
             StringBuilder lSqlSentence = new StringBuilder();
             lSqlSentence.Append("update [TS05_01_Menu_Org] set ");
             lSqlSentence.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[MenuID]=@MenuID,[OrgID]=@OrgID");
-            lSqlSentence.Append(" where [TID]=@TID ;");
+            lSqlSentence.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 
             SqlParameter[] lSqlParameters = new SqlParameter[]{
@@ -192,13 +192,15 @@ namespace DALMERO.DAL
                 new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
                 new SqlParameter("@MenuID", SqlDbType.VarChar,50),
                 new SqlParameter("@OrgID", SqlDbType.VarChar,50),
-                new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+                new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+                new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 
             lSqlParameters[0].Value =pEntity.LastUpdateDateTime;
             lSqlParameters[1].Value =pEntity.LastUpdatePersonID;
             lSqlParameters[2].Value =pEntity.MenuID;
             lSqlParameters[3].Value =pEntity.OrgID;
             lSqlParameters[4].Value =pEntity.TID;
+            lSqlParameters[5].Value =pEntity.SchoolID;
 
             if (pTran != null)
             {
