@@ -197,7 +197,7 @@ namespace DALMERO.DAL
 
             strSql.Append("update [TS13_02_WeChart_Activity_ShareLog] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ShareNo]=@ShareNo,[ActID]=@ActID,[ShareSchoolID]=@ShareSchoolID,[MicCode]=@MicCode,[SharePersonID]=@SharePersonID");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
@@ -206,7 +206,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@ShareSchoolID", SqlDbType.VarChar,250),
 					new SqlParameter("@MicCode", SqlDbType.VarChar,50),
 					new SqlParameter("@SharePersonID", SqlDbType.VarChar,50),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.ShareNo;
@@ -215,6 +216,7 @@ namespace DALMERO.DAL
             parameters[5].Value = pEntity.MicCode;
             parameters[6].Value = pEntity.SharePersonID;
             parameters[7].Value = pEntity.TID;
+            parameters[8].Value = (object)CurrentUserInfo.SchoolID ?? DBNull.Value;
 
             if (pTran != null)
             {
