@@ -187,7 +187,7 @@ namespace DALMERO.DAL
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("update [TS13_03_WeChart_Activity_Content] set ");
 			strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ActID]=@ActID,[Content]=@Content,[sort]=@sort,[CType]=@CType,[CardsID]=@CardsID");
-			strSql.Append(" where [TID]=@TID ;");
+			strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 			SqlParameter[] parameters = {
 				new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
@@ -197,7 +197,8 @@ namespace DALMERO.DAL
 				new SqlParameter("@sort", SqlDbType.Int,4),
 				new SqlParameter("@CType", SqlDbType.VarChar,50),
 				new SqlParameter("@CardsID", SqlDbType.VarChar,50),
-				new SqlParameter("@TID", SqlDbType.UniqueIdentifier)};
+				new SqlParameter("@TID", SqlDbType.UniqueIdentifier),
+				new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
 			parameters[2].Value = pEntity.ActID;
@@ -206,6 +207,7 @@ namespace DALMERO.DAL
 			parameters[5].Value = pEntity.CType;
 			parameters[6].Value = pEntity.CardsID;
 			parameters[7].Value = pEntity.TID;
+			parameters[8].Value = (object)((BasicUserInfo)this.CurrentUserInfo).SchoolID ?? DBNull.Value;
 
             if (pTran != null)
             {
