@@ -194,7 +194,7 @@ namespace DALMERO.DAL
             StringBuilder sb = new StringBuilder();
             sb.Append("update [TS14_01_InActLog_Imgs] set ");
             sb.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[LogID]=@LogID,[ImgUrl]=@ImgUrl,[MicCode]=@MicCode");
-            sb.Append(" where [TID]=@TID ;");
+            sb.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             
             SqlParameter[] parameters = new SqlParameter[]
 				    {
@@ -203,13 +203,15 @@ namespace DALMERO.DAL
 							new SqlParameter("@LogID", SqlDbType.VarChar,50),
 							new SqlParameter("@ImgUrl", SqlDbType.VarChar,250),
 							new SqlParameter("@MicCode", SqlDbType.VarChar,50),
-							new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+							new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+							new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.LogID;
             parameters[3].Value = pEntity.ImgUrl;
             parameters[4].Value = pEntity.MicCode;
             parameters[5].Value = pEntity.TID;
+            parameters[6].Value = CurrentUserInfo.SchoolID;
             if (pTran != null)
             {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, sb.ToString(), parameters);
