@@ -217,7 +217,7 @@ namespace DALMERO.DAL
             strSql.Append("update [TS15_03_MicWeb_Teacher] set ");
 
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[MicID]=@MicID,[TeacherID]=@TeacherID,[Major]=@Major,[TeachingCharacteristics]=@TeachingCharacteristics,[Pic_Url]=@Pic_Url,[SchoolCode]=@SchoolCode,[MicCode]=@MicCode,[RealName]=@RealName,[Remark]=@Remark,[IsShow]=@IsShow");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = new SqlParameter[] {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
@@ -231,7 +231,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@RealName", SqlDbType.VarChar,50),
 					new SqlParameter("@Remark", SqlDbType.VarChar,500),
 					new SqlParameter("@IsShow", SqlDbType.Int,4),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.MicID;
@@ -245,6 +246,7 @@ namespace DALMERO.DAL
             parameters[10].Value = pEntity.Remark;
             parameters[11].Value = pEntity.IsShow;
             parameters[12].Value = pEntity.TID;
+            parameters[13].Value = CurrentUserInfo.SchoolID;
 
             if (pTran != null)
             {
