@@ -48,6 +48,10 @@ namespace DALMERO.DAL
                 pEntity.LastUpdateDateTime = System.DateTime.Now;
                 pEntity.LastUpdatePersonID = CurrentUserInfo.PersonID;
                 pEntity.IsDelete = 0;
+                if (pEntity.TID == null)
+                {
+                    pEntity.TID = Guid.NewGuid();
+                }
                           
             StringBuilder strSql = new StringBuilder();
 			
