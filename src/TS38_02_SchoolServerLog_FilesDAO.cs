@@ -196,7 +196,7 @@ namespace DALMERO.DAL
 			StringBuilder sql = new StringBuilder();
 			sql.Append("update [TS38_02_SchoolServerLog_Files] set ");
 			sql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[LogID]=@LogID,[FilesUrl]=@FilesUrl");
-			sql.Append(" where [TID]=@TID ;");
+			sql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			SqlParameter[] parameters = 
 			{
 				 new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8)
@@ -204,6 +204,7 @@ namespace DALMERO.DAL
 				,new SqlParameter("@LogID",SqlDbType.VarChar,50)
 				,new SqlParameter("@FilesUrl",SqlDbType.VarChar,250)
 				,new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)
+				,new SqlParameter("@SchoolID",SqlDbType.VarChar,50)
 
 			};
 			parameters[0].Value = pEntity.LastUpdateDateTime;
@@ -211,6 +212,7 @@ namespace DALMERO.DAL
 			parameters[2].Value = pEntity.LogID;
 			parameters[3].Value = pEntity.FilesUrl;
 			parameters[4].Value = pEntity.TID;
+			parameters[5].Value = (object)this.CurrentUserInfo.SchoolID ?? DBNull.Value;
 
 			if(pTran != null)
 			{
@@ -358,10 +360,11 @@ namespace DALMERO.DAL
 			if(pID == null)
 				return;
 			StringBuilder sql = new StringBuilder();
-			sql.AppendFormat("update [TS38_02_SchoolServerLog_Files] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 where [TID]=@TID;");
+			sql.AppendFormat("update [TS38_02_SchoolServerLog_Files] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 where [TID]=@TID and [SchoolID]=@SchoolID;");
 			SqlParameter[] parameters = new SqlParameter[]{
 				new SqlParameter{ParameterName = "@LastUpdatePersonID",SqlDbType = SqlDbType.NVarChar,Size = 50,Value = this.CurrentUserInfo.PersonID},
-				new SqlParameter{ParameterName = "@TID",SqlDbType = SqlDbType.UniqueIdentifier,Size = 16,Value = pID}
+				new SqlParameter{ParameterName = "@TID",SqlDbType = SqlDbType.UniqueIdentifier,Size = 16,Value = pID},
+				new SqlParameter{ParameterName = "@SchoolID",SqlDbType = SqlDbType.VarChar,Size = 50,Value = (object)this.CurrentUserInfo.SchoolID ?? DBNull.Value}
 			};
 			if(pTran != null)
 			{
