@@ -184,14 +184,15 @@ namespace DALMERO.DAL
             StringBuilder commandText = new StringBuilder();
 			commandText.Append("update [TS42_01_GroupMember] set ");
 			commandText.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[GroupID]=@GroupID,[PersonID]=@PersonID");
-			commandText.Append(" where [TID]=@TID ;");
+			commandText.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] paras = new SqlParameter[]{
 				new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
 				new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50),
 				new SqlParameter("@GroupID",SqlDbType.VarChar,50),
 				new SqlParameter("@PersonID",SqlDbType.VarChar,50),
-				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)
+				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+				new SqlParameter("@SchoolID",SqlDbType.VarChar,50){Value=CurrentUserInfo.SchoolID}
 			};
             paras[0].Value = pEntity.LastUpdateDateTime;
 			paras[1].Value = pEntity.LastUpdatePersonID;
@@ -688,11 +689,12 @@ namespace DALMERO.DAL
 
             StringBuilder commandText = new StringBuilder();
             commandText.Append("update [TS42_01_GroupMember] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 "
-+ " where [GroupID]=@GroupID" );
++ " where [GroupID]=@GroupID and [SchoolID]=@SchoolID" );
 
             SqlParameter[] paras = new SqlParameter[]{
 		        new SqlParameter("@LastUpdatePersonID",SqlDbType.NVarChar,50){Value=CurrentUserInfo.PersonID},
-		        new SqlParameter("@GroupID",SqlDbType.VarChar,50){Value=GroupID}
+		        new SqlParameter("@GroupID",SqlDbType.VarChar,50){Value=GroupID},
+		        new SqlParameter("@SchoolID",SqlDbType.VarChar,50){Value=CurrentUserInfo.SchoolID}
             };
 
             if (pTran != null)
