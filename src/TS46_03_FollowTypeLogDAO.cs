@@ -148,20 +148,22 @@ namespace DALMERO.DAL
             sbSql.Append("update [TS46_03_FollowTypeLog] set ");
 
             sbSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ConsultID]=@ConsultID,[FollowType]=@FollowType");
-            sbSql.Append(" where [TID]=@TID ;");
+            sbSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 			SqlParameter[] paramList = {
 			new SqlParameter ("@LastUpdateDateTime", System.Data.SqlDbType.DateTime,8),
 			new SqlParameter ("@LastUpdatePersonID", System.Data.SqlDbType.VarChar,50),
 			new SqlParameter ("@ConsultID", System.Data.SqlDbType.VarChar,50),
 			new SqlParameter ("@FollowType", System.Data.SqlDbType.Int,4),
-			new SqlParameter ("@TID", System.Data.SqlDbType.UniqueIdentifier,16)
+			new SqlParameter ("@TID", System.Data.SqlDbType.UniqueIdentifier,16),
+			new SqlParameter ("@SchoolID", System.Data.SqlDbType.VarChar,50)
 			};
 			paramList[0].Value = pEntity.LastUpdateDateTime;
 			paramList[1].Value = pEntity.LastUpdatePersonID;
 			paramList[2].Value = pEntity.ConsultID;
 			paramList[3].Value = pEntity.FollowType;
 			paramList[4].Value = pEntity.TID;
+			paramList[5].Value = (object)CurrentUserInfo.SchoolID ?? DBNull.Value;
 
             if (pTran != null)
             {
