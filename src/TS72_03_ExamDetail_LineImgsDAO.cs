@@ -161,10 +161,10 @@ namespace DALMERO.DAL
             StringBuilder sbSql = new StringBuilder();
             sbSql.Append("update [TS72_03_ExamDetail_LineImgs] set ");            
             sbSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[DetailID]=@DetailID,[OriginalImgID]=@OriginalImgID,[ImgType]=@ImgType,[ImgUrl]=@ImgUrl,[sort]=@sort");            
-            sbSql.Append(" where [TID]=@TID ;");
+            sbSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters =
             {
-                new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime, 8),new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar, 50),new SqlParameter("@DetailID", SqlDbType.VarChar, 50),new SqlParameter("@OriginalImgID", SqlDbType.VarChar, 50),new SqlParameter("@ImgType", SqlDbType.VarChar, 50),new SqlParameter("@ImgUrl", SqlDbType.VarChar, 250),new SqlParameter("@sort", SqlDbType.Int, 4),new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16)};
+                new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime, 8),new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar, 50),new SqlParameter("@DetailID", SqlDbType.VarChar, 50),new SqlParameter("@OriginalImgID", SqlDbType.VarChar, 50),new SqlParameter("@ImgType", SqlDbType.VarChar, 50),new SqlParameter("@ImgUrl", SqlDbType.VarChar, 250),new SqlParameter("@sort", SqlDbType.Int, 4),new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16),new SqlParameter("@SchoolID", SqlDbType.VarChar, 50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.DetailID;
@@ -173,6 +173,7 @@ namespace DALMERO.DAL
             parameters[5].Value = pEntity.ImgUrl;
             parameters[6].Value = pEntity.sort;
             parameters[7].Value = pEntity.TID;
+            parameters[8].Value = CurrentUserInfo.SchoolID;
 
 
             if (pTran != null)
