@@ -188,7 +188,7 @@ namespace DALMERO.DAL
             StringBuilder strSql=new StringBuilder();
             strSql.Append("update [TS72_04_ExamDetail_WordAudio] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[DetailID]=@DetailID,[AudioUrl]=@AudioUrl,[sort]=@sort");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             
             SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
@@ -196,13 +196,15 @@ namespace DALMERO.DAL
 					new SqlParameter("@DetailID", SqlDbType.VarChar,50),
 					new SqlParameter("@AudioUrl", SqlDbType.VarChar,150),
 					new SqlParameter("@sort", SqlDbType.Int,4),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
 			parameters[2].Value = pEntity.DetailID;
 			parameters[3].Value = pEntity.AudioUrl;
 			parameters[4].Value = pEntity.sort;
 			parameters[5].Value = pEntity.TID;
+			parameters[6].Value = pEntity.SchoolID;
 
             if (pTran != null)
             {
