@@ -216,7 +216,7 @@ namespace DALMERO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update [TS75_03_TalkDetailLog] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[DetailID]=@DetailID,[ExQuestionID]=@ExQuestionID,[Integrity]=@Integrity,[Fluency]=@Fluency,[Speaks]=@Speaks,[Phoneme]=@Phoneme,[TalkScore]=@TalkScore,[StudentAudioUrl]=@StudentAudioUrl,[AnswerTime]=@AnswerTime,[QsTitle]=@QsTitle,[SysAudioUrl]=@SysAudioUrl");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = new SqlParameter[]{
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
@@ -231,7 +231,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@AnswerTime", SqlDbType.Int,4),
 					new SqlParameter("@QsTitle", SqlDbType.Text),
 					new SqlParameter("@SysAudioUrl", SqlDbType.VarChar,250),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.DetailID;
@@ -246,6 +247,7 @@ namespace DALMERO.DAL
             parameters[11].Value = pEntity.QsTitle;
             parameters[12].Value = pEntity.SysAudioUrl;
             parameters[13].Value = pEntity.TID;
+            parameters[14].Value = CurrentUserInfo.SchoolID;
 
             if (pTran != null)
             {
