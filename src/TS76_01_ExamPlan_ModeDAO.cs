@@ -247,7 +247,7 @@ new SqlParameter("@ExamCode", SqlDbType.VarChar ,50)
 
 			lstrSQL.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PlanID]=@PlanID,[ModeID]=@ModeID,[TypeID]=@TypeID,[ModeName]=@ModeName,[TypeName]=@TypeName,[ExamID]=@ExamID,[ExamCode]=@ExamCode");
 
-			lstrSQL.Append(" where [TID]=@TID ;");
+			lstrSQL.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parms = {
 new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime ,8),
@@ -259,7 +259,8 @@ new SqlParameter("@ModeName", SqlDbType.VarChar ,150),
 new SqlParameter("@TypeName", SqlDbType.VarChar ,150),
 new SqlParameter("@ExamID", SqlDbType.VarChar ,50),
 new SqlParameter("@ExamCode", SqlDbType.VarChar ,50),
-new SqlParameter("@TID", SqlDbType.UniqueIdentifier ,16)
+new SqlParameter("@TID", SqlDbType.UniqueIdentifier ,16),
+new SqlParameter("@SchoolID", SqlDbType.VarChar ,50)
 };
 			parms[0].Value = pEntity.LastUpdateDateTime;
 			parms[1].Value = pEntity.LastUpdatePersonID;
@@ -271,6 +272,7 @@ new SqlParameter("@TID", SqlDbType.UniqueIdentifier ,16)
 			parms[7].Value = pEntity.ExamID;
 			parms[8].Value = pEntity.ExamCode;
 			parms[9].Value = pEntity.TID;
+			parms[10].Value = this.CurrentUserInfo.SchoolID;
             if (pTran != null)
             {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, 
