@@ -192,7 +192,7 @@ namespace DALMERO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update [MS01_Person] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[UserName]=@UserName,[Password]=@Password,[PersonName]=@PersonName,[TelNo]=@TelNo,[PhotoID]=@PhotoID,[Remark]=@Remark");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
@@ -202,7 +202,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@TelNo", SqlDbType.VarChar,50),
 					new SqlParameter("@PhotoID", SqlDbType.VarChar,50),
 					new SqlParameter("@Remark", SqlDbType.VarChar,150),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.UserName;
@@ -212,6 +213,7 @@ namespace DALMERO.DAL
             parameters[6].Value = pEntity.PhotoID;
             parameters[7].Value = pEntity.Remark;
             parameters[8].Value = pEntity.TID;
+            parameters[9].Value = pEntity.SchoolID;
             if (pTran != null)
             {
                 this.SQLHelper.ExecuteNonQuery((System.Data.SqlClient.SqlTransaction)pTran, CommandType.Text, strSql.ToString(), parameters);

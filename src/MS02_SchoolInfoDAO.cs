@@ -199,7 +199,7 @@ namespace DALMERO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update [MS02_SchoolInfo] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ParentID]=@ParentID,[UserName]=@UserName,[Password]=@Password,[ClientName]=@ClientName,[InsertName]=@InsertName,[ClientType]=@ClientType,[Distributor]=@Distributor,[IsValidUser]=@IsValidUser,[ValidTime_St]=@ValidTime_St,[ValidTime_Ed]=@ValidTime_Ed,[BussinessMan]=@BussinessMan,[BussinessManName]=@BussinessManName,[ContactsName]=@ContactsName,[ContactsPhone]=@ContactsPhone,[Address_Province]=@Address_Province,[Address_City]=@Address_City,[Address_District]=@Address_District,[Address_Detail]=@Address_Detail,[Postcode]=@Postcode,[Remark]=@Remark,[ClientStatus]=@ClientStatus,[IsSync]=@IsSync,[Stage]=@Stage,[lng]=@lng,[lat]=@lat,[IsWhiteList]=@IsWhiteList");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
@@ -229,7 +229,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@lng", SqlDbType.VarChar,50),
 					new SqlParameter("@lat", SqlDbType.VarChar,50),
 					new SqlParameter("@IsWhiteList", SqlDbType.Int,4),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.ParentID;
@@ -259,6 +260,7 @@ namespace DALMERO.DAL
             parameters[26].Value = pEntity.lat;
             parameters[27].Value = pEntity.IsWhiteList;
             parameters[28].Value = pEntity.TID;
+            parameters[29].Value = pEntity.SchoolID;
 
             if (pTran != null)
                 this.SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, strSql.ToString(), parameters);

@@ -171,19 +171,21 @@ namespace DALMERO.DAL
 			cmdText.Append("update [MS03_Role] set ");
             
             cmdText.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[RoleName]=@RoleName");
-            cmdText.Append(" where [TID]=@TID ;");
+            cmdText.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			
 			SqlParameter[] parms = new SqlParameter[] { 
 				new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
 				new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50),
 				new SqlParameter("@RoleName",SqlDbType.VarChar,50),
-				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)
+				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+				new SqlParameter("@SchoolID",SqlDbType.VarChar,50)
 
 			 };
 			parms[0].Value = pEntity.LastUpdateDateTime;
 			parms[1].Value = pEntity.LastUpdatePersonID;
 			parms[2].Value = pEntity.RoleName;
 			parms[3].Value = pEntity.TID;
+			parms[4].Value = pEntity.SchoolID;
 
 			if (pTran != null)
 			{

@@ -195,7 +195,7 @@ namespace DALMERO.DAL
 			lstrSQL.Append("[ParentID]=@ParentID,");
 			lstrSQL.Append("[sort]=@sort");
 
-			lstrSQL.Append(" where [TID]=@TID ;");
+			lstrSQL.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			SqlParameter[] lstrParams = new SqlParameter[]{
 			new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
 			new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50),
@@ -203,7 +203,8 @@ namespace DALMERO.DAL
 			new SqlParameter("@Level",SqlDbType.VarChar,50),
 			new SqlParameter("@ParentID",SqlDbType.VarChar,50),
 			new SqlParameter("@sort",SqlDbType.Int,4),
-			new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
+			new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+			new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
 			lstrParams[0].Value = pEntity.LastUpdateDateTime ;
 			lstrParams[1].Value = pEntity.LastUpdatePersonID ;
 			lstrParams[2].Value = pEntity.OrgName ;
@@ -211,6 +212,7 @@ namespace DALMERO.DAL
 			lstrParams[4].Value = pEntity.ParentID ;
 			lstrParams[5].Value = pEntity.sort ;
 			lstrParams[6].Value = pEntity.TID;
+			lstrParams[7].Value = pEntity.SchoolID;
 			if (pTran != null)
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, lstrSQL.ToString(), lstrParams);
 			else

@@ -182,7 +182,7 @@ new SqlParameter("@ProductMode", SqlDbType.VarChar,100)			};
 			pEntity.LastUpdatePersonID = CurrentUserInfo.PersonID;
 			StringBuilder builder=new StringBuilder();
 			builder.Append("update [MS08_CMSProductInfo] set ");			builder.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ProductID]=@ProductID,[ProductName]=@ProductName,[ProductPicUrl]=@ProductPicUrl,[ProductType]=@ProductType,[ProductClass]=@ProductClass,[ProductApply]=@ProductApply,[Classification1]=@Classification1,[Classification2]=@Classification2,[Classification3]=@Classification3,[Classification4]=@Classification4,[PurchasePrice]=@PurchasePrice,[ProductPrice]=@ProductPrice,[ProductDuration]=@ProductDuration,[ProductNotes]=@ProductNotes,[ProductStatus]=@ProductStatus,[SeriesID]=@SeriesID,[ProductMode]=@ProductMode");
-			builder.Append(" where [TID]=@TID ;");			SqlParameter[] parameters ={
+			builder.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");			SqlParameter[] parameters ={
 new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
 new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
 new SqlParameter("@ProductID", SqlDbType.VarChar,50),
@@ -202,7 +202,8 @@ new SqlParameter("@ProductNotes", SqlDbType.NVarChar,510),
 new SqlParameter("@ProductStatus", SqlDbType.VarChar,10),
 new SqlParameter("@SeriesID", SqlDbType.VarChar,50),
 new SqlParameter("@ProductMode", SqlDbType.VarChar,100),				
-new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
 			parameters[2].Value = pEntity.ProductID;
@@ -221,7 +222,7 @@ new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
 			parameters[15].Value = pEntity.ProductNotes;
 			parameters[16].Value = pEntity.ProductStatus;
 			parameters[17].Value = pEntity.SeriesID;
-			parameters[18].Value = pEntity.ProductMode;			parameters[19].Value = pEntity.TID;
+			parameters[18].Value = pEntity.ProductMode;			parameters[19].Value = pEntity.TID;			parameters[20].Value = pEntity.SchoolID;
 			if (pTran != null)
 			{
 				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, builder.ToString(), parameters);

@@ -149,7 +149,7 @@ namespace DALMERO.DAL {
 			//不可修改创建人ID CreatePersonID 
 			updateSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[OpenID]=@OpenID,[WeName]=@WeName,[WeImgUrl]=@WeImgUrl,[UserName]=@UserName,[Password]=@Password,[OrgPersonID]=@OrgPersonID,[OrgPersonName]=@OrgPersonName,[AccType]=@AccType,[Remark]=@Remark,[MicCode]=@MicCode,[PhoneNo]=@PhoneNo");
 			//不可修改删除状态 IsDelete 
-			updateSql.Append(" where [TID]=@TID ;");
+			updateSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", System.Data.SqlDbType.DateTime),
 					new SqlParameter("@LastUpdatePersonID", System.Data.SqlDbType.VarChar,50),
@@ -164,7 +164,8 @@ namespace DALMERO.DAL {
 					new SqlParameter("@Remark", System.Data.SqlDbType.VarChar,250),
 					new SqlParameter("@MicCode", System.Data.SqlDbType.VarChar,50),
 					new SqlParameter("@PhoneNo", System.Data.SqlDbType.VarChar,50),
-					new SqlParameter("@TID", System.Data.SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", System.Data.SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", System.Data.SqlDbType.VarChar,50)};
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
 			parameters[2].Value = pEntity.OpenID;
@@ -179,6 +180,7 @@ namespace DALMERO.DAL {
 			parameters[11].Value = pEntity.MicCode;
 			parameters[12].Value = pEntity.PhoneNo;
 			parameters[13].Value = pEntity.TID;
+			parameters[14].Value = pEntity.SchoolID;
 
 			if (pTran != null) {
 				this.SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, updateSql.ToString(), parameters);

@@ -203,7 +203,7 @@ namespace DALMERO.DAL
             strSql.Append("update [MS11_SchoolScore] set ");
                         
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ClassID]=@ClassID,[ScoreName]=@ScoreName,[Score]=@Score,[type]=@type,[IsSystem]=@IsSystem,[sort]=@sort");     
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 
             
@@ -216,7 +216,8 @@ namespace DALMERO.DAL
                     new SqlParameter("@type", SqlDbType.VarChar,50) ,
                     new SqlParameter("@IsSystem", SqlDbType.Int) ,
                     new SqlParameter("@sort", SqlDbType.Int) ,
-  																	  new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+  																	  new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+  																	  new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -227,6 +228,7 @@ namespace DALMERO.DAL
             parameters[6].Value = pEntity.IsSystem;
             parameters[7].Value = pEntity.sort;
             parameters[8].Value = pEntity.TID;
+            parameters[9].Value = pEntity.SchoolID;
 							
             
 			if (pTran == null)

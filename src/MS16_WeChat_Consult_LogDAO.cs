@@ -216,7 +216,7 @@ namespace DALMERO.DAL
             StringBuilder updateSql = new StringBuilder();
             updateSql.Append("update [MS16_WeChat_Consult_Log] set ");
             updateSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ContentID]=@ContentID,[openid]=@openid,[PersonName]=@PersonName,[PhoneNo]=@PhoneNo,[Sex]=@Sex,[Birthday]=@Birthday,[Remark]=@Remark,[ChannelName]=@ChannelName,[WeName]=@WeName,[WeImgUrl]=@WeImgUrl,[MicCode]=@MicCode,[RecommendPersonName]=@RecommendPersonName");
-            updateSql.Append(" where [TID]=@TID ;");
+            updateSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
@@ -233,7 +233,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@WeImgUrl", SqlDbType.VarChar,50),
 					new SqlParameter("@MicCode", SqlDbType.VarChar,50),
 					new SqlParameter("@RecommendPersonName", SqlDbType.VarChar,250),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.ContentID;
@@ -249,6 +250,7 @@ namespace DALMERO.DAL
             parameters[12].Value = pEntity.MicCode;
             parameters[13].Value = pEntity.RecommendPersonName;
             parameters[14].Value = pEntity.TID;
+            parameters[15].Value = pEntity.SchoolID;
 
             if (pTran != null)
             {

@@ -158,7 +158,7 @@ namespace DALMERO.DAL
 			StringBuilder builder=new StringBuilder();
 			builder.Append("update [MS18_WeChat_InActivity_Help] set ");
 			builder.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[ActID]=@ActID,[EndDate]=@EndDate");
-			builder.Append(" where [TID]=@TID ;");
+			builder.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 			SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
@@ -166,13 +166,15 @@ namespace DALMERO.DAL
 					new SqlParameter("@PersonID", SqlDbType.VarChar,50),
 					new SqlParameter("@ActID", SqlDbType.VarChar,150),
 					new SqlParameter("@EndDate", SqlDbType.DateTime,8),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
 			parameters[2].Value = pEntity.PersonID;
 			parameters[3].Value = pEntity.ActID;
 			parameters[4].Value = pEntity.EndDate;
 			parameters[5].Value = pEntity.TID;
+			parameters[6].Value = pEntity.SchoolID;
 
 			if (pTran != null)
 			{

@@ -139,7 +139,7 @@ namespace DALMERO.DAL
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append(@"update [MS28_StudentCapital] set ");
 			strSql.Append(@"[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[StudentID]=@StudentID,[OrderID]=@OrderID,[OrderNo]=@OrderNo,[DoType]=@DoType,[DoAmount]=@DoAmount,[surplusAmount]=@surplusAmount");
-			strSql.Append(@" where [TID]=@TID ;");
+			strSql.Append(@" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
@@ -149,7 +149,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@DoType", SqlDbType.VarChar,150),
 					new SqlParameter("@DoAmount", SqlDbType.Money),
 					new SqlParameter("@surplusAmount", SqlDbType.Money),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
 			parameters[2].Value = pEntity.StudentID;
@@ -159,6 +160,7 @@ namespace DALMERO.DAL
 			parameters[6].Value = pEntity.DoAmount;
 			parameters[7].Value = pEntity.surplusAmount;
 			parameters[8].Value = pEntity.TID;
+			parameters[9].Value = pEntity.SchoolID;
 			if(pTran!=null)
 			{
 				base.SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, strSql.ToString(), parameters);

@@ -189,10 +189,11 @@ namespace DALMERO.DAL
             StringBuilder sbSql = new StringBuilder();
             sbSql.Append("update [MS30_ActivityTemplate] set ");
             sbSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[Title]=@Title,[Category]=@Category,[PageLink]=@PageLink,[MainContent]=@MainContent,[CoverImgUrl]=@CoverImgUrl,[QRCodeUrl]=@QRCodeUrl,[ZipUrl]=@ZipUrl,[ZipContent]=@ZipContent,[TempType]=@TempType,[ParentID]=@ParentID,[ActivityDate]=@ActivityDate,[ActiveAddress]=@ActiveAddress,[Remark]=@Remark");
-            sbSql.Append(" where [TID]=@TID ;");
+            sbSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = new SqlParameter[] {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),						new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),						new SqlParameter("@Title", SqlDbType.VarChar,100),						new SqlParameter("@Category", SqlDbType.VarChar,100),						new SqlParameter("@PageLink", SqlDbType.VarChar,150),						new SqlParameter("@MainContent", SqlDbType.Text),						new SqlParameter("@CoverImgUrl", SqlDbType.VarChar,150),						new SqlParameter("@QRCodeUrl", SqlDbType.VarChar,150),						new SqlParameter("@ZipUrl", SqlDbType.VarChar,150),						new SqlParameter("@ZipContent", SqlDbType.VarChar,500),						new SqlParameter("@TempType", SqlDbType.VarChar,50),						new SqlParameter("@ParentID", SqlDbType.VarChar,50),						new SqlParameter("@ActivityDate", SqlDbType.VarChar,150),						new SqlParameter("@ActiveAddress", SqlDbType.VarChar,250),						new SqlParameter("@Remark", SqlDbType.VarChar,250),              
-                    new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+                    new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+                    new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.Title;
@@ -209,6 +210,7 @@ namespace DALMERO.DAL
             parameters[13].Value = pEntity.ActiveAddress;
             parameters[14].Value = pEntity.Remark;
             parameters[15].Value = pEntity.TID;
+            parameters[16].Value = pEntity.SchoolID;
             if (pTran != null)
             {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, sbSql.ToString(), parameters);

@@ -172,7 +172,7 @@ namespace DALMERO.DAL
 			strSql.Append("update [MS35_ActivityWinter_nian] set ");
 			
 			strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[AType]=@AType,[Level]=@Level,[ClassNo]=@ClassNo");
-			strSql.Append(" where [TID]=@TID ;");
+			strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			SqlParameter[] parameters = {
 			                            	
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
@@ -181,7 +181,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@AType", SqlDbType.Int,4),
 					new SqlParameter("@Level", SqlDbType.Int,4),
 					new SqlParameter("@ClassNo", SqlDbType.Int,4),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			
 
 			
@@ -198,6 +199,7 @@ namespace DALMERO.DAL
 			parameters[5].Value = pEntity.ClassNo;
 			
 			parameters[6].Value = pEntity.TID;
+			parameters[7].Value = pEntity.SchoolID;
 			
 
 			

@@ -153,7 +153,7 @@ namespace DALMERO.DAL
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("update [MS42_DepartmentGroup] set ");
 			strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[HeadImgUrl]=@HeadImgUrl,[GroupName]=@GroupName,[GroupType]=@GroupType,[ManagePersonID]=@ManagePersonID,[Remark]=@Remark");
-			strSql.Append(" where [TID]=@TID ;");	
+			strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");	
 								
 		
 			SqlParameter[] parameters= new SqlParameter[]{
@@ -164,7 +164,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@GroupType", SqlDbType.VarChar,50),
 					new SqlParameter("@ManagePersonID", SqlDbType.VarChar,50),
 					new SqlParameter("@Remark", SqlDbType.VarChar,500),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
 			parameters[2].Value = pEntity.HeadImgUrl;
@@ -173,6 +174,7 @@ namespace DALMERO.DAL
 			parameters[5].Value = pEntity.ManagePersonID;
 			parameters[6].Value = pEntity.Remark;
 			parameters[7].Value = pEntity.TID;
+			parameters[8].Value = pEntity.SchoolID;
 
 			if(pTran!=null)
 			{

@@ -237,7 +237,7 @@ namespace DALMERO.DAL
             StringBuilder sbSql = new StringBuilder();
             sbSql.Append("update [MS46_SaleConsult] set ");
             sbSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[CustomSource]=@CustomSource,[OrderNo]=@OrderNo,[StudentID]=@StudentID,[StudentName]=@StudentName,[Sex]=@Sex,[ParentName]=@ParentName,[ParentTel]=@ParentTel,[ParentMobile]=@ParentMobile,[Birthday]=@Birthday,[ChannelID]=@ChannelID,[ConsultType]=@ConsultType,[IntentionLevel]=@IntentionLevel,[Content]=@Content,[FollowPersonID]=@FollowPersonID,[FollowType]=@FollowType,[ListCourseID]=@ListCourseID,[ListCourseName]=@ListCourseName,[OldSchoolName]=@OldSchoolName,[InvitationPerson]=@InvitationPerson,[Stage]=@Stage,[FollowDate]=@FollowDate,[IntroducePersonID]=@IntroducePersonID,[CallNum]=@CallNum,[LastFollowDate]=@LastFollowDate,[ShareDate]=@ShareDate,[LastFollowType]=@LastFollowType,[LastFollowContent]=@LastFollowContent,[WeChatNo]=@WeChatNo,[Institution]=@Institution");
-            sbSql.Append(" where [TID]=@TID ;");
+            sbSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parameters = {
                     new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
@@ -271,7 +271,8 @@ namespace DALMERO.DAL
                     new SqlParameter("@LastFollowContent", SqlDbType.VarChar,500),
                     new SqlParameter("@WeChatNo", SqlDbType.VarChar,150),
                     new SqlParameter("@Institution", SqlDbType.VarChar,500),
-                    new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+                    new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+                    new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -305,6 +306,7 @@ namespace DALMERO.DAL
             parameters[29].Value = pEntity.WeChatNo;
             parameters[30].Value = pEntity.Institution;
             parameters[31].Value = pEntity.TID;
+            parameters[32].Value = pEntity.SchoolID;
 
 
             if (pTran != null)

@@ -194,7 +194,7 @@ namespace DALMERO.DAL
             strSql.Append("update [MS52_PersonServer_Student] set ");
 
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[IsRemindContinue]=@IsRemindContinue,[IsRemindAdd]=@IsRemindAdd,[IsRemindNaming]=@IsRemindNaming,[RelationID]=@RelationID");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
@@ -204,7 +204,8 @@ namespace DALMERO.DAL
 						new SqlParameter("@IsRemindAdd", SqlDbType.Int,4),
 						new SqlParameter("@IsRemindNaming", SqlDbType.Int,4),
 						new SqlParameter("@RelationID", SqlDbType.VarChar,50),
-						new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+						new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+						new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.PersonID;
@@ -213,6 +214,7 @@ namespace DALMERO.DAL
             parameters[5].Value = pEntity.IsRemindNaming;
             parameters[6].Value = pEntity.RelationID;
             parameters[7].Value = pEntity.TID;
+            parameters[8].Value = pEntity.SchoolID;
             if (pTran != null)
             {
                 base.SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, strSql.ToString(), parameters);

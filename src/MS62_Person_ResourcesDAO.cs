@@ -177,7 +177,7 @@ namespace DALMERO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update [MS62_Person_Resources] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[ProductID]=@ProductID,[PType]=@PType,[IsRenew]=@IsRenew,[ProductName]=@ProductName,[ThisPayDate]=@ThisPayDate,[NextPayDate]=@NextPayDate,[ProductPrice]=@ProductPrice");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
@@ -189,7 +189,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@ThisPayDate", SqlDbType.DateTime),
 					new SqlParameter("@NextPayDate", SqlDbType.DateTime),
 					new SqlParameter("@ProductPrice", SqlDbType.Money,8),																								
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -202,6 +203,7 @@ namespace DALMERO.DAL
             parameters[8].Value = pEntity.NextPayDate;
             parameters[9].Value = pEntity.ProductPrice;
             parameters[10].Value = pEntity.TID;
+            parameters[11].Value = pEntity.SchoolID;
 
             if (pTran != null)
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, strSql.ToString(), parameters);

@@ -224,11 +224,12 @@ namespace DALMERO.DAL
             strSql.Append("[ModeType]=@ModeType,");
             strSql.Append("[knowledge]=@knowledge,");
             strSql.Append("[LinkUrl]=@LinkUrl");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 			
             SqlParameter[] parameters = {
-								        new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),										        new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),										        new SqlParameter("@ModeName", SqlDbType.VarChar,50),										        new SqlParameter("@ModeType", SqlDbType.VarChar,50),										        new SqlParameter("@knowledge", SqlDbType.VarChar,50),										        new SqlParameter("@LinkUrl", SqlDbType.VarChar,150),										        new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)			};
+								        new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),										        new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),										        new SqlParameter("@ModeName", SqlDbType.VarChar,50),										        new SqlParameter("@ModeType", SqlDbType.VarChar,50),										        new SqlParameter("@knowledge", SqlDbType.VarChar,50),										        new SqlParameter("@LinkUrl", SqlDbType.VarChar,150),										        new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+								        new SqlParameter("@SchoolID", SqlDbType.VarChar,50)			};
 						
             parameters[0].Value = pEntity.LastUpdateDateTime;						
             parameters[1].Value = pEntity.LastUpdatePersonID;						
@@ -237,6 +238,7 @@ namespace DALMERO.DAL
             parameters[4].Value = pEntity.knowledge;						
             parameters[5].Value = pEntity.LinkUrl;						
             parameters[6].Value = pEntity.TID;
+            parameters[7].Value = pEntity.SchoolID;
 						
             if(pTran!=null)
             {

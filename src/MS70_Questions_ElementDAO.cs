@@ -196,7 +196,7 @@ namespace DALMERO.DAL
 
         /// <summary>
         /// Replaces every editable column, so null properties are sent as they stand. SchoolID is
-        /// set on the entity, but the where clause matches on TID alone.
+        /// set on the entity, and the where clause matches on TID and that school.
         /// </summary>
         public void Update(DALMERO.Entity.MS70_Questions_ElementInfo pEntity, System.Data.IDbTransaction pTran)
         {
@@ -210,7 +210,7 @@ namespace DALMERO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update [MS70_Questions_Element] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[EN_Title]=@EN_Title,[CN_Title]=@CN_Title,[Qs_Img]=@Qs_Img,[Qs_Audio]=@Qs_Audio,[word_type]=@word_type,[name_type]=@name_type,[vowel_type]=@vowel_type,[consonant_type]=@consonant_type,[tense_type]=@tense_type,[voice_type]=@voice_type,[sentence_type]=@sentence_type,[theme_type]=@theme_type,[scene_type]=@scene_type,[edition_type]=@edition_type,[Qs_Mode]=@Qs_Mode,[Label]=@Label,[Remark]=@Remark,[LanguageKey]=@LanguageKey");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
@@ -232,7 +232,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@Label", SqlDbType.Text),
 					new SqlParameter("@Remark", SqlDbType.VarChar,500),
 					new SqlParameter("@LanguageKey", SqlDbType.VarChar,50),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             // Here @TID is last (index 20), after the nineteen set values; keep this order in step
             // with the array.
             parameters[0].Value = pEntity.LastUpdateDateTime;
@@ -256,6 +257,7 @@ namespace DALMERO.DAL
             parameters[18].Value = pEntity.Remark;
             parameters[19].Value = pEntity.LanguageKey;
             parameters[20].Value = pEntity.TID;
+            parameters[21].Value = pEntity.SchoolID;
             if (pTran != null)
             {
                 this.SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, strSql.ToString(), parameters);
@@ -458,7 +460,7 @@ namespace DALMERO.DAL
             // Drops the trailing comma left by the last "col=@col," fragment before the where
             // clause.
             strSql.Remove(strSql.Length - 1, 1);
-            // Unlike Update, this statement is limited to the caller's school as well as the TID.
+            // Like Update, this statement is limited to the caller's school as well as the TID.
             strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter paraTID = new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16);
             paraTID.Value = pEntity.TID;

@@ -164,7 +164,7 @@ namespace DALMERO.DAL
             StringBuilder cmdText = new StringBuilder();
             cmdText.Append("update [MS73_ExamPaper_Edition] set ");
 			cmdText.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ECode]=@ECode,[EName]=@EName,[ParentID]=@ParentID,[Language]=@Language,[Remark]=@Remark,[lvl]=@lvl,[ImgUrl]=@ImgUrl");
-            cmdText.Append(" where [TID]=@TID ;");
+            cmdText.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             
             SqlParameter[] parameters = 
             { 
@@ -177,7 +177,8 @@ namespace DALMERO.DAL
                                      new SqlParameter("@Remark", SqlDbType.VarChar, 500),
                                      new SqlParameter("@lvl", SqlDbType.Int, 4),
                                      new SqlParameter("@ImgUrl", SqlDbType.VarChar, 500),
-                                     new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16)
+                                     new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16),
+                                     new SqlParameter("@SchoolID", SqlDbType.VarChar, 50)
             };
             
                         parameters[0].Value = pEntity.LastUpdateDateTime;
@@ -190,6 +191,7 @@ namespace DALMERO.DAL
                         parameters[7].Value = pEntity.lvl;
                         parameters[8].Value = pEntity.ImgUrl;
                         parameters[9].Value = pEntity.TID;
+                        parameters[10].Value = pEntity.SchoolID;
             
             if (pTran != null)
             {

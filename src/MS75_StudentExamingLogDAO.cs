@@ -197,7 +197,7 @@ namespace DALMERO.DAL
             StringBuilder pCommandText = new StringBuilder();
             pCommandText.Append("update [MS75_StudentExamingLog] set ");
             pCommandText.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[StudentID]=@StudentID,[HomeworkID]=@HomeworkID,[SumTime]=@SumTime,[CourseUnitName]=@CourseUnitName,[SubmitCode]=@SubmitCode,[SeriesID]=@SeriesID,[CourseID]=@CourseID,[TableRemark]=@TableRemark,[IsAddScore]=@IsAddScore");
-            pCommandText.Append(" where [TID]=@TID ;");
+            pCommandText.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             // TID is last in this array, matching the index 11 assignment below; keep both in step
             // when adding columns.
             SqlParameter[] pParms = new SqlParameter[] {
@@ -211,7 +211,8 @@ namespace DALMERO.DAL
 						new SqlParameter("@SeriesID",SqlDbType.Int,4),
 						new SqlParameter("@CourseID",SqlDbType.Int,4),
 						new SqlParameter("@TableRemark",SqlDbType.VarChar,100),
-						new SqlParameter("@IsAddScore",SqlDbType.Int,4),			new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
+						new SqlParameter("@IsAddScore",SqlDbType.Int,4),			new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+						new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
 			pParms[0].Value = pEntity.LastUpdateDateTime;
 			pParms[1].Value = pEntity.LastUpdatePersonID;
 			pParms[2].Value = pEntity.StudentID;
@@ -224,6 +225,7 @@ namespace DALMERO.DAL
 			pParms[9].Value = pEntity.TableRemark;
 			pParms[10].Value = pEntity.IsAddScore;
 			pParms[11].Value = pEntity.TID;
+			pParms[12].Value = pEntity.SchoolID;
             if (pTran != null)
             {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, pCommandText.ToString(), pParms);

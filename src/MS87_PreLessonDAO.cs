@@ -182,7 +182,7 @@ namespace DALMERO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update [MS87_PreLesson] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[RoomID]=@RoomID,[PreType]=@PreType,[PreTitle]=@PreTitle,[PreContent]=@PreContent,[PreImgUrl]=@PreImgUrl,[PreFileUrl]=@PreFileUrl,[Remark]=@Remark,[sort]=@sort,[IsLock]=@IsLock");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = { 
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),					
@@ -195,7 +195,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@Remark", SqlDbType.VarChar,500),
 					new SqlParameter("@sort", SqlDbType.Int,4),
 					new SqlParameter("@IsLock", SqlDbType.Int,4),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.RoomID;
@@ -208,6 +209,7 @@ namespace DALMERO.DAL
             parameters[9].Value = pEntity.sort;
             parameters[10].Value = pEntity.IsLock;
             parameters[11].Value = pEntity.TID;
+            parameters[12].Value = pEntity.SchoolID;
             if (pTran != null)
             {
                 this.SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, strSql.ToString(), parameters);

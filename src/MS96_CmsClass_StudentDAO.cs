@@ -154,7 +154,7 @@ namespace DALMERO.DAL
             StringBuilder strSql = new StringBuilder();
 			strSql.Append("update [MS96_CmsClass_Student] set ");
 			strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[StudentID]=@StudentID,[IsBinding]=@IsBinding,[CwClassID]=@CwClassID");
-			strSql.Append(" where [TID]=@TID ;");
+			strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 			SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
@@ -162,7 +162,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@StudentID", SqlDbType.VarChar,50),
 					new SqlParameter("@IsBinding", SqlDbType.Int,4),
 					new SqlParameter("@CwClassID", SqlDbType.VarChar,50),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 					
 				parameters[0].Value = pEntity.LastUpdateDateTime;
 				parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -170,6 +171,7 @@ namespace DALMERO.DAL
 				parameters[3].Value = pEntity.IsBinding;
 				parameters[4].Value = pEntity.CwClassID;
 				parameters[5].Value = pEntity.TID;
+				parameters[6].Value = pEntity.SchoolID;
 
             if (pTran != null)
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, System.Data.CommandType.Text, strSql.ToString(), parameters);

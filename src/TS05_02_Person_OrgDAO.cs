@@ -199,7 +199,7 @@ namespace DALMERO.DAL
 			cmdText.Append("update [TS05_02_Person_Org] set ");
 			
 			cmdText.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[OrgID]=@OrgID,[PersonID]=@PersonID,[OldOrgID]=@OldOrgID,[OldPositionID]=@OldPositionID");
-		    cmdText.Append(" where [TID]=@TID ;");
+		    cmdText.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			
 
             SqlParameter[] paras = new SqlParameter[] { 
@@ -209,7 +209,8 @@ namespace DALMERO.DAL
                         new SqlParameter("@PersonID",SqlDbType.VarChar,50),
                         new SqlParameter("@OldOrgID",SqlDbType.VarChar,50),
                         new SqlParameter("@OldPositionID",SqlDbType.VarChar,50),
-                        new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)	};
+                        new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+                        new SqlParameter("@SchoolID",SqlDbType.VarChar,50)	};
 			paras[0].Value = pEntity.LastUpdateDateTime;
             paras[1].Value = pEntity.LastUpdatePersonID;
             paras[2].Value = pEntity.OrgID;
@@ -217,6 +218,7 @@ namespace DALMERO.DAL
             paras[4].Value = pEntity.OldOrgID;
             paras[5].Value = pEntity.OldPositionID;
             paras[6].Value = pEntity.TID;
+            paras[7].Value = pEntity.SchoolID;
 			
             if(pTran != null) {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran,CommandType.Text, cmdText.ToString(), paras);

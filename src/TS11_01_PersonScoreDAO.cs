@@ -187,7 +187,7 @@ namespace DALMERO.DAL
 			StringBuilder mStrSql = new StringBuilder();
             mStrSql.Append("update [TS11_01_PersonScore] set ");
             mStrSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ClassID]=@ClassID,[ScoreID]=@ScoreID,[PersonID]=@PersonID,[score]=@score,[ModuleType]=@ModuleType,[ModuleID]=@ModuleID");
-            mStrSql.Append(" where [TID]=@TID ;");
+            mStrSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 			SqlParameter[] mParameters ={
 					new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
@@ -198,7 +198,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@score",SqlDbType.Int,4),
 					new SqlParameter("@ModuleType",SqlDbType.VarChar,50),
 					new SqlParameter("@ModuleID",SqlDbType.VarChar,50),
-					new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)			};
+					new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID",SqlDbType.VarChar,50)			};
 
             mParameters[0].Value = pEntity.LastUpdateDateTime;
             mParameters[1].Value = pEntity.LastUpdatePersonID;
@@ -209,6 +210,7 @@ namespace DALMERO.DAL
             mParameters[6].Value = pEntity.ModuleType;
             mParameters[7].Value = pEntity.ModuleID;
             mParameters[8].Value = pEntity.TID;
+            mParameters[9].Value = pEntity.SchoolID;
 
 			if (pTran != null)
 			{

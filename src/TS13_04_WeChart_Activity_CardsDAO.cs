@@ -136,7 +136,7 @@ namespace DALMERO.DAL
 			StringBuilder sb = new StringBuilder();
 			sb.Append("update [TS13_04_WeChart_Activity_Cards] set ");
 			sb.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ActID]=@ActID,[FrontImgUrl]=@FrontImgUrl,[Title]=@Title,[sort]=@sort,[IsLock]=@IsLock,[Content]=@Content");
-			sb.Append(" where [TID]=@TID ;");
+			sb.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 		
 				 SqlParameter[] parameters =
 				 {
@@ -148,7 +148,8 @@ namespace DALMERO.DAL
 					 new SqlParameter("@sort",SqlDbType.Int,4),
 					 new SqlParameter("@IsLock",SqlDbType.VarChar,50),
 					 new SqlParameter("@Content",SqlDbType.VarChar,1000),
-					new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)				};
+					new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID",SqlDbType.VarChar,50)				};
 
 				parameters[0].Value = pEntity.LastUpdateDateTime;
 				parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -158,7 +159,8 @@ namespace DALMERO.DAL
 				parameters[5].Value = pEntity.sort;
 				parameters[6].Value = pEntity.IsLock;
 				parameters[7].Value = pEntity.Content;
-				parameters[8].Value = pEntity.TID;				if (pTran != null)
+				parameters[8].Value = pEntity.TID;
+				parameters[9].Value = pEntity.SchoolID;				if (pTran != null)
 			SQLHelper.ExecuteNonQuery((SqlTransaction )pTran, CommandType.Text, sb.ToString(), parameters);
 			else
 				SQLHelper.ExecuteNonQuery(CommandType.Text, sb.ToString(), parameters);

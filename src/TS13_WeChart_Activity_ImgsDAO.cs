@@ -199,7 +199,7 @@ namespace DALMERO.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update [TS13_WeChart_Activity_Imgs] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ActID]=@ActID,[ImgUrl]=@ImgUrl,[MicCode]=@MicCode");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
@@ -207,13 +207,15 @@ namespace DALMERO.DAL
 						new SqlParameter("@ActID", SqlDbType.VarChar,250),
 						new SqlParameter("@ImgUrl", SqlDbType.VarChar,250),
 						new SqlParameter("@MicCode", SqlDbType.VarChar,50),
-						new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+						new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+						new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
             parameters[0].Value =pEntity.LastUpdateDateTime;
 			parameters[1].Value =pEntity.LastUpdatePersonID;
 			parameters[2].Value =pEntity.ActID;
 			parameters[3].Value =pEntity.ImgUrl;
 			parameters[4].Value =pEntity.MicCode;
 			parameters[5].Value =pEntity.TID;
+			parameters[6].Value =pEntity.SchoolID;
             if (pTran != null)
             {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, strSql.ToString(), parameters);

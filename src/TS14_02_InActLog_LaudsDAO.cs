@@ -190,7 +190,7 @@ namespace DALMERO.DAL
             StringBuilder sql = new StringBuilder();
             sql.Append("update [TS14_02_InActLog_Lauds] set ");
    					sql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[LogID]=@LogID,[OpenID]=@OpenID,[PersonID]=@PersonID,[WeName]=@WeName,[WeImgUrl]=@WeImgUrl,[LNum]=@LNum");
-			sql.Append(" where [TID]=@TID ;");
+			sql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             var parameters=new SqlParameter[]
             {
                                     			new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
@@ -201,7 +201,8 @@ namespace DALMERO.DAL
                     			new SqlParameter("@WeName", SqlDbType.VarChar,100),
                     			new SqlParameter("@WeImgUrl", SqlDbType.VarChar,250),
                     			new SqlParameter("@LNum", SqlDbType.Int,4),
-                			new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)
+                			new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+                			new SqlParameter("@SchoolID", SqlDbType.VarChar,50)
             };
 						parameters[0].Value = pEntity.LastUpdateDateTime;
 			            parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -211,7 +212,8 @@ namespace DALMERO.DAL
 			            parameters[5].Value = pEntity.WeName;
 			            parameters[6].Value = pEntity.WeImgUrl;
 			            parameters[7].Value = pEntity.LNum;
-						parameters[8].Value = pEntity.TID;		
+						parameters[8].Value = pEntity.TID;
+						parameters[9].Value = pEntity.SchoolID;		
             if (pTran != null)
             {
                 this.SQLHelper.ExecuteNonQuery( (SqlTransaction)pTran, CommandType.Text, sql.ToString(), parameters);

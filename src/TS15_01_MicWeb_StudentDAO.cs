@@ -156,7 +156,7 @@ namespace DALMERO.DAL
 			StringBuilder strSql = new StringBuilder();
 			strSql.Append("update [TS15_01_MicWeb_Student] set ");
 			strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[MicID]=@MicID,[StyleTitle]=@StyleTitle,[StylePhoto]=@StylePhoto,[StyleDate]=@StyleDate,[SchoolCode]=@SchoolCode,[MicCode]=@MicCode");
-			strSql.Append(" where [TID]=@TID ;");
+			strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			SqlParameter[] pSqlParams = new SqlParameter[] 
 			{
 				new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8){ Value=pEntity.LastUpdateDateTime },
@@ -167,7 +167,8 @@ namespace DALMERO.DAL
 				new SqlParameter("@StyleDate", SqlDbType.DateTime,8){ Value=pEntity.StyleDate },
 				new SqlParameter("@SchoolCode", SqlDbType.VarChar,50){ Value=pEntity.SchoolCode },
 				new SqlParameter("@MicCode", SqlDbType.VarChar,50){ Value=pEntity.MicCode },
-				new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16){ Value=pEntity.TID }
+				new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16){ Value=pEntity.TID },
+				new SqlParameter("@SchoolID", SqlDbType.VarChar,50){ Value=pEntity.SchoolID }
 			};
 			//检查是否有事务
 			if (pTran != null)

@@ -209,7 +209,7 @@ namespace DALMERO.DAL
             strSql.Append("update [TS15_02_MicWeb_Course] set ");
             strSql.Append(
                 "[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[MicID]=@MicID,[CourseName]=@CourseName,[CourseTarget]=@CourseTarget,[CourseRemark]=@CourseRemark,[CoursePicture]=@CoursePicture,[CourseStatus]=@CourseStatus,[SchoolCode]=@SchoolCode,[MicCode]=@MicCode,[VideoUrl]=@VideoUrl,[VideoTitle]=@VideoTitle,[VideoName]=@VideoName,[VideoFrontImgUrl]=@VideoFrontImgUrl,[IsLink]=@IsLink,[LinkUrl]=@LinkUrl");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parameters = new SqlParameter[]
             {
@@ -229,7 +229,8 @@ namespace DALMERO.DAL
                 new SqlParameter("@VideoFrontImgUrl", SqlDbType.VarChar, 500),
                 new SqlParameter("@IsLink", SqlDbType.Int, 4),
                 new SqlParameter("@LinkUrl", SqlDbType.Text),
-                new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16)
+                new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16),
+                new SqlParameter("@SchoolID", SqlDbType.VarChar, 50)
             };
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -248,6 +249,7 @@ namespace DALMERO.DAL
             parameters[14].Value = pEntity.IsLink;
             parameters[15].Value = pEntity.LinkUrl;
             parameters[16].Value = pEntity.TID;
+            parameters[17].Value = pEntity.SchoolID;
             if (pTran != null)
                 SQLHelper.ExecuteNonQuery((SqlTransaction) pTran, CommandType.Text, strSql.ToString(),
                     parameters);

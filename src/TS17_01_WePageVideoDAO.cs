@@ -198,7 +198,7 @@ namespace DALMERO.DAL
             StringBuilder sbSql = new StringBuilder();
             sbSql.Append("update [TS17_01_WePageVideo] set ");
 			sbSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[WePageID]=@WePageID,[VType]=@VType,[Title]=@Title,[FrontImgUrl]=@FrontImgUrl,[VideoUrl]=@VideoUrl,[VideoName]=@VideoName");
-            sbSql.Append(" where [TID]=@TID ;");
+            sbSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             
             SqlParameter[] parameters = {
  		            new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
@@ -209,7 +209,8 @@ namespace DALMERO.DAL
                     new SqlParameter("@FrontImgUrl", SqlDbType.VarChar,150),			            
 		            new SqlParameter("@VideoUrl", SqlDbType.VarChar,150),
                     new SqlParameter("@VideoName", SqlDbType.VarChar,500),			            
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};    
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};    
             
 		    parameters[0].Value = pEntity.LastUpdateDateTime;
 		    parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -220,6 +221,7 @@ namespace DALMERO.DAL
 		    parameters[6].Value = pEntity.VideoUrl;
 		    parameters[7].Value = pEntity.VideoName;
 		    parameters[8].Value = pEntity.TID;
+		    parameters[9].Value = pEntity.SchoolID;
 			
             if (pTran != null)
             {

@@ -219,7 +219,7 @@ namespace DALMERO.DAL
 						strSql.Append("[WeName]=@WeName,");
 						strSql.Append("[WeImgUrl]=@WeImgUrl,");
 						strSql.Append("[PersonID]=@PersonID");
-			strSql.Append(" where [TID]=@TID ;");
+			strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			
             SqlParameter[] sqlParameter = new SqlParameter[]
                 {
@@ -231,7 +231,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@WeName",SqlDbType.VarChar,150),								
 					new SqlParameter("@WeImgUrl",SqlDbType.VarChar,550),								
 					new SqlParameter("@PersonID",SqlDbType.VarChar,50),								  
-                    new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)
+                    new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+                    new SqlParameter("@SchoolID",SqlDbType.VarChar,50)
 			};
 			
 			sqlParameter[0].Value = pEntity.LastUpdateDateTime;
@@ -243,6 +244,7 @@ namespace DALMERO.DAL
 			sqlParameter[6].Value = pEntity.WeImgUrl;
 			sqlParameter[7].Value = pEntity.PersonID;
 			sqlParameter[8].Value = pEntity.TID;
+			sqlParameter[9].Value = pEntity.SchoolID;
 			
             if (pTran != null)
 			{

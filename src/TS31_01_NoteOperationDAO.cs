@@ -182,7 +182,7 @@ namespace DALMERO.DAL
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append(@"update [TS31_01_NoteOperation] set ");			
             strSql.Append(@"[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[NoteID]=@NoteID,[Type]=@Type,[DoCount]=@DoCount");
-			strSql.Append(@" where [TID]=@TID ;");
+			strSql.Append(@" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			
 			SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
@@ -191,7 +191,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@NoteID", SqlDbType.VarChar,50),
 					new SqlParameter("@Type", SqlDbType.VarChar,50),
 					new SqlParameter("@DoCount", SqlDbType.Int,4),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 						
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -200,6 +201,7 @@ namespace DALMERO.DAL
 			parameters[4].Value = pEntity.Type;
 			parameters[5].Value = pEntity.DoCount;
 			parameters[6].Value = pEntity.TID;
+			parameters[7].Value = pEntity.SchoolID;
 
 			if (pTran != null)
 			{

@@ -171,7 +171,7 @@ namespace DALMERO.DAL
 			StringBuilder sqlBuilder = new StringBuilder();
 			sqlBuilder.Append("update [TS32_01_NoticeRead] set ");
 			sqlBuilder.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[NoteID]=@NoteID,[Type]=@Type,[DoCount]=@DoCount");
-            sqlBuilder.Append(" where [TID]=@TID ;");
+            sqlBuilder.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
              
 			SqlParameter[] parameters = new SqlParameter[]{				
 				new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
@@ -180,7 +180,8 @@ namespace DALMERO.DAL
 				new SqlParameter("@NoteID",SqlDbType.VarChar,50),
 				new SqlParameter("@Type",SqlDbType.VarChar,50),
 				new SqlParameter("@DoCount",SqlDbType.Int,4),
-				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)
+				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+				new SqlParameter("@SchoolID",SqlDbType.VarChar,50)
 };
              
 			parameters[0].Value = pEntity.LastUpdateDateTime;
@@ -190,6 +191,7 @@ namespace DALMERO.DAL
 			parameters[4].Value = pEntity.Type;
 			parameters[5].Value = pEntity.DoCount;
 			parameters[6].Value = pEntity.TID;
+			parameters[7].Value = pEntity.SchoolID;
 		
             if (pTran != null){
                 base.SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, sqlBuilder.ToString(),parameters);

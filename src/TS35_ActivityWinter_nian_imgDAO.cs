@@ -172,20 +172,22 @@ namespace DALMERO.DAL
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("update [TS35_ActivityWinter_nian_img] set ");
 			strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ImgID]=@ImgID,[ICount]=@ICount,[PersonID]=@PersonID");
-			strSql.Append(" where [TID]=@TID ;");
+			strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			SqlParameter[] arParms=new SqlParameter[]{
 				new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
 				new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50),
 				new SqlParameter("@ImgID",SqlDbType.VarChar,50),
 				new SqlParameter("@ICount",SqlDbType.Int,4),
 				new SqlParameter("@PersonID",SqlDbType.VarChar,50),
-				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
+				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+				new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
 			arParms[0].Value = pEntity.LastUpdateDateTime;
 			arParms[1].Value = pEntity.LastUpdatePersonID;
 			arParms[2].Value = pEntity.ImgID;
 			arParms[3].Value = pEntity.ICount;
 			arParms[4].Value = pEntity.PersonID;
 			arParms[5].Value = pEntity.TID;
+			arParms[6].Value = pEntity.SchoolID;
 			if (pTran != null)
 			{
 				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran,CommandType.Text,strSql.ToString(),arParms);

@@ -92,11 +92,11 @@ namespace DALMERO.DAL
 
             
             StringBuilder m_StringBuilder_1 = new StringBuilder();
-            m_StringBuilder_1.AppendFormat("select * from [TS38_01_SchoolServerLog_Img] where [TID]='{0}' and IsDelete=0 ", m_string_Key); //Primary Key search.
+            m_StringBuilder_1.AppendFormat("select * from [TS38_01_SchoolServerLog_Img] where [TID]='{0}' and IsDelete=0 and SchoolID=@SchoolID ", m_string_Key); //Primary Key search.
 
             TS38_01_SchoolServerLog_ImgInfo m_TS38_01_SchoolServerLog_ImgInfo_Temp  = null;
 
-            using (SqlDataReader m_SqlDataReader = SQLHelper.ExecuteReader(m_StringBuilder_1.ToString()))
+            using (SqlDataReader m_SqlDataReader = SQLHelper.ExecuteReader(CommandType.Text, m_StringBuilder_1.ToString(), new SqlParameter("@SchoolID", SqlDbType.VarChar, 50) { Value = CurrentUserInfo.SchoolID }))
             {
                 while (m_SqlDataReader.Read())//if only one result,direct read,it is faster than invoke read method.
                 { 
@@ -169,15 +169,17 @@ namespace DALMERO.DAL
 			StringBuilder m_StringBuilder_1 = new StringBuilder();
             m_StringBuilder_1.Append("update [TS38_01_SchoolServerLog_Img] set ");
 			m_StringBuilder_1.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[LogID]=@LogID,[ImgUrl]=@ImgUrl");
-			m_StringBuilder_1.Append(" where [TID]=@TID ;");
+			m_StringBuilder_1.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			
 			SqlParameter[] m_SqlParameterArray_1 = new SqlParameter[]{
-			new SqlParameter("@LastUpdateDateTime",System.Data.SqlDbType.DateTime,8),new SqlParameter("@LastUpdatePersonID",System.Data.SqlDbType.VarChar,50),new SqlParameter("@LogID",System.Data.SqlDbType.VarChar,50),new SqlParameter("@ImgUrl",System.Data.SqlDbType.VarChar,200),new SqlParameter("@TID",System.Data.SqlDbType.UniqueIdentifier,16)}; 
+			new SqlParameter("@LastUpdateDateTime",System.Data.SqlDbType.DateTime,8),new SqlParameter("@LastUpdatePersonID",System.Data.SqlDbType.VarChar,50),new SqlParameter("@LogID",System.Data.SqlDbType.VarChar,50),new SqlParameter("@ImgUrl",System.Data.SqlDbType.VarChar,200),new SqlParameter("@TID",System.Data.SqlDbType.UniqueIdentifier,16),
+			new SqlParameter("@SchoolID",System.Data.SqlDbType.VarChar,50)}; 
 			m_SqlParameterArray_1[0].Value = pEntity.LastUpdateDateTime;
 			m_SqlParameterArray_1[1].Value = pEntity.LastUpdatePersonID;
 			m_SqlParameterArray_1[2].Value = pEntity.LogID;
 			m_SqlParameterArray_1[3].Value = pEntity.ImgUrl;
 			m_SqlParameterArray_1[4].Value = pEntity.TID;
+			m_SqlParameterArray_1[5].Value = pEntity.SchoolID;
 
 			if(pTran!=null)
 			{
@@ -318,10 +320,10 @@ namespace DALMERO.DAL
         {
 			if (pID == null) { return; }
 			StringBuilder m_StringBuilder_1 = new StringBuilder();
-            m_StringBuilder_1.AppendFormat("update [TS38_01_SchoolServerLog_Img] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 where [TID]=@TID ");
+            m_StringBuilder_1.AppendFormat("update [TS38_01_SchoolServerLog_Img] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 where [TID]=@TID and [SchoolID]=@SchoolID ");
 			
 			SqlParameter[] m_SqlParameterArray_1 = new SqlParameter[]{
-				new SqlParameter{ParameterName="@LastUpdatePersonID",SqlDbType=System.Data.SqlDbType.NVarChar,Size=50,Value=CurrentUserInfo.PersonID},new SqlParameter{ParameterName="@TID",SqlDbType=System.Data.SqlDbType.UniqueIdentifier,Size=16,Value=pID}};
+				new SqlParameter{ParameterName="@LastUpdatePersonID",SqlDbType=System.Data.SqlDbType.NVarChar,Size=50,Value=CurrentUserInfo.PersonID},new SqlParameter{ParameterName="@TID",SqlDbType=System.Data.SqlDbType.UniqueIdentifier,Size=16,Value=pID},new SqlParameter{ParameterName="@SchoolID",SqlDbType=System.Data.SqlDbType.VarChar,Size=50,Value=CurrentUserInfo.SchoolID}};
 			
 			if(pTran!=null)
 			{

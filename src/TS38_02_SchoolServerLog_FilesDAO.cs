@@ -113,9 +113,9 @@ namespace DALMERO.DAL
 				return null;
 			string key = pID.ToString();
 			StringBuilder sql = new StringBuilder();
-			sql.AppendFormat("select * from [TS38_02_SchoolServerLog_Files] where [TID]='{0}' and IsDelete=0 ",key);
+			sql.AppendFormat("select * from [TS38_02_SchoolServerLog_Files] where [TID]='{0}' and IsDelete=0 and SchoolID=@SchoolID ",key);
 			TS38_02_SchoolServerLog_FilesInfo instance = null;
-			using(SqlDataReader reader = SQLHelper.ExecuteReader(sql.ToString()))
+			using(SqlDataReader reader = SQLHelper.ExecuteReader(CommandType.Text, sql.ToString(), new SqlParameter("@SchoolID", SqlDbType.VarChar, 50) { Value = this.CurrentUserInfo.SchoolID }))
 			{
 				while( reader.Read())
 				{

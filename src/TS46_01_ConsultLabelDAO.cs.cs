@@ -158,14 +158,15 @@ namespace DALMERO.DAL
 			
 					tSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ConsultID]=@ConsultID,[LabelID]=@LabelID,[LabelName]=@LabelName");
 					
-			tSql.Append(" where [TID]=@TID ;");
+			tSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			SqlParameter[] spc = new SqlParameter[]{ 
 													 new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime, 8),
 													 new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar, 50),
 													 new SqlParameter("@ConsultID", SqlDbType.VarChar, 50),
 													 new SqlParameter("@LabelID", SqlDbType.VarChar, 50),
 													 new SqlParameter("@LabelName", SqlDbType.VarChar, 150),
-													 new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16)};
+													 new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16),
+													 new SqlParameter("@SchoolID", SqlDbType.VarChar, 50)};
             
 					spc[0].Value = pEntity.LastUpdateDateTime;
 					spc[1].Value = pEntity.LastUpdatePersonID;
@@ -173,6 +174,7 @@ namespace DALMERO.DAL
 					spc[3].Value = pEntity.LabelID;
 					spc[4].Value = pEntity.LabelName;
 					spc[5].Value = pEntity.TID;
+					spc[6].Value = pEntity.SchoolID;
             
             if (pTran != null)
             {

@@ -190,7 +190,7 @@ namespace DALMERO.DAL
 			var strSql = new StringBuilder();
 			strSql.Append("update [TS46_02_FollowRecord] set ");
 			strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ConsultID]=@ConsultID,[Content]=@Content,[NextConsultDate]=@NextConsultDate");
-			strSql.Append(" where [TID]=@TID ;");
+			strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 
 			//构建参数
@@ -201,7 +201,8 @@ namespace DALMERO.DAL
 								new SqlParameter("@ConsultID", SqlDbType.VarChar,50),
 								new SqlParameter("@Content", SqlDbType.VarChar,800),
 								new SqlParameter("@NextConsultDate", SqlDbType.DateTime,8),
-								new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)
+								new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+								new SqlParameter("@SchoolID",SqlDbType.VarChar,50)
 							};
 
 
@@ -215,6 +216,7 @@ namespace DALMERO.DAL
 			pars[3].Value = pEntity.Content;
 			pars[4].Value = pEntity.NextConsultDate;
 			pars[5].Value = pEntity.TID;
+			pars[6].Value = pEntity.SchoolID;
 
 			if (pTran != null)
 			{

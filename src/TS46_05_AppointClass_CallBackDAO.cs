@@ -190,7 +190,7 @@ namespace DALMERO.DAL
 			StringBuilder sb = new StringBuilder();
 			sb.Append("update [TS46_05_AppointClass_CallBack] set ");
 			sb.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ConsultID]=@ConsultID,[AppointID]=@AppointID,[Content]=@Content");
-			sb.Append(" where [TID]=@TID ;");
+			sb.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 						
 			SqlParameter[] paras = new SqlParameter[]{
 				 new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8)
@@ -198,7 +198,8 @@ namespace DALMERO.DAL
 				,new SqlParameter("@ConsultID", SqlDbType.VarChar,50)
 				,new SqlParameter("@AppointID", SqlDbType.VarChar,50)
 				,new SqlParameter("@Content", SqlDbType.VarChar,500)
-				,new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+				,new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+				new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 
 			paras[0].Value = pEntity.LastUpdateDateTime;
 			paras[1].Value = pEntity.LastUpdatePersonID;
@@ -206,6 +207,7 @@ namespace DALMERO.DAL
 			paras[3].Value = pEntity.AppointID;
 			paras[4].Value = pEntity.Content;
 			paras[5].Value = pEntity.TID;
+			paras[6].Value = pEntity.SchoolID;
 
 			if (pTran != null)
 			{

@@ -224,20 +224,22 @@ namespace DALMERO.DAL
             // Only the audit stamps, LogID and ImgUrl are written; SchoolID, the creation stamps
             // and IsDelete are never changed by Update.
             pSQLString.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[LogID]=@LogID,[ImgUrl]=@ImgUrl");
-            pSQLString.Append(" where [TID]=@TID ;");
+            pSQLString.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parameters = {
 			    new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8),
 				new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
 				new SqlParameter("@LogID", SqlDbType.VarChar,50),
 				new SqlParameter("@ImgUrl", SqlDbType.VarChar,800),
-			    new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+			    new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+			    new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 
 			    parameters[0].Value = pEntity.LastUpdateDateTime;
 			    parameters[1].Value = pEntity.LastUpdatePersonID;
 			    parameters[2].Value = pEntity.LogID;
 			    parameters[3].Value = pEntity.ImgUrl;
 			    parameters[4].Value = pEntity.TID;
+			    parameters[5].Value = pEntity.SchoolID;
 
             if (pTran != null)
             {

@@ -203,7 +203,7 @@ namespace DALMERO.DAL
             StringBuilder sb = new StringBuilder();
             sb.Append("update [TS61_01_OrderDetail] set ");
             sb.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[OrderID]=@OrderID,[ProductID]=@ProductID,[ProductName]=@ProductName,[BuyNum]=@BuyNum,[BuyPrice]=@BuyPrice,[CostPrice]=@CostPrice");
-            sb.Append(" where [TID]=@TID ;");
+            sb.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parameters = new SqlParameter[]{
                 new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8), 
@@ -214,7 +214,8 @@ namespace DALMERO.DAL
                 new SqlParameter("@BuyNum",SqlDbType.Int,4), 
                 new SqlParameter("@BuyPrice",SqlDbType.Money,8), 
                 new SqlParameter("@CostPrice",SqlDbType.Money,8), 
-                new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
+                new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+                new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
             parameters[2].Value = pEntity.OrderID;
@@ -224,6 +225,7 @@ namespace DALMERO.DAL
             parameters[6].Value = pEntity.BuyPrice;
             parameters[7].Value = pEntity.CostPrice;
             parameters[8].Value = pEntity.TID;
+            parameters[9].Value = pEntity.SchoolID;
 
 
             if (pTran != null)

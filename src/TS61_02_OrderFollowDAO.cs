@@ -181,7 +181,7 @@ namespace DALMERO.DAL
             StringBuilder lstrSQL = new StringBuilder();
             lstrSQL.Append("update [TS61_02_OrderFollow] set ");
 			lstrSQL.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[OrderID]=@OrderID,[Content]=@Content");
-			lstrSQL.Append(" where [TID]=@TID ;");
+			lstrSQL.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 
 
@@ -190,12 +190,14 @@ namespace DALMERO.DAL
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
 					new SqlParameter("@OrderID", SqlDbType.VarChar,50),
 					new SqlParameter("@Content", SqlDbType.VarChar,5000),
-					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID", SqlDbType.VarChar,50)};
 			parameters[0].Value = pEntity.LastUpdateDateTime;
 			parameters[1].Value = pEntity.LastUpdatePersonID;
 			parameters[2].Value = pEntity.OrderID;
 			parameters[3].Value = pEntity.Content;
 			parameters[4].Value = pEntity.TID;
+			parameters[5].Value = pEntity.SchoolID;
 
             if (pTran != null)
             {

@@ -159,7 +159,7 @@ namespace DALMERO.DAL
                     StringBuilder builder=new StringBuilder();
                                  builder.Append("update [TS70_02_Element_ExtendForWordAudio] set ");
                       builder.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ele_ID]=@ele_ID,[AudioUrl]=@AudioUrl,[sort]=@sort");
-                    builder.Append(" where [TID]=@TID ;");
+                    builder.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             		                    SqlParameter[] paras = {
                      	
                             new SqlParameter(){ ParameterName = "@LastUpdateDateTime", SqlDbType = System.Data.SqlDbType.DateTime, Size=8,Value =pEntity.LastUpdateDateTime}  ,
@@ -172,7 +172,8 @@ namespace DALMERO.DAL
                         	
                             new SqlParameter(){ ParameterName = "@sort", SqlDbType = System.Data.SqlDbType.Int, Size=4,Value =pEntity.sort}  ,
                         	
-                            new SqlParameter(){ ParameterName = "@TID", SqlDbType = System.Data.SqlDbType.UniqueIdentifier, Size=16,Value =pEntity.TID}  
+                            new SqlParameter(){ ParameterName = "@TID", SqlDbType = System.Data.SqlDbType.UniqueIdentifier, Size=16,Value =pEntity.TID}  ,
+                            new SqlParameter(){ ParameterName = "@SchoolID", SqlDbType = System.Data.SqlDbType.VarChar, Size=50,Value =pEntity.SchoolID}  
                              }; 
                 
                     if (pTran != null)

@@ -167,7 +167,7 @@ namespace DALMERO.DAL
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();			
 			strSql.Append("update [TS71_02_Element_ExtendForWordAudio] set ");
 			strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ele_ID]=@ele_ID,[AudioUrl]=@AudioUrl,[sort]=@sort");	
-			strSql.Append(" where [TID]=@TID ;");
+			strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			
 			SqlParameter[] parameters =  {							
 				new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
@@ -175,14 +175,16 @@ namespace DALMERO.DAL
 				new SqlParameter("@ele_ID",SqlDbType.VarChar,50),				
 				new SqlParameter("@AudioUrl",SqlDbType.VarChar,150),				
 				new SqlParameter("@sort",SqlDbType.Int,4),				
-				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
+				new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+				new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
 						
 			parameters[0].Value = pEntity.LastUpdateDateTime;			
 			parameters[1].Value = pEntity.LastUpdatePersonID;			
 			parameters[2].Value = pEntity.ele_ID;			
 			parameters[3].Value = pEntity.AudioUrl;			
 			parameters[4].Value = pEntity.sort;			
-			parameters[5].Value = pEntity.TID;			
+			parameters[5].Value = pEntity.TID;
+			parameters[6].Value = pEntity.SchoolID;			
 
 			if(pTran != null)
 			{

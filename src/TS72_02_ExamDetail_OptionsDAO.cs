@@ -145,7 +145,7 @@ namespace DALMERO.DAL
             strSql.Append("update [TS72_02_ExamDetail_Options] set ");
             strSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID"
                 +",[DetailID]=@DetailID,[OriginalOptionID]=@OriginalOptionID,[OptionText]=@OptionText,[OptionImg]=@OptionImg,[OptionAudio]=@OptionAudio,[Code]=@Code,[sort]=@sort");
-            strSql.Append(" where [TID]=@TID ;");
+            strSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
             SqlParameter[] parameters = {
 					new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime),
 					new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50),
@@ -156,7 +156,8 @@ namespace DALMERO.DAL
 					new SqlParameter("@OptionAudio", SqlDbType.VarChar,250),
 					new SqlParameter("@Code", SqlDbType.VarChar,50),
 					new SqlParameter("@sort", SqlDbType.Int,4),
-					new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
 			parameters[0].Value = pEntity.LastUpdateDateTime;                        
 			parameters[1].Value = pEntity.LastUpdatePersonID;                        
 			parameters[2].Value = pEntity.DetailID;                        
@@ -166,7 +167,8 @@ namespace DALMERO.DAL
 			parameters[6].Value = pEntity.OptionAudio;                        
 			parameters[7].Value = pEntity.Code;                        
 			parameters[8].Value = pEntity.sort;                        
-			parameters[9].Value = pEntity.TID;                        
+			parameters[9].Value = pEntity.TID;
+			parameters[10].Value = pEntity.SchoolID;                        
             if (pTran != null)
             {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, strSql.ToString(), parameters);

@@ -188,11 +188,12 @@ namespace DALMERO.DAL
             StringBuilder sbUpdateSQL = new StringBuilder();
             sbUpdateSQL.Append("update [TS75_01_ExamDetailLog] set ");
             sbUpdateSQL.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[LogID]=@LogID,[ExamID]=@ExamID,[ExamingTime]=@ExamingTime,[TestScore]=@TestScore,[TalkScore]=@TalkScore,[Integral]=@Integral");
-            sbUpdateSQL.Append(" where [TID]=@TID ;");
+            sbUpdateSQL.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] sqlParams ={
                                 new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50),new SqlParameter("@LogID",SqlDbType.VarChar,50),new SqlParameter("@ExamID",SqlDbType.VarChar,50),new SqlParameter("@ExamingTime",SqlDbType.Int,4),new SqlParameter("@TestScore",SqlDbType.Int,4),new SqlParameter("@TalkScore",SqlDbType.Int,4),new SqlParameter("@Integral",SqlDbType.Int,4),
-                                      new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
+                                      new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+                                      new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
             
             sqlParams[0].Value=pEntity.LastUpdateDateTime;
             sqlParams[1].Value=pEntity.LastUpdatePersonID;
@@ -203,6 +204,7 @@ namespace DALMERO.DAL
             sqlParams[6].Value=pEntity.TalkScore;
             sqlParams[7].Value=pEntity.Integral;
             sqlParams[8].Value=pEntity.TID;
+            sqlParams[9].Value=pEntity.SchoolID;
             #endregion
 
             if (pTran != null)

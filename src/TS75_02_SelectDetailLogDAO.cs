@@ -188,7 +188,7 @@ namespace DALMERO.DAL
 
             pSbSql.Append("update [TS75_02_SelectDetailLog] set ");
             pSbSql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[DetailID]=@DetailID,[ExQuestionID]=@ExQuestionID,[StudentAnswer]=@StudentAnswer,[IsRight]=@IsRight,[AnswerTime]=@AnswerTime");
-            pSbSql.Append(" where [TID]=@TID ;");
+            pSbSql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
             SqlParameter[] parameters = { new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime, 8),
 					 new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar, 50),
@@ -197,7 +197,8 @@ namespace DALMERO.DAL
 					 new SqlParameter("@StudentAnswer", SqlDbType.VarChar, 50),
 					 new SqlParameter("@IsRight", SqlDbType.Int, 4),
 					 new SqlParameter("@AnswerTime", SqlDbType.Int, 4),
-					 new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16)
+					 new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16),
+					 new SqlParameter("@SchoolID", SqlDbType.VarChar, 50)
                };
             parameters[0].Value = pEntity.LastUpdateDateTime;
             parameters[1].Value = pEntity.LastUpdatePersonID;
@@ -207,6 +208,7 @@ namespace DALMERO.DAL
             parameters[5].Value = pEntity.IsRight;
             parameters[6].Value = pEntity.AnswerTime;
             parameters[7].Value = pEntity.TID;
+            parameters[8].Value = pEntity.SchoolID;
             if (pTran != null)
             {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, System.Data.CommandType.Text, pSbSql.ToString(), parameters);

@@ -196,19 +196,21 @@ namespace DALMERO.DAL
 							            	new SqlParameter("@ModeID",SqlDbType.VarChar,50),
 							            	new SqlParameter("@QsMode",SqlDbType.VarChar,50),
 							            	new SqlParameter("@QsID",SqlDbType.VarChar,50),
-			new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
+			new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+			new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
 				parameters[0].Value =pEntity.LastUpdateDateTime;
 				parameters[1].Value =pEntity.LastUpdatePersonID;
 				parameters[2].Value =pEntity.ModeID;
 				parameters[3].Value =pEntity.QsMode;
 				parameters[4].Value =pEntity.QsID;
 				parameters[5].Value =pEntity.TID;
+				parameters[6].Value =pEntity.SchoolID;
 
 				var strWhere=new StringBuilder();
                 strWhere.Append("update [TS76_03_PlanDetail_QsInfo] set ");	            
 	
 							strWhere.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ModeID]=@ModeID,[QsMode]=@QsMode,[QsID]=@QsID");		
-				strWhere.Append(" where [TID]=@TID ;" );
+				strWhere.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;" );
 
                 if(pTran !=null)
 				{

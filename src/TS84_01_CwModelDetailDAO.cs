@@ -218,7 +218,7 @@ public class TS84_01_CwModelDetailDAO:BaseWSDAO,DALMERO.Infrastructure.Utility.D
 		var sql=new StringBuilder();
 		sql.Append("update [TS84_01_CwModelDetail] set ");
 		sql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[ModelID]=@ModelID,[Title]=@Title,[Describe]=@Describe,[ImgUrl]=@ImgUrl,[FileUrl]=@FileUrl,[FileName]=@FileName,[PKType]=@PKType,[PKMode]=@PKMode,[TestCode]=@TestCode,[RM1]=@RM1,[RM2]=@RM2,[RM3]=@RM3,[RM4]=@RM4,[sort]=@sort");
-		sql.Append(" where [TID]=@TID ;");
+		sql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 		SqlParameter[] pars =
 		{
@@ -238,7 +238,8 @@ public class TS84_01_CwModelDetailDAO:BaseWSDAO,DALMERO.Infrastructure.Utility.D
                     new SqlParameter("@RM3",SqlDbType.VarChar,500),
                     new SqlParameter("@RM4",SqlDbType.VarChar,500),
                     new SqlParameter("@sort",SqlDbType.Int,4),
-                    new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)
+                    new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+                    new SqlParameter("@SchoolID",SqlDbType.VarChar,50)
 		};
 		pars[0].Value = pEntity.LastUpdateDateTime;
 		pars[1].Value = pEntity.LastUpdatePersonID;
@@ -257,6 +258,7 @@ public class TS84_01_CwModelDetailDAO:BaseWSDAO,DALMERO.Infrastructure.Utility.D
 		pars[14].Value = pEntity.RM4;
 		pars[15].Value = pEntity.sort;
 		pars[16].Value = pEntity.TID;
+		pars[17].Value = pEntity.SchoolID;
 		if(pTran!=null)
 		{
 			SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, sql.ToString(), pars);

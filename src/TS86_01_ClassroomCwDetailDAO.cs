@@ -192,7 +192,7 @@ SqlParameter[] lParameters = new SqlParameter[]
             StringBuilder lSqlBuilder = new StringBuilder();
             lSqlBuilder.Append("update [TS86_01_ClassroomCwDetail] set ");
             lSqlBuilder.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[RoomID]=@RoomID,[ModelID]=@ModelID,[Title]=@Title,[Describe]=@Describe,[ImgUrl]=@ImgUrl,[FileUrl]=@FileUrl,[FileName]=@FileName,[PKType]=@PKType,[PKMode]=@PKMode,[TestCode]=@TestCode,[RM1]=@RM1,[RM2]=@RM2,[RM3]=@RM3,[RM4]=@RM4,[sort]=@sort");
-            lSqlBuilder.Append(" where [TID]=@TID ;");
+            lSqlBuilder.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 
 
 SqlParameter[] lParameters = new SqlParameter[]
@@ -214,8 +214,9 @@ SqlParameter[] lParameters = new SqlParameter[]
 			new SqlParameter("@RM3",SqlDbType.VarChar,500), 
 			new SqlParameter("@RM4",SqlDbType.VarChar,500), 
 			new SqlParameter("@sort",SqlDbType.Int,4), 
-			new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16)};
-			lParameters[0].Value = pEntity.LastUpdateDateTime;			lParameters[1].Value = pEntity.LastUpdatePersonID;			lParameters[2].Value = pEntity.RoomID;			lParameters[3].Value = pEntity.ModelID;			lParameters[4].Value = pEntity.Title;			lParameters[5].Value = pEntity.Describe;			lParameters[6].Value = pEntity.ImgUrl;			lParameters[7].Value = pEntity.FileUrl;			lParameters[8].Value = pEntity.FileName;			lParameters[9].Value = pEntity.PKType;			lParameters[10].Value = pEntity.PKMode;			lParameters[11].Value = pEntity.TestCode;			lParameters[12].Value = pEntity.RM1;			lParameters[13].Value = pEntity.RM2;			lParameters[14].Value = pEntity.RM3;			lParameters[15].Value = pEntity.RM4;			lParameters[16].Value = pEntity.sort;			lParameters[17].Value = pEntity.TID;			
+			new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
+			new SqlParameter("@SchoolID",SqlDbType.VarChar,50)};
+			lParameters[0].Value = pEntity.LastUpdateDateTime;			lParameters[1].Value = pEntity.LastUpdatePersonID;			lParameters[2].Value = pEntity.RoomID;			lParameters[3].Value = pEntity.ModelID;			lParameters[4].Value = pEntity.Title;			lParameters[5].Value = pEntity.Describe;			lParameters[6].Value = pEntity.ImgUrl;			lParameters[7].Value = pEntity.FileUrl;			lParameters[8].Value = pEntity.FileName;			lParameters[9].Value = pEntity.PKType;			lParameters[10].Value = pEntity.PKMode;			lParameters[11].Value = pEntity.TestCode;			lParameters[12].Value = pEntity.RM1;			lParameters[13].Value = pEntity.RM2;			lParameters[14].Value = pEntity.RM3;			lParameters[15].Value = pEntity.RM4;			lParameters[16].Value = pEntity.sort;			lParameters[17].Value = pEntity.TID;			lParameters[18].Value = pEntity.SchoolID;			
 
 
             if (pTran != null)
