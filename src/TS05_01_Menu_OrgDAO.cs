@@ -705,7 +705,7 @@ namespace DALMERO.DAL
                 return;
             }
             StringBuilder lSqlSentence = new StringBuilder();
-            lSqlSentence.Append("update [TS05_01_Menu_Org] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1  where [OrgID]=@OrgID");
+            lSqlSentence.Append("update [TS05_01_Menu_Org] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1  where [OrgID]=@OrgID and [SchoolID]=@SchoolID");
 
             SqlParameter[] lSqlParameters = new SqlParameter[]{
                 new SqlParameter()
@@ -721,6 +721,13 @@ namespace DALMERO.DAL
                     SqlDbType = System.Data.SqlDbType.VarChar,
                     Size = 50,
                     Value=OrgID
+                },
+                new SqlParameter()
+                {
+                    ParameterName = "@SchoolID",
+                    SqlDbType = System.Data.SqlDbType.VarChar,
+                    Size = 50,
+                    Value=(CurrentUserInfo as BasicUserInfo).SchoolID
                 }
             };
 

@@ -696,13 +696,15 @@ namespace DALMERO.DAL
             }
 
             StringBuilder cmdText = new StringBuilder();
-            cmdText.Append("update [TS05_02_Person_Org] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1  where [OrgID]=@OrgID");
+            cmdText.Append("update [TS05_02_Person_Org] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1  where [OrgID]=@OrgID and [SchoolID]=@SchoolID");
 
             SqlParameter[] paras = new SqlParameter[] {
 				new SqlParameter("@LastUpdatePersonID",SqlDbType.NVarChar,50)
 					{ Value = ((BasicUserInfo)CurrentUserInfo).PersonID },
 				new SqlParameter("@OrgID",SqlDbType.VarChar,50)
-					{ Value = OrgID }
+					{ Value = OrgID },
+				new SqlParameter("@SchoolID",SqlDbType.VarChar,50)
+					{ Value = ((BasicUserInfo)CurrentUserInfo).SchoolID }
             };
 
             if (pTran != null)
@@ -727,6 +729,8 @@ namespace DALMERO.DAL
                 List<SqlParameter> paras = new List<SqlParameter>();
                 paras.Add(new SqlParameter("@LastUpdatePersonID", SqlDbType.NVarChar, 50)
                     { Value = ((BasicUserInfo)CurrentUserInfo).PersonID });
+                paras.Add(new SqlParameter("@SchoolID", SqlDbType.VarChar, 50)
+                    { Value = ((BasicUserInfo)CurrentUserInfo).SchoolID });
 
                 string ln = "(";
                 for (int i = 0; i < ListPersonID.Count; i++)
@@ -744,7 +748,7 @@ namespace DALMERO.DAL
                 ln += ")";
 
                 StringBuilder cmdText = new StringBuilder();
-                cmdText.Append("update [TS05_02_Person_Org] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1  where [PersonID] in " + ln);
+                cmdText.Append("update [TS05_02_Person_Org] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1  where [SchoolID]=@SchoolID and [PersonID] in " + ln);
 
                 if (pTran != null)
                 {

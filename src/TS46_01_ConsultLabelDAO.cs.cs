@@ -583,9 +583,10 @@ namespace DALMERO.DAL
                 return;
             }
             StringBuilder tSql = new StringBuilder();
-            tSql.Append("update [TS46_01_ConsultLabel] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1  where [ConsultID]=@ConsultID");
+            tSql.Append("update [TS46_01_ConsultLabel] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1  where [ConsultID]=@ConsultID and [SchoolID]=@SchoolID");
             SqlParameter[] spc = new SqlParameter[]{ new SqlParameter(){ ParameterName="@LastUpdatePersonID",SqlDbType=SqlDbType.NVarChar,Size = 50,Value=this.CurrentUserInfo.PersonID},
-                                                     new SqlParameter(){ ParameterName="@ConsultID",SqlDbType=SqlDbType.VarChar,Size = 50,Value=ConsultID}};
+                                                     new SqlParameter(){ ParameterName="@ConsultID",SqlDbType=SqlDbType.VarChar,Size = 50,Value=ConsultID},
+                                                     new SqlParameter(){ ParameterName="@SchoolID",SqlDbType=SqlDbType.VarChar,Size = 50,Value=this.CurrentUserInfo.SchoolID}};
 
             if (pTran != null)
             {

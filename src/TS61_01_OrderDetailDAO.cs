@@ -724,10 +724,11 @@ namespace DALMERO.DAL
             sb.Append(@"
                 update [TS61_01_OrderDetail] set 
                     [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1  
-                where [OrderID]=@OrderID");
+                where [OrderID]=@OrderID and [SchoolID]=@SchoolID");
             SqlParameter[] parameters = new SqlParameter[]{
                 new SqlParameter(){ParameterName="@LastUpdatePersonID",SqlDbType=SqlDbType.NVarChar,Size=50,Value=CurrentUserInfo.PersonID},
-                new SqlParameter(){ParameterName="@OrderID",SqlDbType=SqlDbType.VarChar,Size=50,Value=OrderID}};
+                new SqlParameter(){ParameterName="@OrderID",SqlDbType=SqlDbType.VarChar,Size=50,Value=OrderID},
+                new SqlParameter(){ParameterName="@SchoolID",SqlDbType=SqlDbType.VarChar,Size=50,Value=CurrentUserInfo.SchoolID}};
 
             if (pTran != null)
             {
