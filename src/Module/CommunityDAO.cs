@@ -13,6 +13,11 @@ namespace DALMERO.DAL.Module
 {
     public class CommunityDAO : BaseWSDAO
     {
+        private static string SqlEscape(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
+        }
+
         public CommunityDAO(WSUserInfo pUserInfo)
             : base(pUserInfo)
         {
@@ -117,7 +122,7 @@ namespace DALMERO.DAL.Module
                 drop table #ready
                 drop table #temp 
             
-            ", TID, (PageIndex - 1) * PageNum, PageIndex * PageNum);
+            ", SqlEscape(TID), (PageIndex - 1) * PageNum, PageIndex * PageNum);
             return SQLHelper.ExecuteDataset(str.ToString());
         }
         public DataTable GetOrgNoteID(string ParentID)
@@ -131,7 +136,7 @@ namespace DALMERO.DAL.Module
                     select ParentID as TID
                     from MS31_SchoolCommunity where TID='{0}'
                 ) as t where t.TID is not null
-            ", ParentID);
+            ", SqlEscape(ParentID));
             return SQLHelper.ExecuteDataset(str.ToString()).Tables[0];
         }
         #endregion
