@@ -49,6 +49,17 @@ namespace DALMERO.DAL.Tests
             PropertyInfo key = columns.First(p => p.PropertyType == typeof(string) && (string)p.GetValue(rows[0]) == Text(columns, p, tag));
             string shared = Text(columns, key, tag);
 
+            // Another school's user, where the DAO keeps to a school, neither reads nor overwrites the row
+            dynamic stranger = Activator.CreateInstance(daoType, new WSUserInfo { SchoolID = "other-" + tag, PersonID = "p2" });
+            if ((object)stranger.GetByID(Id(rows[1])) == null)
+            {
+                object foreign = Sample(entityType, columns, tag, 1);
+                entityType.GetProperty("TID").SetValue(foreign, Id(rows[1]));
+                key.SetValue(foreign, tag + "x");
+                stranger.Update((dynamic)foreign);
+                AssertSame(rows[1], (object)table.GetByID(Id(rows[1])));
+            }
+
             key.SetValue(rows[0], tag + "u");
             table.Update((dynamic)rows[0]);
             object updated = table.GetByID(Id(rows[0]));

@@ -47,9 +47,10 @@ namespace DALMERO.DAL.Tests.Module
 
             dao.SaveOldScore(parent, 2, "51", null);
             dao.SaveOldScore(parent, 3, "51", "作业分享", null);
+            dao.SaveOldScore(parent, 4, "51", "Tom's 分享", null);
 
             DataRowCollection log = Rows.Get("select operate,integral,ClassID from Fenvobex_Student_Credits_Log where userId=@p0 order by integral", parent);
-            Assert.Equal(new[] { "作业点赞/2/51", "作业分享/3/51" }, log.Cast<DataRow>().Select(r => r["operate"] + "/" + r["integral"] + "/" + r["ClassID"]));
+            Assert.Equal(new[] { "作业点赞/2/51", "作业分享/3/51", "Tom's 分享/4/51" }, log.Cast<DataRow>().Select(r => r["operate"] + "/" + r["integral"] + "/" + r["ClassID"]));
         }
 
         [Fact]

@@ -53,7 +53,7 @@ namespace DALMERO.DAL.Tests.Module
             }
             UserInfoDAO dao = new UserInfoDAO(user);
 
-            Assert.Equal(new[] { true, false, false, false }, new[] { dao.CheckLoginToken(person, "NEW"), dao.CheckLoginToken(person, "old"), dao.CheckLoginToken(person, "app"), dao.CheckLoginToken(yesterdayOnly, "yest") });
+            Assert.Equal(new[] { true, false, false, false, false }, new[] { dao.CheckLoginToken(person, "NEW"), dao.CheckLoginToken(person, "old"), dao.CheckLoginToken(person, "app"), dao.CheckLoginToken(yesterdayOnly, "yest"), dao.CheckLoginToken(person, null) });
             Assert.Equal(new[] { true, true, false }, new[] { dao.CheckLoginToken(shared, "a"), dao.CheckLoginToken(shared, "b"), dao.CheckLoginToken(shared, "c") });
         }
     }
