@@ -51,12 +51,12 @@ namespace DALMERO.DAL
             pEntity.LastUpdateDateTime = DateTime.Now;
             pEntity.LastUpdatePersonID = CurrentUserInfo.PersonID;
             pEntity.IsDelete = 0;
-            StringBuilder sql_1 = new StringBuilder();
-            sql_1.Append("insert into [MS36_DoShare](");
-            sql_1.Append("[TID],[SchoolID],[CreateDateTime],[CreatePersonID],[LastUpdateDateTime],[LastUpdatePersonID],[IsDelete],[PersonID],[RecordID],[RType])");
-            sql_1.Append(" values (");
-            sql_1.Append("@TID,@SchoolID,@CreateDateTime,@CreatePersonID,@LastUpdateDateTime,@LastUpdatePersonID,@IsDelete,@PersonID,@RecordID,@RType);");
-            SqlParameter[] parameters_1 = { 
+            StringBuilder sql = new StringBuilder();
+            sql.Append("insert into [MS36_DoShare](");
+            sql.Append("[TID],[SchoolID],[CreateDateTime],[CreatePersonID],[LastUpdateDateTime],[LastUpdatePersonID],[IsDelete],[PersonID],[RecordID],[RType])");
+            sql.Append(" values (");
+            sql.Append("@TID,@SchoolID,@CreateDateTime,@CreatePersonID,@LastUpdateDateTime,@LastUpdatePersonID,@IsDelete,@PersonID,@RecordID,@RType);");
+            SqlParameter[] parameters = { 
 					new SqlParameter("@TID",SqlDbType.UniqueIdentifier,16),
                     new SqlParameter("@SchoolID",SqlDbType.VarChar,50),
                     new SqlParameter("@CreateDateTime",SqlDbType.DateTime,8),
@@ -69,23 +69,23 @@ namespace DALMERO.DAL
                     new SqlParameter("@RType",SqlDbType.VarChar,50)
             }; 
 
-            parameters_1[0].Value = pEntity.TID;
-            parameters_1[1].Value = pEntity.SchoolID;
-            parameters_1[2].Value = pEntity.CreateDateTime;
-            parameters_1[3].Value = pEntity.CreatePersonID;
-            parameters_1[4].Value = pEntity.LastUpdateDateTime;
-            parameters_1[5].Value = pEntity.LastUpdatePersonID;
-            parameters_1[6].Value = pEntity.IsDelete;
-            parameters_1[7].Value = pEntity.PersonID;
-            parameters_1[8].Value = pEntity.RecordID;
-            parameters_1[9].Value = pEntity.RType;
+            parameters[0].Value = pEntity.TID;
+            parameters[1].Value = pEntity.SchoolID;
+            parameters[2].Value = pEntity.CreateDateTime;
+            parameters[3].Value = pEntity.CreatePersonID;
+            parameters[4].Value = pEntity.LastUpdateDateTime;
+            parameters[5].Value = pEntity.LastUpdatePersonID;
+            parameters[6].Value = pEntity.IsDelete;
+            parameters[7].Value = pEntity.PersonID;
+            parameters[8].Value = pEntity.RecordID;
+            parameters[9].Value = pEntity.RType;
             if (pTran != null)
             {
-                SQLHelper.ExecuteNonQuery((SqlTransaction)pTran,CommandType.Text, sql_1.ToString(), parameters_1);
+                SQLHelper.ExecuteNonQuery((SqlTransaction)pTran,CommandType.Text, sql.ToString(), parameters);
             }
             else
             {
-                SQLHelper.ExecuteNonQuery(CommandType.Text, sql_1.ToString(), parameters_1);
+                SQLHelper.ExecuteNonQuery(CommandType.Text, sql.ToString(), parameters);
             }
         }
         /// <summary>
@@ -100,18 +100,18 @@ namespace DALMERO.DAL
                 return null;
             }
             string pIDStr= pID.ToString();
-            StringBuilder sql_1= new StringBuilder();
-            sql_1.AppendFormat("select * from [MS36_DoShare] where [TID]='{0}' and IsDelete=0 and SchoolID='{1}'",pIDStr,CurrentUserInfo.SchoolID);
-            MS36_DoShareInfo instance_2 = null;
-            using (SqlDataReader reader_3 = SQLHelper.ExecuteReader(sql_1.ToString()))
+            StringBuilder sql= new StringBuilder();
+            sql.AppendFormat("select * from [MS36_DoShare] where [TID]='{0}' and IsDelete=0 and SchoolID='{1}'",pIDStr,CurrentUserInfo.SchoolID);
+            MS36_DoShareInfo instance = null;
+            using (SqlDataReader reader = SQLHelper.ExecuteReader(sql.ToString()))
             {
-                while (reader_3.Read())
+                while (reader.Read())
                 {
-                    Load(reader_3, out instance_2);
+                    Load(reader, out instance);
                     break;
                 }
             }
-            return instance_2;
+            return instance;
         }
 
         MS36_DoShareInfo ICRUDable<MS36_DoShareInfo>.GetByID(Object pID)
@@ -127,26 +127,26 @@ namespace DALMERO.DAL
         /// <returns>MS36_DoShare对象数组</returns>
         public MS36_DoShareInfo[] GetAll(Boolean pIncludeDeleted)
         {
-            StringBuilder sql_1= new StringBuilder();
+            StringBuilder sql= new StringBuilder();
             if(pIncludeDeleted)
             {
-                sql_1.AppendFormat("select * from [MS36_DoShare] where 1=1  and SchoolID='{0}'",CurrentUserInfo.SchoolID);
+                sql.AppendFormat("select * from [MS36_DoShare] where 1=1  and SchoolID='{0}'",CurrentUserInfo.SchoolID);
             }
             else
             {
-                sql_1.AppendFormat("select * from [MS36_DoShare] where IsDelete=0  and SchoolID='{0}'",CurrentUserInfo.SchoolID);
+                sql.AppendFormat("select * from [MS36_DoShare] where IsDelete=0  and SchoolID='{0}'",CurrentUserInfo.SchoolID);
             }
-            List<MS36_DoShareInfo> entityList_2=new List<MS36_DoShareInfo>();
-            using (SqlDataReader reader_3 = SQLHelper.ExecuteReader(sql_1.ToString()))
+            List<MS36_DoShareInfo> entityList=new List<MS36_DoShareInfo>();
+            using (SqlDataReader reader = SQLHelper.ExecuteReader(sql.ToString()))
             {
-                while (reader_3.Read())
+                while (reader.Read())
                 {
-                    MS36_DoShareInfo instance_2;
-                    Load(reader_3, out instance_2);
-                    entityList_2.Add(instance_2);
+                    MS36_DoShareInfo instance;
+                    Load(reader, out instance);
+                    entityList.Add(instance);
                 }
             }
-            return entityList_2.ToArray();
+            return entityList.ToArray();
         }
         /// <summary>
         /// 获取该类所有未删除对象
@@ -170,11 +170,11 @@ namespace DALMERO.DAL
             pEntity.SchoolID = CurrentUserInfo.SchoolID;
             pEntity.LastUpdateDateTime = DateTime.Now;
             pEntity.LastUpdatePersonID = CurrentUserInfo.PersonID;
-            StringBuilder sql_1= new StringBuilder();
-            sql_1.Append("update [MS36_DoShare] set ");
-            sql_1.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[RecordID]=@RecordID,[RType]=@RType");
-            sql_1.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
-            SqlParameter[] parameters_2 = { 
+            StringBuilder sql= new StringBuilder();
+            sql.Append("update [MS36_DoShare] set ");
+            sql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[PersonID]=@PersonID,[RecordID]=@RecordID,[RType]=@RType");
+            sql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
+            SqlParameter[] parameters = { 
 					new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8),
                     new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50),
                     new SqlParameter("@PersonID",SqlDbType.VarChar,50),
@@ -184,20 +184,20 @@ namespace DALMERO.DAL
                     new SqlParameter("@SchoolID",SqlDbType.VarChar,50)
             }; 
             	
-            parameters_2[0].Value = pEntity.LastUpdateDateTime;
-            parameters_2[1].Value = pEntity.LastUpdatePersonID;
-            parameters_2[2].Value = pEntity.PersonID;
-            parameters_2[3].Value = pEntity.RecordID;
-            parameters_2[4].Value = pEntity.RType;
-            parameters_2[5].Value = pEntity.TID;
-            parameters_2[6].Value = CurrentUserInfo.SchoolID;
+            parameters[0].Value = pEntity.LastUpdateDateTime;
+            parameters[1].Value = pEntity.LastUpdatePersonID;
+            parameters[2].Value = pEntity.PersonID;
+            parameters[3].Value = pEntity.RecordID;
+            parameters[4].Value = pEntity.RType;
+            parameters[5].Value = pEntity.TID;
+            parameters[6].Value = CurrentUserInfo.SchoolID;
             if (pTran != null)
             {
-                SQLHelper.ExecuteNonQuery((SqlTransaction)pTran,CommandType.Text, sql_1.ToString(), parameters_2);
+                SQLHelper.ExecuteNonQuery((SqlTransaction)pTran,CommandType.Text, sql.ToString(), parameters);
             }
             else
             {
-                SQLHelper.ExecuteNonQuery(CommandType.Text, sql_1.ToString(), parameters_2);
+                SQLHelper.ExecuteNonQuery(CommandType.Text, sql.ToString(), parameters);
             }
         }
 
@@ -223,69 +223,69 @@ namespace DALMERO.DAL
             pEntity.SchoolID = CurrentUserInfo.SchoolID;
             pEntity.LastUpdateDateTime = DateTime.Now;
             pEntity.LastUpdatePersonID = CurrentUserInfo.PersonID;
-            bool isExistColumnflag_3 = false;
-            List<SqlParameter> parameterList_4 = new List<SqlParameter>();
-            StringBuilder sql_5= new StringBuilder();
-            sql_5.Append("update [MS36_DoShare] set ");
+            bool isExistColumnflag = false;
+            List<SqlParameter> parameterList = new List<SqlParameter>();
+            StringBuilder sql= new StringBuilder();
+            sql.Append("update [MS36_DoShare] set ");
             if (pEntity.LastUpdateDateTime != null)
                 {
-                sql_5.Append("[LastUpdateDateTime]=@LastUpdateDateTime,");
-                SqlParameter para_6= new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8);
-                para_6.Value = pEntity.LastUpdateDateTime;
-                parameterList_4.Add(para_6);
-                isExistColumnflag_3 = true;
+                sql.Append("[LastUpdateDateTime]=@LastUpdateDateTime,");
+                SqlParameter paraLastUpdateDateTime= new SqlParameter("@LastUpdateDateTime",SqlDbType.DateTime,8);
+                paraLastUpdateDateTime.Value = pEntity.LastUpdateDateTime;
+                parameterList.Add(paraLastUpdateDateTime);
+                isExistColumnflag = true;
             }
             if (pEntity.LastUpdatePersonID != null)
                 {
-                sql_5.Append("[LastUpdatePersonID]=@LastUpdatePersonID,");
-                SqlParameter para_7= new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50);
-                para_7.Value = pEntity.LastUpdatePersonID;
-                parameterList_4.Add(para_7);
-                isExistColumnflag_3 = true;
+                sql.Append("[LastUpdatePersonID]=@LastUpdatePersonID,");
+                SqlParameter paraLastUpdatePersonID= new SqlParameter("@LastUpdatePersonID",SqlDbType.VarChar,50);
+                paraLastUpdatePersonID.Value = pEntity.LastUpdatePersonID;
+                parameterList.Add(paraLastUpdatePersonID);
+                isExistColumnflag = true;
             }
             if (pEntity.PersonID != null)
                 {
-                sql_5.Append("[PersonID]=@PersonID,");
-                SqlParameter para_8= new SqlParameter("@PersonID",SqlDbType.VarChar,50);
-                para_8.Value = pEntity.PersonID;
-                parameterList_4.Add(para_8);
-                isExistColumnflag_3 = true;
+                sql.Append("[PersonID]=@PersonID,");
+                SqlParameter paraPersonID= new SqlParameter("@PersonID",SqlDbType.VarChar,50);
+                paraPersonID.Value = pEntity.PersonID;
+                parameterList.Add(paraPersonID);
+                isExistColumnflag = true;
             }
             if (pEntity.RecordID != null)
                 {
-                sql_5.Append("[RecordID]=@RecordID,");
-                SqlParameter para_9= new SqlParameter("@RecordID",SqlDbType.VarChar,50);
-                para_9.Value = pEntity.RecordID;
-                parameterList_4.Add(para_9);
-                isExistColumnflag_3 = true;
+                sql.Append("[RecordID]=@RecordID,");
+                SqlParameter paraRecordID= new SqlParameter("@RecordID",SqlDbType.VarChar,50);
+                paraRecordID.Value = pEntity.RecordID;
+                parameterList.Add(paraRecordID);
+                isExistColumnflag = true;
             }
             if (pEntity.RType != null)
                 {
-                sql_5.Append("[RType]=@RType,");
-                SqlParameter para_10= new SqlParameter("@RType",SqlDbType.VarChar,50);
-                para_10.Value = pEntity.RType;
-                parameterList_4.Add(para_10);
-                isExistColumnflag_3 = true;
+                sql.Append("[RType]=@RType,");
+                SqlParameter paraRType= new SqlParameter("@RType",SqlDbType.VarChar,50);
+                paraRType.Value = pEntity.RType;
+                parameterList.Add(paraRType);
+                isExistColumnflag = true;
             }
-            if(!isExistColumnflag_3)
+            if(!isExistColumnflag)
             {
                    return;
             }
-            sql_5.Remove(sql_5.Length-1,1);
-            sql_5.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
-    		SqlParameter para_1 = new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16);
-            para_1.Value=pEntity.TID;
-            parameterList_4.Add(para_1);
-            SqlParameter para_2 = new SqlParameter("@SchoolID", SqlDbType.VarChar, 50);
-            para_2.Value = CurrentUserInfo.SchoolID;
-            parameterList_4.Add(para_2);
+            sql.Remove(sql.Length-1,1);
+            sql.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
+    		SqlParameter paraTID = new SqlParameter("@TID", SqlDbType.UniqueIdentifier, 16);
+            paraTID.Value=pEntity.TID;
+            parameterList.Add(paraTID);
+            SqlParameter paraSchoolID = new SqlParameter("@SchoolID", SqlDbType.VarChar, 50);
+            paraSchoolID.Value = CurrentUserInfo.SchoolID;
+            parameterList.Add(paraSchoolID);
             if (pTran != null)
             {
-                SQLHelper.ExecuteNonQuery((SqlTransaction)pTran,CommandType.Text, sql_5.ToString(), parameterList_4.ToArray());
+                SQLHelper.ExecuteNonQuery((SqlTransaction)pTran,CommandType.Text, sql.ToString(), parameterList.ToArray());
             }
             else
             {
-                SQLHelper.ExecuteNonQuery(CommandType.Text, sql_5.ToString(), parameterList_4.ToArray());
+                SQLHelper.ExecuteNonQuery(CommandType.Text, sql.ToString(), parameterList.ToArray());
             }
         }
 
@@ -334,9 +334,9 @@ namespace DALMERO.DAL
             {
                 return;
             }
-            StringBuilder sql_1 = new StringBuilder();
-			sql_1.AppendFormat("update [MS36_DoShare] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 where [TID]=@TID and [SchoolID]=@SchoolID;");
-			SqlParameter[] parameters_2= {
+            StringBuilder sql = new StringBuilder();
+			sql.AppendFormat("update [MS36_DoShare] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 where [TID]=@TID and [SchoolID]=@SchoolID;");
+			SqlParameter[] parameters= {
 			    new SqlParameter(){ParameterName="@LastUpdatePersonID", SqlDbType = SqlDbType.NVarChar,Size=50 ,Value =CurrentUserInfo.PersonID},
 				new SqlParameter(){ParameterName="@SchoolID", SqlDbType = SqlDbType.VarChar,Size=50 ,Value =CurrentUserInfo.SchoolID},
 				new SqlParameter(){ParameterName="@TID",SqlDbType = SqlDbType.UniqueIdentifier,Size=16,Value = pID}
@@ -344,11 +344,11 @@ namespace DALMERO.DAL
            
             if (pTran != null)
             {
-                SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, sql_1.ToString(), parameters_2);
+                SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, sql.ToString(), parameters);
             }
             else
             {
-                SQLHelper.ExecuteNonQuery(CommandType.Text, sql_1.ToString(), parameters_2);
+                SQLHelper.ExecuteNonQuery(CommandType.Text, sql.ToString(), parameters);
             }
         }
 
@@ -409,19 +409,19 @@ namespace DALMERO.DAL
             {
                 sb.AppendFormat("'{0}',",id.ToString());
             }
-            StringBuilder sql_2= new StringBuilder();
-			sql_2.Append("update [MS36_DoShare] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1  where [TID] in (" + sb.ToString().Substring(0, sb.ToString().Length - 1) + ") and [SchoolID]=@SchoolID;");
-			SqlParameter[] parameters_3= {
+            StringBuilder sql= new StringBuilder();
+			sql.Append("update [MS36_DoShare] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1  where [TID] in (" + sb.ToString().Substring(0, sb.ToString().Length - 1) + ") and [SchoolID]=@SchoolID;");
+			SqlParameter[] parameters= {
 			    new SqlParameter(){ParameterName="@LastUpdatePersonID", SqlDbType = SqlDbType.NVarChar,Size=50 ,Value =CurrentUserInfo.PersonID},
 				new SqlParameter(){ParameterName="@SchoolID", SqlDbType = SqlDbType.VarChar,Size=50 ,Value =CurrentUserInfo.SchoolID}
             };
             if (pTran != null)
             {
-                SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, sql_2.ToString(), parameters_3);
+                SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, sql.ToString(), parameters);
             }
             else
             {
-                SQLHelper.ExecuteNonQuery(CommandType.Text, sql_2.ToString(), parameters_3);
+                SQLHelper.ExecuteNonQuery(CommandType.Text, sql.ToString(), parameters);
             }
         }
 
@@ -448,21 +448,21 @@ namespace DALMERO.DAL
         /// <returns>MS36_DoShare类对象数组</returns>
         public MS36_DoShareInfo[] Query(IWhereCondition[] pWhereConditions,OrderBy[] pOrderBys) 
         {
-            StringBuilder sql_1 = new StringBuilder();
-            sql_1.AppendFormat("select * from [MS36_DoShare] where [IsDelete]=0 and [SchoolID]='{0}' ", CurrentUserInfo.SchoolID);
-            sql_1.Append(SQLUtil.GenerateWhereSentence(pWhereConditions));
-            sql_1.Append(SQLUtil.GenerateOrderBySentence(pOrderBys));
-            List<MS36_DoShareInfo> entityList_2 = new List<MS36_DoShareInfo>();
-            using (SqlDataReader reader_3 = SQLHelper.ExecuteReader(sql_1.ToString()))
+            StringBuilder sql = new StringBuilder();
+            sql.AppendFormat("select * from [MS36_DoShare] where [IsDelete]=0 and [SchoolID]='{0}' ", CurrentUserInfo.SchoolID);
+            sql.Append(SQLUtil.GenerateWhereSentence(pWhereConditions));
+            sql.Append(SQLUtil.GenerateOrderBySentence(pOrderBys));
+            List<MS36_DoShareInfo> entityList = new List<MS36_DoShareInfo>();
+            using (SqlDataReader reader = SQLHelper.ExecuteReader(sql.ToString()))
             {
-                while (reader_3.Read())
+                while (reader.Read())
                 {
-                    MS36_DoShareInfo instance_2;
-                    Load(reader_3, out instance_2);
-                    entityList_2.Add(instance_2);
+                    MS36_DoShareInfo instance;
+                    Load(reader, out instance);
+                    entityList.Add(instance);
                 }
             }
-            return entityList_2.ToArray();
+            return entityList.ToArray();
         }
         /// <summary>
         /// 分页条件查询
@@ -474,57 +474,57 @@ namespace DALMERO.DAL
         /// <returns></returns>
         public PagedQueryResult<MS36_DoShareInfo> PagedQuery(IWhereCondition[] pWhereConditions, OrderBy[] pOrderBys,int pPageSize,int pCurrentPageIndex) 
         {
-            StringBuilder sql_1 = new StringBuilder();
-            StringBuilder sql_2 = new StringBuilder();
-			sql_1.AppendFormat("[MS36_DoShare]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
-			sql_2.AppendFormat("select count(1) from [MS36_DoShare]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
+            StringBuilder sql = new StringBuilder();
+            StringBuilder countSql = new StringBuilder();
+			sql.AppendFormat("[MS36_DoShare]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
+			countSql.AppendFormat("select count(1) from [MS36_DoShare]  where [IsDelete]=0 and [SchoolID]='{0}'  ", CurrentUserInfo.SchoolID);
             if (pWhereConditions != null) 
             {
-                foreach (IWhereCondition whereCondition_3 in pWhereConditions) 
+                foreach (IWhereCondition whereCondition in pWhereConditions) 
                 {
-                    sql_1.AppendFormat(" and {0}", whereCondition_3.GetExpression());
-                    sql_2.AppendFormat(" and {0}", whereCondition_3.GetExpression());
+                    sql.AppendFormat(" and {0}", whereCondition.GetExpression());
+                    countSql.AppendFormat(" and {0}", whereCondition.GetExpression());
                 }
             }
-            StringBuilder orderBy_3 = new StringBuilder();
+            StringBuilder orderBy = new StringBuilder();
             if (pOrderBys != null && pOrderBys.Length > 0)
             {
-                foreach (OrderBy ob_3 in pOrderBys)
+                foreach (OrderBy ob in pOrderBys)
                 {
-                    orderBy_3.AppendFormat(" [{0}] {1},", (ob_3.FieldName ?? string.Empty).Replace("]", "]]") , ob_3.Direction == OrderByDirections.Asc ? "asc" : "desc");
+                    orderBy.AppendFormat(" [{0}] {1},", (ob.FieldName ?? string.Empty).Replace("]", "]]") , ob.Direction == OrderByDirections.Asc ? "asc" : "desc");
                 }
-                orderBy_3.Remove(orderBy_3.Length - 1, 1);
+                orderBy.Remove(orderBy.Length - 1, 1);
             }
             else
             {
-                orderBy_3.Append(" [TID] desc");
+                orderBy.Append(" [TID] desc");
             }
-            sql_1.Insert(0, string.Format("select * from (select row_number() over(order by{0}) as ___rn,* from ", orderBy_3));
-            sql_1.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex,pPageSize * (pCurrentPageIndex + 1));
+            sql.Insert(0, string.Format("select * from (select row_number() over(order by{0}) as ___rn,* from ", orderBy));
+            sql.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1}", pPageSize * pCurrentPageIndex,pPageSize * (pCurrentPageIndex + 1));
             
-			PagedQueryResult <MS36_DoShareInfo> result_4 = new PagedQueryResult <MS36_DoShareInfo>();
-			List<MS36_DoShareInfo> lst_4 = new List<MS36_DoShareInfo>();
-            using (SqlDataReader reader_5 = SQLHelper.ExecuteReader(sql_1.ToString())) 
+			PagedQueryResult <MS36_DoShareInfo> result = new PagedQueryResult <MS36_DoShareInfo>();
+			List<MS36_DoShareInfo> lst = new List<MS36_DoShareInfo>();
+            using (SqlDataReader reader = SQLHelper.ExecuteReader(sql.ToString())) 
             {
-                while (reader_5.Read()) 
+                while (reader.Read()) 
                 {
-                    MS36_DoShareInfo instance_6;
-                    Load(reader_5, out instance_6);
-                    lst_4.Add(instance_6);
+                    MS36_DoShareInfo instance;
+                    Load(reader, out instance);
+                    lst.Add(instance);
                 }
             }
-            result_4.Entities = lst_4.ToArray();
+            result.Entities = lst.ToArray();
             //记录总数
-            int rowCount = Convert.ToInt32(SQLHelper.ExecuteScalar(sql_2.ToString()));
-            result_4.RowCount = rowCount;
+            int rowCount = Convert.ToInt32(SQLHelper.ExecuteScalar(countSql.ToString()));
+            result.RowCount = rowCount;
             //页总数
-            int remainder_2 = 0;
-            result_4.PageCount = Math.DivRem(rowCount, pPageSize, out remainder_2);
-            if (remainder_2 > 0)
+            int remainder = 0;
+            result.PageCount = Math.DivRem(rowCount, pPageSize, out remainder);
+            if (remainder > 0)
             {
-                result_4.PageCount++;
+                result.PageCount++;
             }
-            return result_4;
+            return result;
         }
         /// <summary>
         /// 通过实体对象的属性值进行精确匹配，多个条件之间默认为 And 关系。
@@ -534,8 +534,8 @@ namespace DALMERO.DAL
         /// <returns></returns>
         public MS36_DoShareInfo[] QueryByEntity(MS36_DoShareInfo pQueryEntity,OrderBy[] pOrderBys) 
         {
-            IWhereCondition[] whereConditions_1 = GetWhereConditionByEntity(pQueryEntity);
-            return Query(whereConditions_1, pOrderBys);
+            IWhereCondition[] whereConditions = GetWhereConditionByEntity(pQueryEntity);
+            return Query(whereConditions, pOrderBys);
         }
 
         /// <summary>
@@ -548,8 +548,8 @@ namespace DALMERO.DAL
         /// <returns></returns>
         public PagedQueryResult<MS36_DoShareInfo> PagedQueryByEntity(MS36_DoShareInfo pQueryEntity, OrderBy[] pOrderBys,int pPageSize,int pCurrentPageIndex)
         {
-            IWhereCondition[] whereConditions_1 = GetWhereConditionByEntity(pQueryEntity);
-            return PagedQuery(whereConditions_1, pOrderBys, pPageSize, pCurrentPageIndex);
+            IWhereCondition[] whereConditions = GetWhereConditionByEntity(pQueryEntity);
+            return PagedQuery(whereConditions, pOrderBys, pPageSize, pCurrentPageIndex);
         }
 
         /// <summary>
@@ -559,40 +559,40 @@ namespace DALMERO.DAL
         /// <returns></returns>
         public static IWhereCondition[] GetWhereConditionByEntity(MS36_DoShareInfo pQueryEntity)
         {
-            List<EqualsCondition> conditionList_1 = new List<EqualsCondition>();
+            List<EqualsCondition> conditionList = new List<EqualsCondition>();
             if(pQueryEntity.TID != null)
             {
-              conditionList_1.Add(new EqualsCondition() { FieldName = "TID", Value = pQueryEntity.TID });
+              conditionList.Add(new EqualsCondition() { FieldName = "TID", Value = pQueryEntity.TID });
             }
             if(pQueryEntity.CreateDateTime != null)
             {
-              conditionList_1.Add(new EqualsCondition() { FieldName = "CreateDateTime", Value = pQueryEntity.CreateDateTime });
+              conditionList.Add(new EqualsCondition() { FieldName = "CreateDateTime", Value = pQueryEntity.CreateDateTime });
             }
             if(pQueryEntity.CreatePersonID != null)
             {
-              conditionList_1.Add(new EqualsCondition() { FieldName = "CreatePersonID", Value = pQueryEntity.CreatePersonID });
+              conditionList.Add(new EqualsCondition() { FieldName = "CreatePersonID", Value = pQueryEntity.CreatePersonID });
             }
             if(pQueryEntity.LastUpdateDateTime != null)
             {
-              conditionList_1.Add(new EqualsCondition() { FieldName = "LastUpdateDateTime", Value = pQueryEntity.LastUpdateDateTime });
+              conditionList.Add(new EqualsCondition() { FieldName = "LastUpdateDateTime", Value = pQueryEntity.LastUpdateDateTime });
             }
             if(pQueryEntity.LastUpdatePersonID != null)
             {
-              conditionList_1.Add(new EqualsCondition() { FieldName = "LastUpdatePersonID", Value = pQueryEntity.LastUpdatePersonID });
+              conditionList.Add(new EqualsCondition() { FieldName = "LastUpdatePersonID", Value = pQueryEntity.LastUpdatePersonID });
             }
             if(pQueryEntity.PersonID != null)
             {
-              conditionList_1.Add(new EqualsCondition() { FieldName = "PersonID", Value = pQueryEntity.PersonID });
+              conditionList.Add(new EqualsCondition() { FieldName = "PersonID", Value = pQueryEntity.PersonID });
             }
             if(pQueryEntity.RecordID != null)
             {
-              conditionList_1.Add(new EqualsCondition() { FieldName = "RecordID", Value = pQueryEntity.RecordID });
+              conditionList.Add(new EqualsCondition() { FieldName = "RecordID", Value = pQueryEntity.RecordID });
             }
             if(pQueryEntity.RType != null)
             {
-              conditionList_1.Add(new EqualsCondition() { FieldName = "RType", Value = pQueryEntity.RType });
+              conditionList.Add(new EqualsCondition() { FieldName = "RType", Value = pQueryEntity.RType });
             }
-            return conditionList_1.ToArray();
+            return conditionList.ToArray();
         }
         #endregion
         #region private method
