@@ -51,32 +51,32 @@ namespace DALMERO.DAL
 			pEntity.LastUpdatePersonID=CurrentUserInfo.PersonID;
 			pEntity.IsDelete=0;
 			
-			StringBuilder m_StringBuilder_2 = new StringBuilder();
-            m_StringBuilder_2.Append("insert into [TS38_01_SchoolServerLog_Img](");
-			m_StringBuilder_2.Append("[TID],[SchoolID],[CreateDateTime],[CreatePersonID],[LastUpdateDateTime],[LastUpdatePersonID],[IsDelete],[LogID],[ImgUrl])");
-			m_StringBuilder_2.Append(" values (");
-			m_StringBuilder_2.Append("@TID,@SchoolID,@CreateDateTime,@CreatePersonID,@LastUpdateDateTime,@LastUpdatePersonID,@IsDelete,@LogID,@ImgUrl);");
+			StringBuilder m_StringBuilder = new StringBuilder();
+            m_StringBuilder.Append("insert into [TS38_01_SchoolServerLog_Img](");
+			m_StringBuilder.Append("[TID],[SchoolID],[CreateDateTime],[CreatePersonID],[LastUpdateDateTime],[LastUpdatePersonID],[IsDelete],[LogID],[ImgUrl])");
+			m_StringBuilder.Append(" values (");
+			m_StringBuilder.Append("@TID,@SchoolID,@CreateDateTime,@CreatePersonID,@LastUpdateDateTime,@LastUpdatePersonID,@IsDelete,@LogID,@ImgUrl);");
 			
-			SqlParameter[] m_SqlParameterArray_2 = new SqlParameter[]{
+			SqlParameter[] m_SqlParameterArray = new SqlParameter[]{
 			new SqlParameter("@TID",System.Data.SqlDbType.UniqueIdentifier,16),new SqlParameter("@SchoolID",System.Data.SqlDbType.VarChar,50),new SqlParameter("@CreateDateTime",System.Data.SqlDbType.DateTime,8),new SqlParameter("@CreatePersonID",System.Data.SqlDbType.VarChar,50),new SqlParameter("@LastUpdateDateTime",System.Data.SqlDbType.DateTime,8),new SqlParameter("@LastUpdatePersonID",System.Data.SqlDbType.VarChar,50),new SqlParameter("@IsDelete",System.Data.SqlDbType.Int,4),new SqlParameter("@LogID",System.Data.SqlDbType.VarChar,50),new SqlParameter("@ImgUrl",System.Data.SqlDbType.VarChar,200)}; 
-			m_SqlParameterArray_2[0].Value = pEntity.TID;
-			m_SqlParameterArray_2[1].Value = pEntity.SchoolID;
-			m_SqlParameterArray_2[2].Value = pEntity.CreateDateTime;
-			m_SqlParameterArray_2[3].Value = pEntity.CreatePersonID;
-			m_SqlParameterArray_2[4].Value = pEntity.LastUpdateDateTime;
-			m_SqlParameterArray_2[5].Value = pEntity.LastUpdatePersonID;
-			m_SqlParameterArray_2[6].Value = pEntity.IsDelete;
-			m_SqlParameterArray_2[7].Value = pEntity.LogID;
-			m_SqlParameterArray_2[8].Value = pEntity.ImgUrl;
+			m_SqlParameterArray[0].Value = pEntity.TID;
+			m_SqlParameterArray[1].Value = pEntity.SchoolID;
+			m_SqlParameterArray[2].Value = pEntity.CreateDateTime;
+			m_SqlParameterArray[3].Value = pEntity.CreatePersonID;
+			m_SqlParameterArray[4].Value = pEntity.LastUpdateDateTime;
+			m_SqlParameterArray[5].Value = pEntity.LastUpdatePersonID;
+			m_SqlParameterArray[6].Value = pEntity.IsDelete;
+			m_SqlParameterArray[7].Value = pEntity.LogID;
+			m_SqlParameterArray[8].Value = pEntity.ImgUrl;
 
 			if(pTran!=null)
 			{
-				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, m_StringBuilder_2.ToString(), m_SqlParameterArray_2);
+				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, m_StringBuilder.ToString(), m_SqlParameterArray);
 				
 			}
 			else
 			{
-				SQLHelper.ExecuteNonQuery(CommandType.Text, m_StringBuilder_2.ToString(), m_SqlParameterArray_2);
+				SQLHelper.ExecuteNonQuery(CommandType.Text, m_StringBuilder.ToString(), m_SqlParameterArray);
 			}
         }
 		
@@ -91,12 +91,12 @@ namespace DALMERO.DAL
             string m_string_Key=pID.ToString();
 
             
-            StringBuilder m_StringBuilder_1 = new StringBuilder();
-            m_StringBuilder_1.AppendFormat("select * from [TS38_01_SchoolServerLog_Img] where [TID]='{0}' and IsDelete=0 and SchoolID=@SchoolID ", m_string_Key); //Primary Key search.
+            StringBuilder m_StringBuilder = new StringBuilder();
+            m_StringBuilder.AppendFormat("select * from [TS38_01_SchoolServerLog_Img] where [TID]='{0}' and IsDelete=0 and SchoolID=@SchoolID ", m_string_Key); //Primary Key search.
 
             TS38_01_SchoolServerLog_ImgInfo m_TS38_01_SchoolServerLog_ImgInfo_Temp  = null;
 
-            using (SqlDataReader m_SqlDataReader = SQLHelper.ExecuteReader(CommandType.Text, m_StringBuilder_1.ToString(), new SqlParameter("@SchoolID", SqlDbType.VarChar, 50) { Value = CurrentUserInfo.SchoolID }))
+            using (SqlDataReader m_SqlDataReader = SQLHelper.ExecuteReader(CommandType.Text, m_StringBuilder.ToString(), new SqlParameter("@SchoolID", SqlDbType.VarChar, 50) { Value = CurrentUserInfo.SchoolID }))
             {
                 while (m_SqlDataReader.Read())//if only one result,direct read,it is faster than invoke read method.
                 { 
@@ -121,19 +121,19 @@ namespace DALMERO.DAL
         /// <returns>A collection of TS38_01_SchoolServerLog_ImgEntity type image entity.</returns>
         public TS38_01_SchoolServerLog_ImgInfo[] GetAll(bool pIncludeDeleted)
         {
-            StringBuilder m_StringBuilder_1 = new StringBuilder();
+            StringBuilder m_StringBuilder = new StringBuilder();
 			if (pIncludeDeleted)
 			{
-				m_StringBuilder_1.AppendFormat("select * from [TS38_01_SchoolServerLog_Img] where 1=1  and SchoolID='{0}'",CurrentUserInfo.SchoolID);
+				m_StringBuilder.AppendFormat("select * from [TS38_01_SchoolServerLog_Img] where 1=1  and SchoolID='{0}'",CurrentUserInfo.SchoolID);
 			}
 			else
 			{
-				m_StringBuilder_1.AppendFormat("select * from [TS38_01_SchoolServerLog_Img] where IsDelete=0  and SchoolID='{0}'",CurrentUserInfo.SchoolID);
+				m_StringBuilder.AppendFormat("select * from [TS38_01_SchoolServerLog_Img] where IsDelete=0  and SchoolID='{0}'",CurrentUserInfo.SchoolID);
 			}
 
             List<TS38_01_SchoolServerLog_ImgInfo> m_List_TS38_01_SchoolServerLog_ImgInfo = new List<TS38_01_SchoolServerLog_ImgInfo>();
 
-            using (SqlDataReader m_SqlDataReader = SQLHelper.ExecuteReader(m_StringBuilder_1.ToString()))
+            using (SqlDataReader m_SqlDataReader = SQLHelper.ExecuteReader(m_StringBuilder.ToString()))
             {
                 while (m_SqlDataReader.Read())
                 {
@@ -166,29 +166,29 @@ namespace DALMERO.DAL
 			pEntity.LastUpdateDateTime=System.DateTime.Now;
 			pEntity.LastUpdatePersonID=CurrentUserInfo.PersonID;
 			
-			StringBuilder m_StringBuilder_1 = new StringBuilder();
-            m_StringBuilder_1.Append("update [TS38_01_SchoolServerLog_Img] set ");
-			m_StringBuilder_1.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[LogID]=@LogID,[ImgUrl]=@ImgUrl");
-			m_StringBuilder_1.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
+			StringBuilder m_StringBuilder = new StringBuilder();
+            m_StringBuilder.Append("update [TS38_01_SchoolServerLog_Img] set ");
+			m_StringBuilder.Append("[LastUpdateDateTime]=@LastUpdateDateTime,[LastUpdatePersonID]=@LastUpdatePersonID,[LogID]=@LogID,[ImgUrl]=@ImgUrl");
+			m_StringBuilder.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			
-			SqlParameter[] m_SqlParameterArray_1 = new SqlParameter[]{
+			SqlParameter[] m_SqlParameterArray = new SqlParameter[]{
 			new SqlParameter("@LastUpdateDateTime",System.Data.SqlDbType.DateTime,8),new SqlParameter("@LastUpdatePersonID",System.Data.SqlDbType.VarChar,50),new SqlParameter("@LogID",System.Data.SqlDbType.VarChar,50),new SqlParameter("@ImgUrl",System.Data.SqlDbType.VarChar,200),new SqlParameter("@TID",System.Data.SqlDbType.UniqueIdentifier,16),
 			new SqlParameter("@SchoolID",System.Data.SqlDbType.VarChar,50)}; 
-			m_SqlParameterArray_1[0].Value = pEntity.LastUpdateDateTime;
-			m_SqlParameterArray_1[1].Value = pEntity.LastUpdatePersonID;
-			m_SqlParameterArray_1[2].Value = pEntity.LogID;
-			m_SqlParameterArray_1[3].Value = pEntity.ImgUrl;
-			m_SqlParameterArray_1[4].Value = pEntity.TID;
-			m_SqlParameterArray_1[5].Value = pEntity.SchoolID;
+			m_SqlParameterArray[0].Value = pEntity.LastUpdateDateTime;
+			m_SqlParameterArray[1].Value = pEntity.LastUpdatePersonID;
+			m_SqlParameterArray[2].Value = pEntity.LogID;
+			m_SqlParameterArray[3].Value = pEntity.ImgUrl;
+			m_SqlParameterArray[4].Value = pEntity.TID;
+			m_SqlParameterArray[5].Value = pEntity.SchoolID;
 
 			if(pTran!=null)
 			{
-				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, m_StringBuilder_1.ToString(), m_SqlParameterArray_1);
+				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, m_StringBuilder.ToString(), m_SqlParameterArray);
 				
 			}
 			else
 			{
-				SQLHelper.ExecuteNonQuery(CommandType.Text, m_StringBuilder_1.ToString(), m_SqlParameterArray_1);
+				SQLHelper.ExecuteNonQuery(CommandType.Text, m_StringBuilder.ToString(), m_SqlParameterArray);
 			}
         }
 		
@@ -214,69 +214,69 @@ namespace DALMERO.DAL
 
 			bool m_bool_isSetProperty = false;
 			List<SqlParameter> m_List_SqlParameter = new List<SqlParameter>();			
-            StringBuilder m_StringBuilder_2 = new StringBuilder();
-            m_StringBuilder_2.Append("update [TS38_01_SchoolServerLog_Img] set ");
+            StringBuilder m_StringBuilder = new StringBuilder();
+            m_StringBuilder.Append("update [TS38_01_SchoolServerLog_Img] set ");
 			
             if(pEntity.LastUpdateDateTime!=null)
 			{
-				m_StringBuilder_2.Append("[LastUpdateDateTime]=@LastUpdateDateTime,");
-				SqlParameter m_SqlParameter_2= new SqlParameter("@LastUpdateDateTime",System.Data.SqlDbType.DateTime,8);
-				m_SqlParameter_2.Value = pEntity.LastUpdateDateTime;
-				m_List_SqlParameter.Add(m_SqlParameter_2);
+				m_StringBuilder.Append("[LastUpdateDateTime]=@LastUpdateDateTime,");
+				SqlParameter m_SqlParameter_LastUpdateDateTime= new SqlParameter("@LastUpdateDateTime",System.Data.SqlDbType.DateTime,8);
+				m_SqlParameter_LastUpdateDateTime.Value = pEntity.LastUpdateDateTime;
+				m_List_SqlParameter.Add(m_SqlParameter_LastUpdateDateTime);
 				m_bool_isSetProperty=true;
 			}
 			
 			
             if(pEntity.LastUpdatePersonID!=null)
 			{
-				m_StringBuilder_2.Append("[LastUpdatePersonID]=@LastUpdatePersonID,");
-				SqlParameter m_SqlParameter_3= new SqlParameter("@LastUpdatePersonID",System.Data.SqlDbType.VarChar,50);
-				m_SqlParameter_3.Value = pEntity.LastUpdatePersonID;
-				m_List_SqlParameter.Add(m_SqlParameter_3);
+				m_StringBuilder.Append("[LastUpdatePersonID]=@LastUpdatePersonID,");
+				SqlParameter m_SqlParameter_LastUpdatePersonID= new SqlParameter("@LastUpdatePersonID",System.Data.SqlDbType.VarChar,50);
+				m_SqlParameter_LastUpdatePersonID.Value = pEntity.LastUpdatePersonID;
+				m_List_SqlParameter.Add(m_SqlParameter_LastUpdatePersonID);
 				m_bool_isSetProperty=true;
 			}
 			
 			
             if(pEntity.LogID!=null)
 			{
-				m_StringBuilder_2.Append("[LogID]=@LogID,");
-				SqlParameter m_SqlParameter_5= new SqlParameter("@LogID",System.Data.SqlDbType.VarChar,50);
-				m_SqlParameter_5.Value = pEntity.LogID;
-				m_List_SqlParameter.Add(m_SqlParameter_5);
+				m_StringBuilder.Append("[LogID]=@LogID,");
+				SqlParameter m_SqlParameter_LogID= new SqlParameter("@LogID",System.Data.SqlDbType.VarChar,50);
+				m_SqlParameter_LogID.Value = pEntity.LogID;
+				m_List_SqlParameter.Add(m_SqlParameter_LogID);
 				m_bool_isSetProperty=true;
 			}
 			
 			
             if(pEntity.ImgUrl!=null)
 			{
-				m_StringBuilder_2.Append("[ImgUrl]=@ImgUrl,");
-				SqlParameter m_SqlParameter_6= new SqlParameter("@ImgUrl",System.Data.SqlDbType.VarChar,200);
-				m_SqlParameter_6.Value = pEntity.ImgUrl;
-				m_List_SqlParameter.Add(m_SqlParameter_6);
+				m_StringBuilder.Append("[ImgUrl]=@ImgUrl,");
+				SqlParameter m_SqlParameter_ImgUrl= new SqlParameter("@ImgUrl",System.Data.SqlDbType.VarChar,200);
+				m_SqlParameter_ImgUrl.Value = pEntity.ImgUrl;
+				m_List_SqlParameter.Add(m_SqlParameter_ImgUrl);
 				m_bool_isSetProperty=true;
 			}
 			
 			if(!m_bool_isSetProperty){return;}
 			
             //Remove last comma.
-            m_StringBuilder_2.Remove(m_StringBuilder_2.Length - 1, 1);            
-			m_StringBuilder_2.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
+            m_StringBuilder.Remove(m_StringBuilder.Length - 1, 1);            
+			m_StringBuilder.Append(" where [TID]=@TID and [SchoolID]=@SchoolID;");
 			
-			SqlParameter m_SqlParameter_7= new SqlParameter("@TID",System.Data.SqlDbType.UniqueIdentifier,16);
-			m_SqlParameter_7.Value = pEntity.TID;
-			m_List_SqlParameter.Add(m_SqlParameter_7);
-			SqlParameter m_SqlParameter_8= new SqlParameter("@SchoolID",System.Data.SqlDbType.VarChar,50);
-			m_SqlParameter_8.Value = CurrentUserInfo.SchoolID;
-			m_List_SqlParameter.Add(m_SqlParameter_8);
+			SqlParameter m_SqlParameter_TID= new SqlParameter("@TID",System.Data.SqlDbType.UniqueIdentifier,16);
+			m_SqlParameter_TID.Value = pEntity.TID;
+			m_List_SqlParameter.Add(m_SqlParameter_TID);
+			SqlParameter m_SqlParameter_SchoolID= new SqlParameter("@SchoolID",System.Data.SqlDbType.VarChar,50);
+			m_SqlParameter_SchoolID.Value = CurrentUserInfo.SchoolID;
+			m_List_SqlParameter.Add(m_SqlParameter_SchoolID);
 
 			if(pTran!=null)
 			{
-				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, m_StringBuilder_2.ToString(), m_List_SqlParameter.ToArray());
+				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, m_StringBuilder.ToString(), m_List_SqlParameter.ToArray());
 				
 			}
 			else
 			{
-				SQLHelper.ExecuteNonQuery(CommandType.Text, m_StringBuilder_2.ToString(), m_List_SqlParameter.ToArray());
+				SQLHelper.ExecuteNonQuery(CommandType.Text, m_StringBuilder.ToString(), m_List_SqlParameter.ToArray());
 			}
         }
 		
@@ -319,20 +319,20 @@ namespace DALMERO.DAL
         public void Delete(Guid? pID,IDbTransaction pTran)
         {
 			if (pID == null) { return; }
-			StringBuilder m_StringBuilder_1 = new StringBuilder();
-            m_StringBuilder_1.AppendFormat("update [TS38_01_SchoolServerLog_Img] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 where [TID]=@TID and [SchoolID]=@SchoolID ");
+			StringBuilder m_StringBuilder = new StringBuilder();
+            m_StringBuilder.AppendFormat("update [TS38_01_SchoolServerLog_Img] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 where [TID]=@TID and [SchoolID]=@SchoolID ");
 			
-			SqlParameter[] m_SqlParameterArray_1 = new SqlParameter[]{
+			SqlParameter[] m_SqlParameterArray = new SqlParameter[]{
 				new SqlParameter{ParameterName="@LastUpdatePersonID",SqlDbType=System.Data.SqlDbType.NVarChar,Size=50,Value=CurrentUserInfo.PersonID},new SqlParameter{ParameterName="@TID",SqlDbType=System.Data.SqlDbType.UniqueIdentifier,Size=16,Value=pID},new SqlParameter{ParameterName="@SchoolID",SqlDbType=System.Data.SqlDbType.VarChar,Size=50,Value=CurrentUserInfo.SchoolID}};
 			
 			if(pTran!=null)
 			{
-				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, m_StringBuilder_1.ToString(), m_SqlParameterArray_1);
+				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, m_StringBuilder.ToString(), m_SqlParameterArray);
 				
 			}
 			else
 			{
-				SQLHelper.ExecuteNonQuery(CommandType.Text, m_StringBuilder_1.ToString(), m_SqlParameterArray_1);
+				SQLHelper.ExecuteNonQuery(CommandType.Text, m_StringBuilder.ToString(), m_SqlParameterArray);
 			}
         }
 		
@@ -382,26 +382,26 @@ namespace DALMERO.DAL
         public void Delete(Guid?[] pIDs,IDbTransaction pTran)
         {
             if (pIDs == null || pIDs.Length == 0) { return; }
-            StringBuilder m_StringBuilder_2 = new StringBuilder();
+            StringBuilder m_IDListStringBuilder = new StringBuilder();
             foreach (Guid? m_TID in pIDs)
             {
-                m_StringBuilder_2.AppendFormat("'{0}',", m_TID.ToString());
+                m_IDListStringBuilder.AppendFormat("'{0}',", m_TID.ToString());
             }
-            StringBuilder m_StringBuilder_1 = new StringBuilder();
-            m_StringBuilder_1.Append("update [TS38_01_SchoolServerLog_Img] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 " +
-                " where [TID] in (" + m_StringBuilder_2.ToString().Substring(0, m_StringBuilder_2.ToString().Length - 1) + ") and [SchoolID]=@SchoolID;");
+            StringBuilder m_StringBuilder = new StringBuilder();
+            m_StringBuilder.Append("update [TS38_01_SchoolServerLog_Img] set [LastUpdateDateTime]=getdate(),[LastUpdatePersonID]=@LastUpdatePersonID,[IsDelete]=1 " +
+                " where [TID] in (" + m_IDListStringBuilder.ToString().Substring(0, m_IDListStringBuilder.ToString().Length - 1) + ") and [SchoolID]=@SchoolID;");
 			
-			SqlParameter[] m_SqlParameterArray_1 = new SqlParameter[]{
+			SqlParameter[] m_SqlParameterArray = new SqlParameter[]{
 				new SqlParameter{ParameterName="@LastUpdatePersonID",SqlDbType=System.Data.SqlDbType.NVarChar,Size=50,Value=CurrentUserInfo.PersonID},new SqlParameter{ParameterName="@SchoolID",SqlDbType=System.Data.SqlDbType.VarChar,Size=50,Value=CurrentUserInfo.SchoolID}};
 			
 			if(pTran!=null)
 			{
-				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, m_StringBuilder_1.ToString(), m_SqlParameterArray_1);
+				SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, CommandType.Text, m_StringBuilder.ToString(), m_SqlParameterArray);
 				
 			}
 			else
 			{
-				SQLHelper.ExecuteNonQuery(CommandType.Text, m_StringBuilder_1.ToString(), m_SqlParameterArray_1);
+				SQLHelper.ExecuteNonQuery(CommandType.Text, m_StringBuilder.ToString(), m_SqlParameterArray);
 			}
         }
 		
@@ -428,14 +428,14 @@ namespace DALMERO.DAL
         /// <returns>An System.Collections.Generic.IEnumerable(Of TS38_01_SchoolServerLog_ImgEntity) type collection of TS38_01_SchoolServerLog_ImgEntity.</returns>
 		public TS38_01_SchoolServerLog_ImgInfo[] Query(IWhereCondition[] pWhereConditions,DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys)
         {
-            StringBuilder m_StringBuilder_1 = new StringBuilder();
-            m_StringBuilder_1.AppendFormat("select * from [TS38_01_SchoolServerLog_Img] where [IsDelete]=0 and [SchoolID]='{0}' ",CurrentUserInfo.SchoolID);
-            m_StringBuilder_1.Append(SQLUtil.GenerateWhereSentence(pWhereConditions));
-            m_StringBuilder_1.Append(SQLUtil.GenerateOrderBySentence(pOrderBys));
+            StringBuilder m_StringBuilder = new StringBuilder();
+            m_StringBuilder.AppendFormat("select * from [TS38_01_SchoolServerLog_Img] where [IsDelete]=0 and [SchoolID]='{0}' ",CurrentUserInfo.SchoolID);
+            m_StringBuilder.Append(SQLUtil.GenerateWhereSentence(pWhereConditions));
+            m_StringBuilder.Append(SQLUtil.GenerateOrderBySentence(pOrderBys));
 
             List<TS38_01_SchoolServerLog_ImgInfo> m_List_TS38_01_SchoolServerLog_ImgInfo = new List<TS38_01_SchoolServerLog_ImgInfo>();
 
-            using (SqlDataReader m_SqlDataReader = SQLHelper.ExecuteReader(m_StringBuilder_1.ToString()))
+            using (SqlDataReader m_SqlDataReader = SQLHelper.ExecuteReader(m_StringBuilder.ToString()))
             {
                 while (m_SqlDataReader.Read())
                 {
@@ -459,41 +459,41 @@ namespace DALMERO.DAL
         /// <returns>A PagedQueryResult of TS38_01_SchoolServerLog_ImgEntity.</returns>
 		public PagedQueryResult<TS38_01_SchoolServerLog_ImgInfo> PagedQuery(IWhereCondition[] pWhereConditions, DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy[] pOrderBys, int pPageSize, int pCurrentPageIndex)
         {
-			StringBuilder m_StringBuilder_2  = new StringBuilder();
-			StringBuilder m_StringBuilder_3  = new StringBuilder();
-            StringBuilder m_StringBuilder_1  = new StringBuilder();
-            m_StringBuilder_2.AppendFormat(" * from [TS38_01_SchoolServerLog_Img]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
-            m_StringBuilder_1.AppendFormat("select count(1) from [TS38_01_SchoolServerLog_Img]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
+			StringBuilder m_StringBuilder  = new StringBuilder();
+			StringBuilder m_OrderByStringBuilder  = new StringBuilder();
+            StringBuilder m_CountStringBuilder  = new StringBuilder();
+            m_StringBuilder.AppendFormat(" * from [TS38_01_SchoolServerLog_Img]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
+            m_CountStringBuilder.AppendFormat("select count(1) from [TS38_01_SchoolServerLog_Img]  where [IsDelete]=0 and [SchoolID]='{0}'  ",CurrentUserInfo.SchoolID);
 			
 			if(pWhereConditions!=null)
 			{
 				foreach (IWhereCondition m_Condition in pWhereConditions)
                 {
-                    m_StringBuilder_2.AppendFormat(" and {0}", m_Condition.GetExpression());
-					m_StringBuilder_1.AppendFormat(" and {0}", m_Condition.GetExpression());
+                    m_StringBuilder.AppendFormat(" and {0}", m_Condition.GetExpression());
+					m_CountStringBuilder.AppendFormat(" and {0}", m_Condition.GetExpression());
                 }
 			}
 			if (pOrderBys != null && pOrderBys.Length > 0)
             {
                 foreach (DALMERO.Infrastructure.Utility.DataAccess.Query.OrderBy m_OrderBy in pOrderBys)
                 {
-                    m_StringBuilder_3.AppendFormat("[{0}] {1},", m_OrderBy.FieldName == null ? null : m_OrderBy.FieldName.Replace("]", "]]"), m_OrderBy.Direction == OrderByDirections.Ascending ? "asc" : "desc");
+                    m_OrderByStringBuilder.AppendFormat("[{0}] {1},", m_OrderBy.FieldName == null ? null : m_OrderBy.FieldName.Replace("]", "]]"), m_OrderBy.Direction == OrderByDirections.Ascending ? "asc" : "desc");
                 }
-                m_StringBuilder_3.Remove(m_StringBuilder_3.Length - 1, 1);            
+                m_OrderByStringBuilder.Remove(m_OrderByStringBuilder.Length - 1, 1);            
             }
             else
             {
-                m_StringBuilder_3.AppendFormat("[TID] desc");
+                m_OrderByStringBuilder.AppendFormat("[TID] desc");
             }
 			
-			m_StringBuilder_2.Insert(0, "select * from (select row_number() over(order by " + m_StringBuilder_3.ToString() + ") as ___rn,");
-			m_StringBuilder_2.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex+ 1));
+			m_StringBuilder.Insert(0, "select * from (select row_number() over(order by " + m_OrderByStringBuilder.ToString() + ") as ___rn,");
+			m_StringBuilder.AppendFormat(" ) as a where ___rn >{0} and ___rn <={1} order by ___rn", pPageSize * pCurrentPageIndex, pPageSize * (pCurrentPageIndex+ 1));
 
             PagedQueryResult<TS38_01_SchoolServerLog_ImgInfo> pResult = new PagedQueryResult<TS38_01_SchoolServerLog_ImgInfo>();
 			
             List<TS38_01_SchoolServerLog_ImgInfo> m_List_TS38_01_SchoolServerLog_ImgEntity = new List<TS38_01_SchoolServerLog_ImgInfo>();
             
-			using (SqlDataReader m_SqlDataReader = SQLHelper.ExecuteReader(m_StringBuilder_2.ToString()))
+			using (SqlDataReader m_SqlDataReader = SQLHelper.ExecuteReader(m_StringBuilder.ToString()))
             {
                 while (m_SqlDataReader.Read())
                 {
@@ -503,7 +503,7 @@ namespace DALMERO.DAL
                 }
             }
             pResult.Entities = m_List_TS38_01_SchoolServerLog_ImgEntity.ToArray();
-            int m_int_RecordCount = Convert.ToInt32(SQLHelper.ExecuteScalar(m_StringBuilder_1.ToString()));
+            int m_int_RecordCount = Convert.ToInt32(SQLHelper.ExecuteScalar(m_CountStringBuilder.ToString()));
             pResult.RowCount = m_int_RecordCount;
             int m_int_Reminder;
             pResult.PageCount = Math.DivRem(m_int_RecordCount, pPageSize, out m_int_Reminder);
