@@ -291,36 +291,36 @@ namespace DALMERO.DAL
             if (pEntity.LastUpdateDateTime != null)
             {
                     pSQLString.Append("[LastUpdateDateTime]=@LastUpdateDateTime,");
-			    SqlParameter parameters_0 = new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8);
-			    parameters_0.Value = pEntity.LastUpdateDateTime;
-			    paraList.Add(parameters_0);
+			    SqlParameter paraLastUpdateDateTime = new SqlParameter("@LastUpdateDateTime", SqlDbType.DateTime,8);
+			    paraLastUpdateDateTime.Value = pEntity.LastUpdateDateTime;
+			    paraList.Add(paraLastUpdateDateTime);
 
                 isUpdateSQL = true;
             }
             if (pEntity.LastUpdatePersonID != null)
             {
                     pSQLString.Append("[LastUpdatePersonID]=@LastUpdatePersonID,");
-			    SqlParameter parameters_1 = new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50);
-			    parameters_1.Value = pEntity.LastUpdatePersonID;
-			    paraList.Add(parameters_1);
+			    SqlParameter paraLastUpdatePersonID = new SqlParameter("@LastUpdatePersonID", SqlDbType.VarChar,50);
+			    paraLastUpdatePersonID.Value = pEntity.LastUpdatePersonID;
+			    paraList.Add(paraLastUpdatePersonID);
 
                 isUpdateSQL = true;
             }
             if (pEntity.LogID != null)
             {
                     pSQLString.Append("[LogID]=@LogID,");
-			    SqlParameter parameters_2 = new SqlParameter("@LogID", SqlDbType.VarChar,50);
-			    parameters_2.Value = pEntity.LogID;
-			    paraList.Add(parameters_2);
+			    SqlParameter paraLogID = new SqlParameter("@LogID", SqlDbType.VarChar,50);
+			    paraLogID.Value = pEntity.LogID;
+			    paraList.Add(paraLogID);
 
                 isUpdateSQL = true;
             }
             if (pEntity.ImgUrl != null)
             {
                     pSQLString.Append("[ImgUrl]=@ImgUrl,");
-			    SqlParameter parameters_3 = new SqlParameter("@ImgUrl", SqlDbType.VarChar,800);
-			    parameters_3.Value = pEntity.ImgUrl;
-			    paraList.Add(parameters_3);
+			    SqlParameter paraImgUrl = new SqlParameter("@ImgUrl", SqlDbType.VarChar,800);
+			    paraImgUrl.Value = pEntity.ImgUrl;
+			    paraList.Add(paraImgUrl);
 
                 isUpdateSQL = true;
             }
