@@ -199,7 +199,7 @@ namespace DALMERO.DAL
             paras[5].Value = pEntity.StudentID;
             paras[6].Value = pEntity.PersonID;
             paras[7].Value = pEntity.TID;
-            paras[8].Value = (object)this.CurrentUserInfo.SchoolID ?? string.Empty;
+            paras[8].Value = this.CurrentUserInfo.SchoolID ?? string.Empty;
             if (pTran != null)
             {
                 SQLHelper.ExecuteNonQuery((SqlTransaction)pTran, System.Data.CommandType.Text, strSql.ToString(), paras);
