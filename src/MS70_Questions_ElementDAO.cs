@@ -941,8 +941,8 @@ namespace DALMERO.DAL
             #endregion
         }
         /// <summary>
-        /// Takes a comma-separated list of element TIDs. It soft-deletes those elements and the
-        /// word-audio rows linked to them.
+        /// Takes a comma-separated list of element TIDs. It soft-deletes those of the current
+        /// school's elements and the word-audio rows linked to them.
         /// </summary>
         public void DeleteByEleTids(string EleTids, IDbTransaction pTran)
         {
@@ -956,6 +956,7 @@ namespace DALMERO.DAL
             string strEleTIDs = " (";
             List<SqlParameter> paraList = new List<SqlParameter>();
             paraList.Add(new SqlParameter("@PersonID", SqlDbType.VarChar, 50) { Value = (object)CurrentUserInfo.PersonID ?? string.Empty });
+            paraList.Add(new SqlParameter("@SchoolID", SqlDbType.VarChar, 50) { Value = CurrentUserInfo.SchoolID });
             int i = 0;
             foreach (string estid in TIDArray)
             {
@@ -978,10 +979,10 @@ namespace DALMERO.DAL
             strSql.AppendFormat(@"
                 ----------删除元素库
                 Update MS70_Questions_Element set IsDelete=1,LastUpdateDateTime=GETDATE(),LastUpdatePersonID=@PersonID  
-                where TID in {0}
+                where TID in {0} and SchoolID=@SchoolID
                ----------删除元素对话单词语音库 
                 Update TS70_02_Element_ExtendForWordAudio set IsDelete=1,LastUpdateDateTime=GETDATE(),LastUpdatePersonID=@PersonID  
-                where ele_ID in (select TID from MS70_Questions_Element where TID in {0})  
+                where ele_ID in (select TID from MS70_Questions_Element where TID in {0} and SchoolID=@SchoolID)  
             ", strEleTIDs);
             // Writes the full batch text to the text log before it runs; parameter values are not
             // part of that text.
@@ -1000,7 +1001,7 @@ namespace DALMERO.DAL
         /// <summary>
         /// Of this batch, only the word-audio update runs; the lines starting with -- are SQL
         /// comments. The update matches audio rows whose ele_ID is in the given list, using the
-        /// list as element TIDs.
+        /// list as element TIDs of the current school.
         /// </summary>
         public void DeleteQsAndEleOptionsByQsTids(string QsTids, IDbTransaction pTran)
         {
@@ -1012,6 +1013,7 @@ namespace DALMERO.DAL
             string QsTIDs = " (";
             List<SqlParameter> paraList = new List<SqlParameter>();
             paraList.Add(new SqlParameter("@PersonID", SqlDbType.VarChar, 50) { Value = (object)CurrentUserInfo.PersonID ?? string.Empty });
+            paraList.Add(new SqlParameter("@SchoolID", SqlDbType.VarChar, 50) { Value = CurrentUserInfo.SchoolID });
             int i = 0;
             foreach (string estid in TIDArray)
             {
@@ -1035,7 +1037,7 @@ namespace DALMERO.DAL
                 --where ele_ID in (select ele_ID from MS71_QuestionsBank where TID in {0})    
                 ----------删除元素对话单词语音库 
                 Update TS70_02_Element_ExtendForWordAudio set IsDelete=1,LastUpdateDateTime=GETDATE(),LastUpdatePersonID=@PersonID  
-                where ele_ID in (select TID from MS70_Questions_Element where TID in {0})             
+                where ele_ID in (select TID from MS70_Questions_Element where TID in {0} and SchoolID=@SchoolID)             
 
                 ----------删除题目表 
                 --Update MS71_QuestionsBank set IsDelete=1,LastUpdateDateTime=GETDATE(),LastUpdatePersonID=@PersonID

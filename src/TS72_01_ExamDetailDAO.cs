@@ -710,7 +710,7 @@ if (pReader["OriginalQsCode"]!=DBNull.Value)
 }
 StringBuilder strSql = new StringBuilder();
 // Single quotes in the id are doubled so that they stay inside the string literal.
-strSql.AppendFormat("select * from [TS72_01_ExamDetail] where ExamID='{0}'", ExamID.Replace("'", "''"));
+strSql.AppendFormat("select * from [TS72_01_ExamDetail] where ExamID='{0}' and IsDelete=0", ExamID.Replace("'", "''"));
 List<TS72_01_ExamDetailInfo> entities = new List<TS72_01_ExamDetailInfo>();
 using (SqlDataReader reader = SQLHelper.ExecuteReader(strSql.ToString()))
 {
@@ -750,15 +750,15 @@ StringBuilder strSql=new StringBuilder();
 // fail together.
 strSql.Append(@" 
                 ---删除连线题图片
-                update TS72_03_ExamDetail_LineImgs set IsDelete=1,LastUpdateDateTime=GETDATE() where DetailID=@DetailID
+                update TS72_03_ExamDetail_LineImgs set IsDelete=1,LastUpdateDateTime=GETDATE() where DetailID in (select TID from TS72_01_ExamDetail where TID=@DetailID and SchoolID=@SchoolID)
                 ---删除选择题选项
-                update TS72_02_ExamDetail_Options set IsDelete=1,LastUpdateDateTime=GETDATE() where DetailID=@DetailID
+                update TS72_02_ExamDetail_Options set IsDelete=1,LastUpdateDateTime=GETDATE() where DetailID in (select TID from TS72_01_ExamDetail where TID=@DetailID and SchoolID=@SchoolID)
                 ---删除试卷题目详情
-                update TS72_01_ExamDetail set IsDelete=1,LastUpdateDateTime=GETDATE() where TID=@DetailID 
+                update TS72_01_ExamDetail set IsDelete=1,LastUpdateDateTime=GETDATE() where TID=@DetailID and SchoolID=@SchoolID 
             ");
 // The parameter type is inferred from the string value. The same value is matched against DetailID
-// in the child tables and against TID in the detail table.
-SqlParameter[] parameters =  { new SqlParameter("@DetailID", DetailID) };
+// in the child tables and against TID in the detail table, which must be of the current school.
+SqlParameter[] parameters =  { new SqlParameter("@DetailID", DetailID), new SqlParameter("@SchoolID", ((DALMERO.Infrastructure.Utility.App.BasicUserInfo)CurrentUserInfo).SchoolID) };
 if (pTran != null)
 {
     // Within the caller's transaction, a failure in any of the three updates can be rolled back

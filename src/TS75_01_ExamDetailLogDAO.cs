@@ -760,7 +760,7 @@ namespace DALMERO.DAL
             }
             //通过测试ID获取测试试卷题目
             StringBuilder sbSql = new StringBuilder();
-            sbSql.AppendFormat("select * from [TS72_01_ExamDetail] where ExamID='{0}'", ExamID.Replace("'", "''"));
+            sbSql.AppendFormat("select * from [TS72_01_ExamDetail] where ExamID='{0}' and IsDelete=0", ExamID.Replace("'", "''"));
 
             List<TS72_01_ExamDetailInfo> pInstances = new List<TS72_01_ExamDetailInfo>();
 

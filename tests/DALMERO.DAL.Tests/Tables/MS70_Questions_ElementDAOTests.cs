@@ -26,10 +26,14 @@ namespace DALMERO.DAL.Tests
             TS70_02_Element_ExtendForWordAudioInfo audio, otherAudio;
             MS70_Questions_ElementInfo element = CreateElementWithAudio(out audio);
             MS70_Questions_ElementInfo other = CreateElementWithAudio(out otherAudio);
+            TS70_02_Element_ExtendForWordAudioDAO audioDao = new TS70_02_Element_ExtendForWordAudioDAO(user);
+
+            new MS70_Questions_ElementDAO(new WSUserInfo { SchoolID = Guid.NewGuid().ToString(), PersonID = "p2" }).DeleteByEleTids(element.TID.ToString(), null);
+            Assert.NotNull(dao.GetByID(element.TID));
+            Assert.NotNull(audioDao.GetByID(audio.TID));
 
             dao.DeleteByEleTids(element.TID.ToString(), null);
 
-            TS70_02_Element_ExtendForWordAudioDAO audioDao = new TS70_02_Element_ExtendForWordAudioDAO(user);
             Assert.Null(dao.GetByID(element.TID));
             Assert.Null(audioDao.GetByID(audio.TID));
             Assert.NotNull(dao.GetByID(other.TID));
@@ -41,6 +45,9 @@ namespace DALMERO.DAL.Tests
         {
             TS70_02_Element_ExtendForWordAudioInfo audio;
             MS70_Questions_ElementInfo element = CreateElementWithAudio(out audio);
+
+            new MS70_Questions_ElementDAO(new WSUserInfo { SchoolID = Guid.NewGuid().ToString(), PersonID = "p2" }).DeleteQsAndEleOptionsByQsTids(element.TID.ToString(), null);
+            Assert.NotNull(new TS70_02_Element_ExtendForWordAudioDAO(user).GetByID(audio.TID));
 
             new MS70_Questions_ElementDAO(user).DeleteQsAndEleOptionsByQsTids(element.TID.ToString(), null);
 

@@ -29,6 +29,9 @@ namespace DALMERO.DAL.Tests
             dao.Create(a);
             dao.Create(b);
             dao.Create(NewDetail(Guid.NewGuid().ToString(), "q1"));
+            var deleted = NewDetail(exam, "q3");
+            dao.Create(deleted);
+            dao.Delete(deleted);
 
             var found = dao.QueryByExamID(exam);
 
@@ -69,6 +72,11 @@ namespace DALMERO.DAL.Tests
             options.Create(option);
             options.Create(otherOption);
             images.Create(image);
+
+            new TS72_01_ExamDetailDAO(NewUser()).DeleteByDetailID(detail.TID.ToString(), null);
+            Assert.NotNull(details.GetByID(detail.TID));
+            Assert.NotNull(options.GetByID(option.TID));
+            Assert.NotNull(images.GetByID(image.TID));
 
             details.DeleteByDetailID(detail.TID.ToString(), null);
 

@@ -16,6 +16,9 @@ namespace DALMERO.DAL.Tests
             var detail = new TS72_01_ExamDetailInfo { TID = Guid.NewGuid(), ExamID = exam, Qs_Mode = "1", Score = 5 };
             new TS72_01_ExamDetailDAO(user).Create(detail);
             new TS72_01_ExamDetailDAO(user).Create(new TS72_01_ExamDetailInfo { TID = Guid.NewGuid(), ExamID = Guid.NewGuid().ToString() });
+            var deleted = new TS72_01_ExamDetailInfo { TID = Guid.NewGuid(), ExamID = exam, Qs_Mode = "1" };
+            new TS72_01_ExamDetailDAO(user).Create(deleted);
+            new TS72_01_ExamDetailDAO(user).Delete(deleted);
 
             var found = Assert.Single(new TS75_01_ExamDetailLogDAO(user).QueryByExamID(exam));
 
